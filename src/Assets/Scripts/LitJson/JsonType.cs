@@ -1,0 +1,16 @@
+namespace LitJson
+{
+    public enum JsonType
+    {
+        None,
+
+        Object,
+        Array,
+        String,
+        Int,
+        Long,
+        Single,
+        Double,
+        Boolean
+    }
+}

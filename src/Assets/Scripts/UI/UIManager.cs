@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class UIObjectData 
+{
+    public UIObject nextUp;
+    public UIObject nextDown;
+    public UIObject nextLeft;
+    public UIObject nextRight;
+    public int switchID;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class JamObject : MonoBehaviour {
+	public void InitObject() {
+		animation.Play();
+	}
+}

@@ -1,0 +1,958 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, OuyaSDK.IPurchaseListener, OuyaSDK.IGetReceiptsListener
+{
+	public void RightTrigger (int controller)
+	{
+		if (menuState == 0 || menuState == 1 || menuState == 3 || menuState == 5 || menuState == 6 || menuState == 8 || menuState == 9 || menuState == 10)
+			controller = 0;
+		
+		if (menuState == -1 || playerIgnoreInput[controller] || (menuState == 0 && controller != 0))
+			return;
+		
+		if (playerState[controller] == 12 || playerState[controller] == 14 || playerState[controller] == 16 || playerState[controller] == 15)
+		{
+			soundSourcer.PlayForward();
+			playerIgnoreInput[controller] = true;
+
+			UIObject cursorTo = null;
+			UIObject cursorFrom = null;
+			
+			if (advancedOptionsPage == 1)
+			{
+				switch (((UIObjectData)currentCursorTarget[controller].userData).switchID)
+				{
+				case 29:
+					cursorTo = moveSpeedMultiplierBox;
+					cursorFrom = damageUpgradeCostBox;
+					break;
+				case 30:
+					cursorTo = throwSpeedMultiplierBox;
+					cursorFrom = throwSpeedUpgradeCostBox;
+					break;
+				case 31:
+					cursorTo = sprintSpeedMultiplierBox;
+					cursorFrom = sprintUpgradeCostBox;
+					break;
+				case 32:
+					cursorTo = sprintRegenMultiplierBox;
+					cursorFrom = moveSpeedUpgradeCostBox;
+					break;
+				case 34:
+					cursorTo = respawnDelayBox;
+					cursorFrom = healthUpgradeCostBox;
+					break;
+				case 35:
+					cursorTo = respawnShieldDurationBox;
+					cursorFrom = offensiveAbilityUpgradeCostBox;
+					break;
+				case 36:
+					cursorTo = powerupSpawnIntervalBox;
+					cursorFrom = defensiveAbilityUpgradeCostBox;
+					break;
+				case 37:
+					cursorTo = powerupSpawnsBox;
+					cursorFrom = frostballSlowAmountBox;
+					break;
+				case 71:
+					cursorTo = forceMultiplierBox;
+					cursorFrom = frostballSlowDurationBox;
+					break;
+				case 38:
+					cursorTo = damageDealtPowerupDurationBox;
+					cursorFrom = damageUpgradeAmountBox;
+					break;
+				case 39:
+					cursorTo = damageDealtPowerupPotencyBox;
+					cursorFrom = throwSpeedUpgradeAmountBox;
+					break;
+				case 40:
+					cursorTo = damageTakenPowerupDurationBox;
+					cursorFrom = sprintUpgradeAmountBox;
+					break;
+				case 41:
+					cursorTo = damageTakenPowerupPotencyBox;
+					cursorFrom = moveSpeedUpgradeAmountBox;
+					break;
+				case 44:
+					cursorTo = throwSpeedPowerupDurationBox;
+					cursorFrom = throwSpeedMaxUpgradesBox;
+					break;
+				case 45:
+					cursorTo = throwSpeedPowerupPotencyBox;
+					cursorFrom = sprintMaxUpgradesBox;
+					break;
+				case 42:
+					cursorTo = moveSpeedPowerupDurationBox;
+					cursorFrom = healthUpgradeAmountBox;
+					break;
+				case 43:
+					cursorTo = moveSpeedPowerupPotencyBox;
+					cursorFrom = damageMaxUpgradesBox;
+					break;
+				case 72:
+					cursorTo = hitCreditBox;
+					cursorFrom = moveSpeedMaxUpgradesBox;
+					break;
+				case 73:
+					cursorTo = killCreditBox;
+					cursorFrom = healthMaxUpgradesBox;
+					break;
+				}
+				
+				EnterAdvancedOptionsPage2(controller, .5f);
+				ExitAdvancedOptionsPage1(controller);
+			}
+			else if (advancedOptionsPage == 2)
+			{
+				switch (((UIObjectData)currentCursorTarget[controller].userData).switchID)
+				{
+				case 54:
+					cursorTo = damageUpgradeCostBox;
+					cursorFrom = moveSpeedMultiplierBox;
+					break;
+				case 55:
+					cursorTo = throwSpeedUpgradeCostBox;
+					cursorFrom = throwSpeedMultiplierBox;
+					break;
+				case 56:
+					cursorTo = sprintUpgradeCostBox;
+					cursorFrom = sprintSpeedMultiplierBox;
+					break;
+				case 57:
+					cursorTo = moveSpeedUpgradeCostBox;
+					cursorFrom = sprintRegenMultiplierBox;
+					break;
+				case 58:
+					cursorTo = healthUpgradeCostBox;
+					cursorFrom = respawnDelayBox;
+					break;
+				case 59:
+					cursorTo = offensiveAbilityUpgradeCostBox;
+					cursorFrom = respawnShieldDurationBox;
+					break;
+				case 60:
+					cursorTo = healthUpgradeCostBox;
+					cursorFrom = powerupSpawnIntervalBox;
+					break;
+				case 74:
+					cursorTo = frostballSlowAmountBox;
+					cursorFrom = powerupSpawnsBox;
+					break;
+				case 75:
+					cursorTo = frostballSlowDurationBox;
+					cursorFrom = forceMultiplierBox;
+					break;
+				case 76:
+					cursorTo = deathballDamageMultiplierBox;
+					cursorFrom = forceMultiplierBox;
+					break;
+				case 61:
+					cursorTo = damageUpgradeAmountBox;
+					cursorFrom = damageDealtPowerupDurationBox;
+					break;
+				case 62:
+					cursorTo = throwSpeedUpgradeAmountBox;
+					cursorFrom = damageDealtPowerupPotencyBox;
+					break;
+				case 63:
+					cursorTo = sprintUpgradeAmountBox;
+					cursorFrom = damageTakenPowerupDurationBox;
+					break;
+				case 64:
+					cursorTo = moveSpeedUpgradeAmountBox;
+					cursorFrom = damageTakenPowerupPotencyBox;
+					break;
+				case 65:
+					cursorTo = healthUpgradeAmountBox;
+					cursorFrom = moveSpeedPowerupDurationBox;
+					break;
+				case 66:
+					cursorTo = damageMaxUpgradesBox;
+					cursorFrom = moveSpeedPowerupPotencyBox;
+					break;
+				case 67:
+					cursorTo = throwSpeedMaxUpgradesBox;
+					cursorFrom = throwSpeedPowerupDurationBox;
+					break;
+				case 68:
+					cursorTo = sprintMaxUpgradesBox;
+					cursorFrom = throwSpeedPowerupPotencyBox;
+					break;
+				case 69:
+					cursorTo = moveSpeedMaxUpgradesBox;
+					cursorFrom = hitCreditBox;
+					break;
+				case 70:
+					cursorTo = healthMaxUpgradesBox;
+					cursorFrom = killCreditBox;
+					break;
+				}
+
+				EnterAdvancedOptionsPage1(controller, .5f);
+				ExitAdvancedOptionsPage2(controller);
+			}
+			
+			if (playerState[controller] == 12)
+			{
+				var animationList = UIAnimation._spriteAnimations[cursorTo].Where(i => i.aniProperty == UIAnimationProperty.Position);
+				var sprite = animationList.FirstOrDefault();
+				if (sprite != null)
+				{
+					sprite.onComplete = () => {
+						CursorPosition(controller, cursorFrom, false, false);
+						UpdateAdvancedSliderPosition(controller);
+						playerIgnoreInput[controller] = false;
+					};
+				}
+			}
+			else
+				playerSliding[controller] = ((UIObjectData)cursorFrom.userData).switchID;
+		}
+		else if (playerState[controller] == 19)
+		{
+			currentOverscan = Mathf.Min(currentOverscan + .001f, maxOverscan);
+			uiCamera.camera.rect = new Rect(currentOverscan * .5f, currentOverscan * .5f, 1 - currentOverscan, 1 - currentOverscan);
+			playerLayerCamera.camera.rect = new Rect(currentOverscan * .5f, currentOverscan * .5f, 1 - currentOverscan, 1 - currentOverscan);
+			UpdateOverscanButton();
+		}
+		else if (currentCursorTarget[controller] != null && ((UIObjectData)currentCursorTarget[controller].userData).switchID == ID_OVERSCAN)
+		{
+			currentOverscan = Mathf.Min(currentOverscan + .001f, maxOverscan);
+			uiCamera.camera.rect = new Rect(currentOverscan * .5f, currentOverscan * .5f, 1 - currentOverscan, 1 - currentOverscan);
+			playerLayerCamera.camera.rect = new Rect(currentOverscan * .5f, currentOverscan * .5f, 1 - currentOverscan, 1 - currentOverscan);
+			UpdateOverscanButton();
+			SaveOverscan(-1f);
+		}
+	}
+	
+	public void Forward (int controller)
+	{
+		int controllerCache = controller;
+		
+		if (menuState == 0 || menuState == 1 || menuState == 3 || menuState == 5 || menuState == 6 || menuState == 8 || menuState == 9 || menuState == 10)
+			controller = 0;
+		
+		if (menuState == -1 || playerIgnoreInput[controller] || (menuState == 0 && controller != 0))
+			return;
+		
+		bool cursorMoved = true;
+		switch (((UIObjectData)currentCursorTarget[controller].userData).switchID)
+		{
+		case 82:
+			StartCoroutine(SelectPlayers(onePlayersText, controllerCache));
+			numPlayers = 1;
+			break; 
+		
+		case 0:
+			StartCoroutine(SelectPlayers(twoPlayersText, controllerCache));
+			numPlayers = 2;
+			break; 
+		
+		case 1:
+			if (!OuyaSDK.IsGameUnlocked())
+			{
+				SetToast(TOAST_TOO_MANY_PLAYERS);
+				soundSourcer.PlayBlocked();
+				return;
+			}
+			StartCoroutine(SelectPlayers(threePlayersText, controllerCache));
+			numPlayers = 3;
+			break; 
+		
+		case 2:
+			if (!OuyaSDK.IsGameUnlocked())
+			{
+				SetToast(TOAST_TOO_MANY_PLAYERS);
+				soundSourcer.PlayBlocked();
+				return;
+			}
+			StartCoroutine(SelectPlayers(fourPlayersText, controllerCache));
+			numPlayers = 4;
+			break; 
+		
+		case 20:
+			EnterHowToPlay();
+			break; 
+
+		case 83:
+			EnterOverscan();
+			break; 
+		
+		case 77:
+			EnterCredits();
+			break; 
+		
+		case 21:
+			Application.Quit();
+			break;
+		
+		case 84:
+			if (product2 == null || product5 == null || product10 == null || product20 == null)
+			{
+				List<OuyaSDK.Purchasable> list = new List<OuyaSDK.Purchasable>();
+				foreach (string sku in OuyaGameObject.Singleton.Purchasables)
+				{
+					list.Add(new OuyaSDK.Purchasable(sku));
+				}
+				OuyaSDK.requestProductList(list);
+			}
+			EnterPurchaseMenu();
+			break;
+		
+		case 85:
+			if (product2 != null)
+			{
+				OuyaSDK.Purchasable p_un2bucks = new OuyaSDK.Purchasable(product2.getIdentifier());
+				OuyaSDK.requestPurchase(p_un2bucks);
+			}
+			break;
+		
+		case 86:
+			if (product5 != null)
+			{
+				OuyaSDK.Purchasable p_un5bucks = new OuyaSDK.Purchasable(product5.getIdentifier());
+				OuyaSDK.requestPurchase(p_un5bucks);
+			}
+			break;
+		
+		case 87:
+			if (product10 != null)
+			{
+				OuyaSDK.Purchasable p_un10bucks = new OuyaSDK.Purchasable(product10.getIdentifier());
+				OuyaSDK.requestPurchase(p_un10bucks);
+			}
+			break;
+		
+		case 88:
+			if (product20 != null)
+			{
+				OuyaSDK.Purchasable p_un25bucks = new OuyaSDK.Purchasable(product20.getIdentifier());
+				OuyaSDK.requestPurchase(p_un25bucks);
+			}
+			break;
+		
+		case 3:
+			for (int i = 0; i < 4; ++i)
+			{
+				if (currentCursorTarget[controller] == claimScreenButton[i])
+				{
+					ClaimScreen(controller, i);
+				}
+			}
+			break;
+		
+		case 11:
+			cursorMoved = ClassPicked(controller);
+			break;
+		
+		case 5:
+			EnterControls(controller);
+			break;
+		
+		case 6:
+			playerAutoLookAhead[controller] = !playerAutoLookAhead[controller];
+			(autoLookAheadStateButtonCheckmark[playerScreen[controller]] as UITouchableSprite).hidden = !playerAutoLookAhead[controller];
+			autoLookAheadButtonText[playerScreen[controller]].color = playerAutoLookAhead[controller] ? Color.red : Color.blue;
+			autoLookAheadStateButtonCheckmark[playerScreen[controller]].scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
+			break;
+		
+		case 7:
+			playerLockonDirectionOverride[controller] = !playerLockonDirectionOverride[controller];
+			(lockonDirectionOverrideStateButtonCheckmark[playerScreen[controller]] as UITouchableSprite).hidden = !playerLockonDirectionOverride[controller];
+			lockonDirectionOverrideButtonText[playerScreen[controller]].color = playerLockonDirectionOverride[controller] ? Color.red : Color.blue;
+			lockonDirectionOverrideStateButtonCheckmark[playerScreen[controller]].scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
+			break;
+		
+		case 8:
+			if (targetDistanceControl[controller] == Targeting.DistanceControlType.RELATIVE)
+			{
+				targetDistanceControl[controller] = Targeting.DistanceControlType.TEAM_BASED;
+				targetDistanceControlBoxText[playerScreen[controller]].text = "Team Based";
+			}
+			else if (targetDistanceControl[controller] == Targeting.DistanceControlType.TEAM_BASED)
+			{
+				targetDistanceControl[controller] = Targeting.DistanceControlType.ABSOLUTE;
+				targetDistanceControlBoxText[playerScreen[controller]].text = "Absolute";
+			}
+			else if (targetDistanceControl[controller] == Targeting.DistanceControlType.ABSOLUTE)
+			{
+				targetDistanceControl[controller] = Targeting.DistanceControlType.RELATIVE;
+				targetDistanceControlBoxText[playerScreen[controller]].text = "Relative";
+			}
+			
+			UpdateDescription(controller);
+			StartCoroutine(BlinkColor(targetDistanceControlBoxText[playerScreen[controller]], Color.blue, Color.red, .5f));
+			break;
+
+		case 10:
+			PlayerReady(controller);
+			break;
+		
+		case 4:
+			SelectClass(controller);
+			break;
+		
+		case 12:
+			currentSelectedRoundType = 12;
+			roundTypeBoxText.text = "Round Type: Timed";
+			amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + " Minutes";
+			amountOfRoundTypeValueButtonText.text = "Time";
+			
+			roundTypeButtonText_Timed.color = Color.red;
+			roundTypeButtonText_Overpower.color = Color.blue;
+			roundTypeButtonText_Stock.color = Color.blue;
+			roundTypeButtonText_Zones.color = Color.blue;
+			
+			((UIObjectData)numberOfRoundsButton.userData).nextUp = roundTypeButton_Timed;
+				
+			break;
+		
+		case 13:
+			currentSelectedRoundType = 13;
+			roundTypeBoxText.text = "Round Type: Overpower";
+			amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + " Kills";
+			amountOfRoundTypeValueButtonText.text = "Over-Kills";
+			
+			roundTypeButtonText_Timed.color = Color.blue;
+			roundTypeButtonText_Overpower.color = Color.red;
+			roundTypeButtonText_Stock.color = Color.blue;
+			roundTypeButtonText_Zones.color = Color.blue;
+			
+			((UIObjectData)numberOfRoundsButton.userData).nextUp = roundTypeButton_Overpower;
+				
+			break;
+		
+		case 14:
+			currentSelectedRoundType = 14;
+			roundTypeBoxText.text = "Round Type: Stock";
+			amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + " lives";
+			amountOfRoundTypeValueButtonText.text = "Stock";
+			
+			roundTypeButtonText_Timed.color = Color.blue;
+			roundTypeButtonText_Overpower.color = Color.blue;
+			roundTypeButtonText_Stock.color = Color.red;
+			roundTypeButtonText_Zones.color = Color.blue;
+			
+			((UIObjectData)numberOfRoundsButton.userData).nextUp = roundTypeButton_Stock;
+				
+			break;
+		
+		case 81:
+			currentSelectedRoundType = ID_ROUND_TYPE_ZONES;
+			roundTypeBoxText.text = "Round Type: Zones";
+			amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + " Minutes";
+			amountOfRoundTypeValueButtonText.text = "Duration";
+			
+			roundTypeButtonText_Timed.color = Color.blue;
+			roundTypeButtonText_Overpower.color = Color.blue;
+			roundTypeButtonText_Stock.color = Color.blue;
+			roundTypeButtonText_Zones.color = Color.red;
+			
+			((UIObjectData)numberOfRoundsButton.userData).nextUp = roundTypeButton_Zones;
+			
+			break;
+
+		case 15:
+			playerSliding[controller] = 15;
+			CursorPosition(controller, numberOfRoundsBox, false, false);
+			playerState[controller] = 6;
+			break;
+		
+		case 16:
+			playerSliding[controller] = 16;
+			CursorPosition(controller, amountOfRoundTypeValueBox, false, false);
+			playerState[controller] = 7;
+			break;
+		
+		case 17:
+			(liveUpgradesStateButtonCheckmark as UITouchableSprite).hidden = !(liveUpgradesStateButtonCheckmark as UITouchableSprite).hidden;
+			liveUpgradesButtonText.color = (liveUpgradesStateButtonCheckmark as UITouchableSprite).hidden ? Color.blue : Color.red;
+			liveUpgradesStateButtonCheckmark.scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
+			break;
+		
+		case 18:
+			(cumulativeStateButtonCheckmark as UITouchableSprite).hidden = !(cumulativeStateButtonCheckmark as UITouchableSprite).hidden;
+			cumulativeButtonText.color = (cumulativeStateButtonCheckmark as UITouchableSprite).hidden ? Color.blue : Color.red;
+			cumulativeStateButtonCheckmark.scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
+			break;
+		
+		case 28:
+			EnterAdvancedOptions(controller);
+			break;
+		
+		case 29:
+		case 30:
+		case 31:
+		case 32:
+		case 34:
+		case 35:
+		case 36:
+		case 37:
+		case 38:
+		case 39:
+		case 40:
+		case 41:
+		case 42:
+		case 43:
+		case 44:
+		case 45:
+		case 54:
+		case 55:
+		case 56:
+		case 57:
+		case 58:
+		case 59:
+		case 60:
+		case 74:
+		case 75:
+		case 76:
+		case 61:
+		case 62:
+		case 63:
+		case 64:
+		case 65:
+		case 66:
+		case 67:
+		case 68:
+		case 69:
+		case 70:
+		case 71:
+		case 72:
+		case 73:
+			if (!OuyaSDK.IsGameUnlocked())
+			{
+				SetToast(TOAST_ADVANCED_OPTIONS);
+				soundSourcer.PlayBlocked();
+				return;
+			}
+			
+			playerState[controller] = 13;
+			playerSliding[controller] = ((UIObjectData)currentCursorTarget[controller].userData).switchID;
+			CursorPositionSlider(controller, advancedOptionsSlider.GetKnob(), true, false);
+			break;
+		
+		case 46:
+			EnterAdvancedOptionsLoadProfile(controller);
+			break;
+		
+		case 47:
+			EnterAdvancedOptionsSaveProfile(controller);
+			break;
+		
+		case 48:
+			LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Default);
+			StartCoroutine(BlinkColor(advancedOptionsMassDefaultButtonText, Color.blue, Color.red, .5f));
+			break;
+		
+		case 49:
+			if (playerState[controller] == 15) // LOAD
+			{
+				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile1);
+				ExitAdvancedOptionsLoadProfile(controller);
+			}
+			else if (playerState[controller] == 16) // SAVE
+			{
+				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile1);
+				ExitAdvancedOptionsSaveProfile(controller);
+			}
+			StartCoroutine(BounceColor(advancedOptionsProfile1ButtonText, 10, Color.red));
+			break;
+		
+		case 50:
+			if (playerState[controller] == 15) // LOAD
+			{
+				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile2);
+				ExitAdvancedOptionsLoadProfile(controller);
+			}
+			else if (playerState[controller] == 16) // SAVE
+			{
+				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile2);
+				ExitAdvancedOptionsSaveProfile(controller);
+			}
+			StartCoroutine(BounceColor(advancedOptionsProfile2ButtonText, 10, Color.red));
+			break;
+		
+		case 51:
+			if (playerState[controller] == 15) // LOAD
+			{
+				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile3);
+				ExitAdvancedOptionsLoadProfile(controller);
+			}
+			else if (playerState[controller] == 16) // SAVE
+			{
+				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile3);
+				ExitAdvancedOptionsSaveProfile(controller);
+			}
+			StartCoroutine(BounceColor(advancedOptionsProfile3ButtonText, 10, Color.red));
+			break;
+		
+		case 52:
+			if (playerState[controller] == 15) // LOAD
+			{
+				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile4);
+				ExitAdvancedOptionsLoadProfile(controller);
+			}
+			else if (playerState[controller] == 16) // SAVE
+			{
+				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile4);
+				ExitAdvancedOptionsSaveProfile(controller);
+			}
+			StartCoroutine(BounceColor(advancedOptionsProfile4ButtonText, 10, Color.red));
+			break;
+		
+		case 53:
+			if (playerState[controller] == 15) // LOAD
+			{
+				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile5);
+				ExitAdvancedOptionsLoadProfile(controller);
+			}
+			else if (playerState[controller] == 16) // SAVE
+			{
+				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile5);
+				ExitAdvancedOptionsSaveProfile(controller);
+			}
+			StartCoroutine(BounceColor(advancedOptionsProfile5ButtonText, 10, Color.red));
+			break;
+		
+		case 19:
+			EnterChooseTeams();
+			break;
+		
+		case 23:
+			for (int i = 0; i < 8; ++i)
+			{
+				if (teamClaimSpotButton[i] == currentCursorTarget[controller])
+				{
+					if (playerState[controller] == 9) // AddBot
+					{
+						if (numBots >= 2 && !OuyaSDK.IsGameUnlocked())
+						{
+							SetToast(TOAST_TOO_MANY_BOTS);
+							soundSourcer.PlayBlocked();
+							return;
+						}
+						AddBot(i);
+					}
+					else // ClaimTeamSpot
+					{
+						ClaimTeamSpot(controller, i);
+					}
+				}
+			}
+			
+			break;
+		
+		case 24:
+			for (int i = 0; i < 8; ++i)
+			{
+				if (currentCursorTarget[controller] == teamClaimSpotButton[i])
+				{
+					for (int j = 0; j < 4; ++j)
+					{
+						if (botID[j] == i)
+						{
+							RemoveBot(i, j);
+						}
+					}
+				}
+			}
+			break;
+		
+		case 25:
+			for (int i = 0; i < 4; ++i)
+			{
+				if (currentCursorTarget[controller] == botClassBox[i])
+				{
+					EnterChooseBotClass(controller, i);
+				}
+			}
+			break;
+		
+		case 26:
+			for (int i = 0; i < 4; ++i)
+			{
+				if (botClassBox[i].hidden)
+					BotClassChosen(controller, i);
+			}
+			break;
+
+		case 80:
+			if (IsValidTeams())
+			{
+				EnterChooseMap(controller);
+			}
+			else
+			{
+				cursorMoved = false;
+				soundSourcer.PlayBlocked();
+			}
+			break;
+		
+		case 78:
+			map1.positionTo(.2f, new Vector3(Screen.width * .5f - map1.width * .5f, -Screen.height * .5f + map1.height * .5f), Easing.Quintic.easeOut, .25f);
+			map2.positionTo(.3f, new Vector3(map2.position.x, -Screen.height), Easing.Quartic.easeOut);
+			whichMap = 1;
+			StartCoroutine(StartGame());
+			break;
+		
+		case 79:
+			if (!OuyaSDK.IsGameUnlocked())
+			{
+				SetToast(TOAST_WRONG_MAP);
+				soundSourcer.PlayBlocked();
+				return;
+			}
+			map2.positionTo(.2f, new Vector3(Screen.width * .5f - map2.width * .5f, -Screen.height * .5f + map2.height * .5f), Easing.Quintic.easeOut, .25f);
+			map1.positionTo(.3f, new Vector3(map1.position.x, -Screen.height), Easing.Quartic.easeOut);
+			whichMap = 2;
+			StartCoroutine(StartGame());
+			break;
+
+		default:
+			cursorMoved = false;
+			break;
+		}
+		
+		if (cursorMoved)
+			soundSourcer.PlayForward();
+	}
+
+	public void Cancel (int controller)
+	{
+		bool cursorMoved = true;
+		
+		if (menuState == 0 || menuState == 1 || menuState == 3 || menuState == 5 || menuState == 6 || menuState == 8 || menuState == 9 || menuState == 10 || menuState == 7)
+			controller = 0;
+
+		switch (playerState[controller])
+		{
+		case 0:
+			CancelNumberOfPlayers();
+			break;
+		
+		case 11:
+			ExitHowToPlay();
+			break;
+
+		case 17:
+			ExitCredits();
+			break;
+
+		case 20:
+			ExitPurchaseMenu();
+			break;
+		
+		case 19:
+			ExitOverscan();
+			break;
+		
+		case 1:
+			UnclaimScreen(controller);
+			break;
+		
+		case 2:
+			CursorPosition(controller, classIconBackground[playerScreen[controller], playerClass[controller]], true, false);
+			ClassPicked(controller);
+			break;
+		
+		case 3:
+			CancelControls(controller);
+			break;
+		
+		case 5:
+			CancelChooseGameType();
+			break;
+		
+		case 12:
+			ExitAdvancedOptions(controller);
+			break;
+		
+		case 13:
+			switch (playerSliding[controller])
+			{
+				case 29:
+					CursorPosition(controller, moveSpeedMultiplierBox, false, false);
+					break;
+				case 30:
+					CursorPosition(controller, throwSpeedMultiplierBox, false, false);
+					break;				
+				case 31:
+					CursorPosition(controller, sprintSpeedMultiplierBox, false, false);
+					break;				
+				case 32:
+					CursorPosition(controller, sprintRegenMultiplierBox, false, false);
+					break;				
+				case 34:
+					CursorPosition(controller, respawnDelayBox, false, false);
+					break;				
+				case 35:
+					CursorPosition(controller, respawnShieldDurationBox, false, false);
+					break;								
+				case 36:
+					CursorPosition(controller, powerupSpawnIntervalBox, false, false);
+					break;								
+				case 37:
+					CursorPosition(controller, powerupSpawnsBox, false, false);
+					break;								
+				case 71:
+					CursorPosition(controller, forceMultiplierBox, false, false);
+					break;
+				case 38:
+					CursorPosition(controller, damageDealtPowerupDurationBox, false, false);
+					break;								
+				case 39:
+					CursorPosition(controller, damageDealtPowerupPotencyBox, false, false);
+					break;								
+				case 40:
+					CursorPosition(controller, damageTakenPowerupDurationBox, false, false);
+					break;
+				case 41:
+					CursorPosition(controller, damageTakenPowerupPotencyBox, false, false);
+					break;
+				case 42:
+					CursorPosition(controller, moveSpeedPowerupDurationBox, false, false);
+					break;
+				case 43:
+					CursorPosition(controller, moveSpeedPowerupPotencyBox, false, false);
+					break;
+				case 44:
+					CursorPosition(controller, throwSpeedPowerupDurationBox, false, false);
+					break;
+				case 45:
+					CursorPosition(controller, throwSpeedPowerupPotencyBox, false, false);
+					break;
+				case 72:
+					CursorPosition(controller, hitCreditBox, false, false);
+					break;
+				case 73:
+					CursorPosition(controller, killCreditBox, false, false);
+					break;
+				case 54:
+					CursorPosition(controller, damageUpgradeCostBox, false, false);
+					break;
+				case 55:
+					CursorPosition(controller, throwSpeedUpgradeCostBox, false, false);
+					break;
+				case 56:
+					CursorPosition(controller, sprintUpgradeCostBox, false, false);
+					break;
+				case 57:
+					CursorPosition(controller, moveSpeedUpgradeCostBox, false, false);
+					break;
+				case 58:
+					CursorPosition(controller, healthUpgradeCostBox, false, false);
+					break;
+				case 59:
+					CursorPosition(controller, offensiveAbilityUpgradeCostBox, false, false);
+					break;
+				case 60:
+					CursorPosition(controller, defensiveAbilityUpgradeCostBox, false, false);
+					break;
+				case 74:
+					CursorPosition(controller, frostballSlowAmountBox, false, false);
+					break;
+				case 75:
+					CursorPosition(controller, frostballSlowDurationBox, false, false);
+					break;
+				case 76:
+					CursorPosition(controller, deathballDamageMultiplierBox, false, false);
+					break;
+				case 61:
+					CursorPosition(controller, damageUpgradeAmountBox, false, false);
+					break;
+				case 62:
+					CursorPosition(controller, throwSpeedUpgradeAmountBox, false, false);
+					break;
+				case 63:
+					CursorPosition(controller, sprintUpgradeAmountBox, false, false);
+					break;
+				case 64:
+					CursorPosition(controller, moveSpeedUpgradeAmountBox, false, false);
+					break;
+				case 65:
+					CursorPosition(controller, healthUpgradeAmountBox, false, false);
+					break;
+				case 66:
+					CursorPosition(controller, damageMaxUpgradesBox, false, false);
+					break;
+				case 67:
+					CursorPosition(controller, throwSpeedMaxUpgradesBox, false, false);
+					break;
+				case 68:
+					CursorPosition(controller, sprintMaxUpgradesBox, false, false);
+					break;
+				case 69:
+					CursorPosition(controller, moveSpeedMaxUpgradesBox, false, false);
+					break;
+				case 70:
+					CursorPosition(controller, healthMaxUpgradesBox, false, false);
+					break;
+			}
+			
+			playerState[controller] = 12;
+			playerSliding[controller] = -1;
+			break;
+		
+		case 14:
+			ExitAdvancedOptionsProfileManager(controller);
+			break;
+		
+		case 15:
+			ExitAdvancedOptionsLoadProfile(controller);
+			break;
+		
+		case 16:
+			ExitAdvancedOptionsSaveProfile(controller);
+			break;
+		
+		case 4:
+			if (menuState == 2)
+				PlayerUnready(controller);
+			else if (menuState == 4)
+				UnclaimTeamSpot(controller, playerID[controller]);
+			else
+				cursorMoved = false;
+			break;
+		case 8:
+			ExitChooseTeams(controller);
+			break;
+		case 6:
+			playerState[controller] = 5;
+			playerSliding[controller] = -1;
+			CursorPosition(controller, numberOfRoundsButton, false, false);
+			break;
+		case 7:
+			playerState[controller] = 5;
+			playerSliding[controller] = -1;
+			CursorPosition(controller, amountOfRoundTypeValueButton, false, false);
+			break;
+		case 9:
+			ExitAddBots();
+			break;
+		case 18:
+			ExitChooseMap(controller);
+			break;
+		case 10:
+			for (int i = 0; i < 4; ++i)
+			{
+				if (botClassBox[i].hidden)
+				{
+					CursorPosition(controller, botClassSelectionBox[botClass[i]], true, false);
+					UpdateBotClassStats(botClass[i]);
+					BotClassChosen(controller, i);
+				}
+			}
+			break;
+		default:
+			cursorMoved = false;
+			break;
+		}
+		
+		if (cursorMoved)
+			soundSourcer.PlayBackward();
+	}
+}
