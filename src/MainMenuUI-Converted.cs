@@ -1,4 +1,4 @@
-using OuyaSDK;
+using static OuyaSDK;
 
 using UnityEngine;
 

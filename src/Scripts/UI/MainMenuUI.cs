@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Linq;
-using OuyaSDK;
+using static OuyaSDK;
 
 public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchaseListener, IGetReceiptsListener
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using OuyaSDK;
+using static OuyaSDK;
 
 public class Player : MonoBehaviour {
     #region Protected fields

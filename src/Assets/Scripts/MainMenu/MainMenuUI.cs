@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using System.Linq;
-using OuyaSDK;
+using static OuyaSDK;
 
 public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchaseListener, IGetReceiptsListener {
 	private void EnterAdvancedOptions(int controller)

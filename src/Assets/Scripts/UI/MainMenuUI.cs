@@ -1,6 +1,6 @@
 using Extensions;
 using UnityEngine;
-using OuyaSDK;
+using static OuyaSDK;
 
 public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchaseListener, IGetReceiptsListener {
 
