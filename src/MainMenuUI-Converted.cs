@@ -112,49 +112,41 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		}
 	}
 
-	private int numPlayers;
 	
-	private float parentWidth;
-	private float parentHeight;
 	
-	private UIButton[] classButton;
-	private UIButton[] controlsButton;
-	private UIButton[] readyButton;
+	private UIButton[] classButton = new UIButton[4];
+	private UIButton[] controlsButton = new UIButton[4];
+	private UIButton[] readyButton = new UIButton[4];
 	
-	private UIButton[,] classIconBackground;
-	private UIButton[] classDamageBox;
-	private UIButton[] classThrowSpeedBox;
-	private UIButton[] classSprintBox;
-	private UIButton[] classMoveSpeedBox;
-	private UIButton[] classHealthBox;
-	private UIButton[] classDefensiveAbilityBox;
-	private UIButton[] classOffensiveAbilityBox;
+	private UIButton[] classDamageBox = new UIButton[4];
+	private UIButton[] classThrowSpeedBox = new UIButton[4];
+	private UIButton[] classSprintBox = new UIButton[4];
+	private UIButton[] classMoveSpeedBox = new UIButton[4];
+	private UIButton[] classHealthBox = new UIButton[4];
+	private UIButton[] classDefensiveAbilityBox = new UIButton[4];
+	private UIButton[] classOffensiveAbilityBox = new UIButton[4];
 
-	private UIButton[] autoLookAheadButton;
-	private UITextInstance[] autoLookAheadButtonText;
-	private UIStateButton[] autoLookAheadStateButton;
-	private UIButton[] autoLookAheadStateButtonCheckmark;
+	private UIButton[] autoLookAheadButton = new UIButton[4];
+	private UITextInstance[] autoLookAheadButtonText = new UITextInstance[4];
+	private UIStateButton[] autoLookAheadStateButton = new UIStateButton[4];
+	private UIButton[] autoLookAheadStateButtonCheckmark = new UIButton[4];
 	
-	private UIButton[] lockonDirectionOverrideButton;
-	private UITextInstance[] lockonDirectionOverrideButtonText;
-	private UIStateButton[] lockonDirectionOverrideStateButton;
-	private UIButton[] lockonDirectionOverrideStateButtonCheckmark;
+	private UIButton[] lockonDirectionOverrideButton = new UIButton[4];
+	private UITextInstance[] lockonDirectionOverrideButtonText = new UITextInstance[4];
+	private UIStateButton[] lockonDirectionOverrideStateButton = new UIStateButton[4];
+	private UIButton[] lockonDirectionOverrideStateButtonCheckmark = new UIButton[4];
 
-	private UIButton[] targetDistanceControlButton;
-	private UIButton[] targetDistanceControlBox;
-	private UITextInstance[] targetDistanceControlBoxText;
+	private UIButton[] targetDistanceControlButton = new UIButton[4];
+	private UIButton[] targetDistanceControlBox = new UIButton[4];
+	private UITextInstance[] targetDistanceControlBoxText = new UITextInstance[4];
 	
-	private UIButton[] controlsDescriptionBox;
+	private UIButton[] controlsDescriptionBox = new UIButton[4];
 	
-	private int[] playerScreen;
-	private int[] playerState;
-	private int[] playerClass;
 	
-	private bool[] playerAutoLookAhead;
-	private bool[] playerLockonDirectionOverride;
-	private Targeting.DistanceControlType[] targetDistanceControl;
+	private bool[] playerAutoLookAhead = new bool[4];
+	private bool[] playerLockonDirectionOverride = new bool[4];
+	private Targeting.DistanceControlType[] targetDistanceControl = new Targeting.DistanceControlType[4];
 
 	//This is for when the user taps the ready button and the screen animates, we don't want it to animate until
 	//we actually get to the host's main menu
-	private bool[] playerIgnoreInput;
 }

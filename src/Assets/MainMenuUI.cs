@@ -96,6 +96,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         playerLayerCamera = GameObject.Find ("Player Layer Camera");
         playerLayerCamera.camera.fieldOfView = (0.029375f * Screen.width);
         currentOverscan = LoadOverscan();
+        LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Default);
         uiCamera.camera.rect = new Rect(currentOverscan * 0.5f, currentOverscan * 0.5f, 1f - currentOverscan, 1f - currentOverscan);
         playerLayerCamera.camera.rect = new Rect(currentOverscan * 0.5f, currentOverscan * 0.5f, 1f - currentOverscan, 1f - currentOverscan);
 

@@ -1,6 +1,5 @@
 // Stand-in for Prime31 UIToolkit: UIObject, the base of sprites and texts (screen pixels, y negative downward; anchoring; animations; the 5th bool of the *To methods is ignored, they run in real time).
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIObject

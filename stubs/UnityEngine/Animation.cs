@@ -9,8 +9,7 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
-		public float time, speed = 1f, weight;
+		public float time, weight;
 		public bool enabled;
 	}
 
@@ -23,7 +22,7 @@ namespace UnityEngine
 			get {
 				AnimationState s;
 				if (!states.TryGetValue (name, out s))
-					states[name] = s = new AnimationState { name = name };
+					states[name] = s = new AnimationState ();
 				return s;
 			}
 		}

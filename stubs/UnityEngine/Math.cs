@@ -186,11 +186,6 @@ namespace UnityEngine
 			return new Quaternion ((f.x + r.z) / s2, (f.y + u.z) / s2, 0.25f * s2, (r.y - u.x) / s2);
 		}
 
-		public static Quaternion LookRotation (Vector3 forward)
-		{
-			return LookRotation (forward, Vector3.up);
-		}
-
 		public Vector3 eulerAngles {
 			get {
 				float m12 = 2f * (y * z - w * x);
@@ -206,7 +201,6 @@ namespace UnityEngine
 				}
 				return new Vector3 (Wrap (ex * Mathf.Rad2Deg), Wrap (ey * Mathf.Rad2Deg), Wrap (ez * Mathf.Rad2Deg));
 			}
-			set { this = Euler (value); }
 		}
 
 		static float Wrap (float a)
@@ -268,11 +262,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator != (Color x, Color y) { return !(x == y); }
-
-		public override string ToString ()
-		{
-			return string.Format ("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 
 	public static class Mathf
@@ -364,6 +353,5 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 	}
 }

@@ -193,10 +193,10 @@ namespace UnityEngine
 				bool solid = false;
 				for (int i = 0; i < all.Count; i++)
 					if (ReferenceEquals (attached[i], rb) && !all[i].isTrigger) {
-						Vector3 a, b;
+						Vector3 e0, e1;
 						float r;
-						all[i].Shape (out a, out b, out r);
-						bottom = solid ? Math.Min (bottom, Math.Min (a.y, b.y) - r) : Math.Min (a.y, b.y) - r;
+						all[i].Shape (out e0, out e1, out r);
+						bottom = solid ? Math.Min (bottom, Math.Min (e0.y, e1.y) - r) : Math.Min (e0.y, e1.y) - r;
 						solid = true;
 					}
 				if (bottom < 0f) {
@@ -206,24 +206,29 @@ namespace UnityEngine
 				}
 			}
 
-			Vector3[] ends = new Vector3[all.Count * 2];
-			float[] radii = new float[all.Count];
-			for (int i = 0; i < all.Count; i++)
-				all[i].Shape (out ends[i * 2], out ends[i * 2 + 1], out radii[i]);
+			// each shape: segment a-b and radius; a moving sphere also covers this step's path from its start
+			Vector3[] a = new Vector3[all.Count], b = new Vector3[all.Count], start = new Vector3[all.Count], mid = new Vector3[all.Count];
+			float[] radius = new float[all.Count], bound = new float[all.Count];
+			for (int i = 0; i < all.Count; i++) {
+				all[i].Shape (out a[i], out b[i], out radius[i]);
+				start[i] = a[i] == b[i] && attached[i] != null ? a[i] - attached[i].moved : a[i];
+				mid[i] = (start[i] + b[i]) * 0.5f;
+				bound[i] = (b[i] - start[i]).magnitude * 0.5f + radius[i] + contactOffset;
+			}
 			HashSet<Pair> touching = new HashSet<Pair> ();
 			List<Action> messages = new List<Action> ();
+			// pairs with a rigidbody on at least one side (the first), each pair once
 			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++) {
+				for (int j = 0; j < all.Count && (object)attached[i] != null; j++) {
 					Collider c1 = all[i], c2 = all[j];
 					Rigidbody r1 = attached[i], r2 = attached[j];
 					bool trigger = c1.isTrigger || c2.isTrigger;
-					if (ReferenceEquals (r1, r2) || !trigger && !Dynamic (r1) && !Dynamic (r2))
+					if (ReferenceEquals (r1, r2) || (object)r2 != null && j < i || !trigger && !Dynamic (r1) && !Dynamic (r2) || (mid[i] - mid[j]).sqrMagnitude >= (bound[i] + bound[j]) * (bound[i] + bound[j]))
 						continue;
-					Vector3 a1 = ends[i * 2], b1 = ends[i * 2 + 1], a2 = ends[j * 2], b2 = ends[j * 2 + 1], p1, p2;
-					float reach = radii[i] + radii[j];
-					// a moving sphere touches what lies along this step's path too
-					float swept = ClosestPoints (a1 == b1 && r1 != null ? a1 - r1.moved : a1, b1, a2 == b2 && r2 != null ? a2 - r2.moved : a2, b2, out p1, out p2);
-					float d = ClosestPoints (a1, b1, a2, b2, out p1, out p2);
+					Vector3 p1, p2;
+					float reach = radius[i] + radius[j];
+					float swept = ClosestPoints (start[i], b[i], start[j], b[j], out p1, out p2);
+					float d = ClosestPoints (a[i], b[i], a[j], b[j], out p1, out p2);
 					if (Math.Min (d, swept) >= reach + contactOffset)
 						continue;
 					Pair pair = new Pair { a = c1, b = c2 };
@@ -330,7 +335,7 @@ namespace UnityEngine
 				}
 				p = origin + direction * hi;
 				ClosestPoints (p, p, a, b, out o, out q);
-				hits.Add (new RaycastHit { collider = c, point = q + (p - q).normalized * r, distance = hi });
+				hits.Add (new RaycastHit { collider = c, point = q + (p - q).normalized * r });
 			}
 			return hits.ToArray ();
 		}

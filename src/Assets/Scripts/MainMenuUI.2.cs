@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Bitmask = System.UInt32;
 
-public class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, OuyaSDK.IPurchaseListener, OuyaSDK.IGetReceiptsListener {
+public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, OuyaSDK.IPurchaseListener, OuyaSDK.IGetReceiptsListener {
 	IEnumerator StartGame(){
 		if(startingGame == true) yield break;
 		

@@ -5,33 +5,21 @@ using static OuyaSDK;
 public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchaseListener, IGetReceiptsListener
 {
 	
-	const int ID_CLAIM_TEAM_SPOT = 23;
-	const int ID_REMOVE_BOT = 24;
-	const int ID_CONTINUE = 80;
 	
-	int numBots = 0;
 	
 	//Ready/Select Map Screen Stuff
-	UIButton teamSelectionBox;
-	UITextInstance teamSelectionBoxText;
-	UIButton playerTeamCenterNode;
-	UIButton selectMapButton;
-	UITextInstance selectMapButtonText;
-	UIButton mapSelectionBox;
-	UIButton map1;
-	UIButton map2;
 	
 	UIObject[] currentCursorTarget = new UIObject[4];
 	bool[] spotTaken = new bool[12];
-	UIButton[,] classIconBackground;
+	UIButton[,] classIconBackground = new UIButton[4, 10];
 	int[] playerScreen = new int[4];
 	int[] playerState = new int[4];
 	int[] playerClass = new int[4];
 	int[] playerTeam = new int[4];
-	int[] playerID = new int[4];
+	int[] playerID = new int[] { -1, -1, -1, -1 };
 	int[] botClass = new int[4];
 	int[] botTeam = new int[4];
-	int[] botID = new int[4];
+	int[] botID = new int[] { -1, -1, -1, -1 };
 	bool[] playerIgnoreInput = new bool[4];
 	
 	UIButton[] teamClaimSpotButton = new UIButton[8];
@@ -61,7 +49,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		}
 		teamSelectionBoxText.colorTo (0.5f, Color.red, Linear.easeInOut);
 		mapSelectionBox.positionTo (0.6f, new Vector3 (mapSelectionBox.position.x, mapSelectionBox.height), Exponential.easeIn);
-		Tween t = map1.positionTo (0.5f, new Vector3 (map1.position.x, -Screen.height), Quartic.easeIn, 0.3f);
+		UIAnimation t = map1.positionTo (0.5f, new Vector3 (map1.position.x, -Screen.height), Quartic.easeIn, 0.3f);
 		t.onComplete = delegate(){
 			CursorPosition(enteringPlayer, selectMapButton);
 			selectMapButton.positionTo (0.4f, new Vector3 (selectMapButton.position.x, teamSelectionBox.position.y - teamSelectionBox.height), Quintic.easeOut);

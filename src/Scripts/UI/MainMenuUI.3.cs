@@ -104,7 +104,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 				
 				EnterAdvancedOptionsPage2(controller, .5f);
-				ExitAdvancedOptionsPage1(controller);
+				ExitAdvancedOptionsPage1(controller, 0f, .1f);
 			}
 			else if (advancedOptionsPage == 2)
 			{
@@ -193,7 +193,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 
 				EnterAdvancedOptionsPage1(controller, .5f);
-				ExitAdvancedOptionsPage2(controller);
+				ExitAdvancedOptionsPage2(controller, 0f, .1f);
 			}
 			
 			if (playerState[controller] == 12)

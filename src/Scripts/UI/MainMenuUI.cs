@@ -9,6 +9,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const string TEXT_SIZE_CONST = "TPgq"; //np :D
 
     public const int NUM_CLASSES = 10;
+    private const int TOTAL_CLASSES = 10;
+    private const int MAX_BOTS = 4;
 
     #region boundaries
     #region advanced options
@@ -142,6 +144,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_0 = 3;
     private const int CLASS_MOVE_SPEED_0 = 4;
     private const int CLASS_HEALTH_0 = 3;
+    private const string CLASS_DEFENSIVE_ABILITY_0 = "Refresh";
+    private const string CLASS_OFFENSIVE_ABILITY_0 = "Triple Shot";
     #endregion
     #region class 1 Glass Cannon
     private const int CLASS_DAMAGE_1 = 3;
@@ -149,6 +153,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_1 = 1;
     private const int CLASS_MOVE_SPEED_1 = 3;
     private const int CLASS_HEALTH_1 = 4;
+    private const string CLASS_DEFENSIVE_ABILITY_1 = "Shrink";
+    private const string CLASS_OFFENSIVE_ABILITY_1 = "Cloak";
     #endregion
     #region class 2 Sniper
     private const int CLASS_DAMAGE_2 = 1;
@@ -156,6 +162,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_2 = 3;
     private const int CLASS_MOVE_SPEED_2 = 5;
     private const int CLASS_HEALTH_2 = 2;
+    private const string CLASS_DEFENSIVE_ABILITY_2 = "Catch";
+    private const string CLASS_OFFENSIVE_ABILITY_2 = "Coup de Grace";
     #endregion
     #region class 3 Speedster
     private const int CLASS_DAMAGE_3 = 2;
@@ -163,6 +171,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_3 = 6;
     private const int CLASS_MOVE_SPEED_3 = 4;
     private const int CLASS_HEALTH_3 = 2;
+    private const string CLASS_DEFENSIVE_ABILITY_3 = "Sidestep";
+    private const string CLASS_OFFENSIVE_ABILITY_3 = "Homing Beacon";
     #endregion
     #region class 4 Sprayer
     private const int CLASS_DAMAGE_4 = 3;
@@ -170,6 +180,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_4 = 2;
     private const int CLASS_MOVE_SPEED_4 = 3;
     private const int CLASS_HEALTH_4 = 1;
+    private const string CLASS_DEFENSIVE_ABILITY_4 = "Recall";
+    private const string CLASS_OFFENSIVE_ABILITY_4 = "Power Throw";
     #endregion
     #region class 5 Heavy
     private const int CLASS_DAMAGE_5 = 3;
@@ -177,6 +189,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_5 = 1;
     private const int CLASS_MOVE_SPEED_5 = 5;
     private const int CLASS_HEALTH_5 = 1;
+    private const string CLASS_DEFENSIVE_ABILITY_5 = "Jam";
+    private const string CLASS_OFFENSIVE_ABILITY_5 = "EMP";
     #endregion
     #region class 6 Tank'n'Spank
     private const int CLASS_DAMAGE_6 = 3;
@@ -184,6 +198,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_6 = 2;
     private const int CLASS_MOVE_SPEED_6 = 3;
     private const int CLASS_HEALTH_6 = 5;
+    private const string CLASS_DEFENSIVE_ABILITY_6 = "Immortal";
+    private const string CLASS_OFFENSIVE_ABILITY_6 = "Stun Missile";
     #endregion
     #region class 7 Sharpshooter
     private const int CLASS_DAMAGE_7 = 2;
@@ -191,6 +207,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_7 = 1;
     private const int CLASS_MOVE_SPEED_7 = 4;
     private const int CLASS_HEALTH_7 = 3;
+    private const string CLASS_DEFENSIVE_ABILITY_7 = "Relocate";
+    private const string CLASS_OFFENSIVE_ABILITY_7 = "Nova";
     #endregion
     #region class 8 The Water Boy
     private const int CLASS_DAMAGE_8 = 2;
@@ -198,6 +216,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_8 = 4;
     private const int CLASS_MOVE_SPEED_8 = 4;
     private const int CLASS_HEALTH_8 = 2;
+    private const string CLASS_DEFENSIVE_ABILITY_8 = "Reflect";
+    private const string CLASS_OFFENSIVE_ABILITY_8 = "Rewire";
     #endregion
     #region class 9 Jafar
     private const int CLASS_DAMAGE_9 = 3;
@@ -205,6 +225,17 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int CLASS_SPRINT_9 = 1;
     private const int CLASS_MOVE_SPEED_9 = 3;
     private const int CLASS_HEALTH_9 = 4;
+    private const string CLASS_DEFENSIVE_ABILITY_9 = "Purge";
+    private const string CLASS_OFFENSIVE_ABILITY_9 = "Hookshot";
+    #endregion
+    #region class arrays
+    private int[] CLASS_DAMAGE = new int[] { CLASS_DAMAGE_0, CLASS_DAMAGE_1, CLASS_DAMAGE_2, CLASS_DAMAGE_3, CLASS_DAMAGE_4, CLASS_DAMAGE_5, CLASS_DAMAGE_6, CLASS_DAMAGE_7, CLASS_DAMAGE_8, CLASS_DAMAGE_9 };
+    private int[] CLASS_THROW_SPEED = new int[] { CLASS_THROW_SPEED_0, CLASS_THROW_SPEED_1, CLASS_THROW_SPEED_2, CLASS_THROW_SPEED_3, CLASS_THROW_SPEED_4, CLASS_THROW_SPEED_5, CLASS_THROW_SPEED_6, CLASS_THROW_SPEED_7, CLASS_THROW_SPEED_8, CLASS_THROW_SPEED_9 };
+    private int[] CLASS_SPRINT = new int[] { CLASS_SPRINT_0, CLASS_SPRINT_1, CLASS_SPRINT_2, CLASS_SPRINT_3, CLASS_SPRINT_4, CLASS_SPRINT_5, CLASS_SPRINT_6, CLASS_SPRINT_7, CLASS_SPRINT_8, CLASS_SPRINT_9 };
+    private int[] CLASS_MOVE_SPEED = new int[] { CLASS_MOVE_SPEED_0, CLASS_MOVE_SPEED_1, CLASS_MOVE_SPEED_2, CLASS_MOVE_SPEED_3, CLASS_MOVE_SPEED_4, CLASS_MOVE_SPEED_5, CLASS_MOVE_SPEED_6, CLASS_MOVE_SPEED_7, CLASS_MOVE_SPEED_8, CLASS_MOVE_SPEED_9 };
+    private int[] CLASS_HEALTH = new int[] { CLASS_HEALTH_0, CLASS_HEALTH_1, CLASS_HEALTH_2, CLASS_HEALTH_3, CLASS_HEALTH_4, CLASS_HEALTH_5, CLASS_HEALTH_6, CLASS_HEALTH_7, CLASS_HEALTH_8, CLASS_HEALTH_9 };
+    private string[] CLASS_DEFENSIVE_ABILITY = new string[] { CLASS_DEFENSIVE_ABILITY_0, CLASS_DEFENSIVE_ABILITY_1, CLASS_DEFENSIVE_ABILITY_2, CLASS_DEFENSIVE_ABILITY_3, CLASS_DEFENSIVE_ABILITY_4, CLASS_DEFENSIVE_ABILITY_5, CLASS_DEFENSIVE_ABILITY_6, CLASS_DEFENSIVE_ABILITY_7, CLASS_DEFENSIVE_ABILITY_8, CLASS_DEFENSIVE_ABILITY_9 };
+    private string[] CLASS_OFFENSIVE_ABILITY = new string[] { CLASS_OFFENSIVE_ABILITY_0, CLASS_OFFENSIVE_ABILITY_1, CLASS_OFFENSIVE_ABILITY_2, CLASS_OFFENSIVE_ABILITY_3, CLASS_OFFENSIVE_ABILITY_4, CLASS_OFFENSIVE_ABILITY_5, CLASS_OFFENSIVE_ABILITY_6, CLASS_OFFENSIVE_ABILITY_7, CLASS_OFFENSIVE_ABILITY_8, CLASS_OFFENSIVE_ABILITY_9 };
     #endregion
     #endregion
     #endregion
@@ -239,6 +270,39 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const string HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION = "Endurance Powerup - Take less damage for a few seconds";
     private const string HTP_THROW_SPEED_POWERUP_DESCRIPTION = "Throw Speed Powerup - Increases Throw Speed for a few seconds";
     private const string HTP_MOVE_SPEED_POWERUP_DESCRIPTION = "Move Speed Powerup - Increases Move Speed for a few seconds";
+
+    #region how to play colors
+    private Color[] HTP_THE_RULES_COLOR = new Color[] { Color.black };
+    private int[] HTP_THE_RULES_COLOR_FREQUENCY = new int[] { HTP_THE_RULES.Length };
+    private Color[] HTP_DODGEBALL_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_DODGEBALL_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_DODGEBALL_DESCRIPTION.Length };
+    private Color[] HTP_FROSTBALL_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_FROSTBALL_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_FROSTBALL_DESCRIPTION.Length };
+    private Color[] HTP_DEATHBALL_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_DEATHBALL_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_DEATHBALL_DESCRIPTION.Length };
+    private Color[] HTP_YOUR_HERO_COLOR = new Color[] { Color.black };
+    private int[] HTP_YOUR_HERO_COLOR_FREQUENCY = new int[] { HTP_YOUR_HERO.Length };
+    private Color[] HTP_DAMAGE_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_DAMAGE_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_DAMAGE_DESCRIPTION.Length };
+    private Color[] HTP_THROW_SPEED_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_THROW_SPEED_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_THROW_SPEED_DESCRIPTION.Length };
+    private Color[] HTP_SPRINT_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_SPRINT_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_SPRINT_DESCRIPTION.Length };
+    private Color[] HTP_MOVE_SPEED_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_MOVE_SPEED_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_MOVE_SPEED_DESCRIPTION.Length };
+    private Color[] HTP_HEALTH_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_HEALTH_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_HEALTH_DESCRIPTION.Length };
+    private Color[] HTP_YOUR_HERO2_COLOR = new Color[] { Color.black };
+    private int[] HTP_YOUR_HERO2_COLOR_FREQUENCY = new int[] { HTP_YOUR_HERO2.Length };
+    private Color[] HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION.Length };
+    private Color[] HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION.Length };
+    private Color[] HTP_THROW_SPEED_POWERUP_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_THROW_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_THROW_SPEED_POWERUP_DESCRIPTION.Length };
+    private Color[] HTP_MOVE_SPEED_POWERUP_DESCRIPTION_COLOR = new Color[] { Color.black };
+    private int[] HTP_MOVE_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY = new int[] { HTP_MOVE_SPEED_POWERUP_DESCRIPTION.Length };
+    #endregion
     #endregion
 
     #region controls constants
@@ -356,6 +420,12 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int ID_BOT_CLASS_CHOSEN = 26;
     private const int ID_START_GAME = 27;
     private const int ID_ADVANCED_OPTIONS = 28;
+    private const int ID_NUM_ROUNDS_SLIDER = 15;
+    private const int ID_ROUND_TYPE_VALUE_SLIDER = 16;
+    private const int ID_LIVE_UPGRADES_STATE_BUTTON = 17;
+    private const int ID_CUMULATIVE_STATE_BUTTON = 18;
+    private const int ID_BEGIN = 19;
+    private const int ID_CLASS_SELECTION_BOX = 25;
     #endregion
 
     #region advanced options ids
@@ -384,6 +454,11 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int ID_ADVANCED_OPTIONS_PROFILE3 = 51;
     private const int ID_ADVANCED_OPTIONS_PROFILE4 = 52;
     private const int ID_ADVANCED_OPTIONS_PROFILE5 = 53;
+    private const int ID_ADVANCED_OPTIONS_PROFILE_1 = 49;
+    private const int ID_ADVANCED_OPTIONS_PROFILE_2 = 50;
+    private const int ID_ADVANCED_OPTIONS_PROFILE_3 = 51;
+    private const int ID_ADVANCED_OPTIONS_PROFILE_4 = 52;
+    private const int ID_ADVANCED_OPTIONS_PROFILE_5 = 53;
     private const int ID_ADVANCED_DAMAGE_UPGRADE_COST = 54;
     private const int ID_ADVANCED_THROW_SPEED_UPGRADE_COST = 55;
     private const int ID_ADVANCED_SPRINT_UPGRADE_COST = 56;
@@ -432,6 +507,45 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     #endregion
     #endregion
 
+    #region switch ids
+    private const int SWITCH_NUMBER_OF_ROUNDS_SLIDE = 15;
+    private const int SWITCH_ROUND_TYPE_VALUE_SLIDE = 16;
+    private const int SWITCH_SET_RESPAWN_SHIELD_DURATION = 35;
+    private const int SWITCH_SET_POWERUP_SPAWN_INTERVAL = 36;
+    private const int SWITCH_SET_POWERUP_SPAWNS = 37;
+    private const int SWITCH_SET_DAMAGE_DEALT_POWERUP_DURATION = 38;
+    private const int SWITCH_SET_DAMAGE_DEALT_POWERUP_POTENCY = 39;
+    private const int SWITCH_SET_DAMAGE_TAKEN_POWERUP_DURATION = 40;
+    private const int SWITCH_SET_DAMAGE_TAKEN_POWERUP_POTENCY = 41;
+    private const int SWITCH_SET_MOVE_SPEED_POWERUP_DURATION = 42;
+    private const int SWITCH_SET_MOVE_SPEED_POWERUP_POTENCY = 43;
+    private const int SWITCH_SET_THROW_SPEED_POWERUP_DURATION = 44;
+    private const int SWITCH_SET_THROW_SPEED_POWERUP_POTENCY = 45;
+    private const int SWITCH_SET_DAMAGE_UPGRADE_COST = 54;
+    private const int SWITCH_SET_THROW_SPEED_UPGRADE_COST = 55;
+    private const int SWITCH_SET_SPRINT_UPGRADE_COST = 56;
+    private const int SWITCH_SET_MOVE_SPEED_UPGRADE_COST = 57;
+    private const int SWITCH_SET_HEALTH_UPGRADE_COST = 58;
+    private const int SWITCH_SET_OFFENSIVE_ABILITY_UPGRADE_COST = 59;
+    private const int SWITCH_SET_DEFENSIVE_ABILITY_UPGRADE_COST = 60;
+    private const int SWITCH_SET_DAMAGE_UPGRADE_AMOUNT = 61;
+    private const int SWITCH_SET_THROW_SPEED_UPGRADE_AMOUNT = 62;
+    private const int SWITCH_SET_SPRINT_UPGRADE_AMOUNT = 63;
+    private const int SWITCH_SET_MOVE_SPEED_UPGRADE_AMOUNT = 64;
+    private const int SWITCH_SET_HEALTH_UPGRADE_AMOUNT = 65;
+    private const int SWITCH_SET_DAMAGE_MAX_UPGRADES = 66;
+    private const int SWITCH_SET_THROW_SPEED_MAX_UPGRADES = 67;
+    private const int SWITCH_SET_SPRINT_MAX_UPGRADES = 68;
+    private const int SWITCH_SET_MOVE_SPEED_MAX_UPGRADES = 69;
+    private const int SWITCH_SET_HEALTH_MAX_UPGRADES = 70;
+    private const int SWITCH_FORCE_MULTIPLIER_SLIDE = 71;
+    private const int SWITCH_HIT_CREDIT_SLIDE = 72;
+    private const int SWITCH_KILL_CREDIT_SLIDE = 73;
+    private const int SWITCH_FROSTBALL_SLOW_AMOUNT_SLIDE = 74;
+    private const int SWITCH_FROSTBALL_SLOW_DURATION_SLIDE = 75;
+    private const int SWITCH_DEATHBALL_DAMAGE_MULTIPLIER_SLIDE = 76;
+    #endregion
+
     #region state ids
     private const int STATE_IGNORE_INPUT = -1;
     private const int STATE_CHOOSE_PLAYERS = 0;
@@ -445,6 +559,9 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int STATE_CHOOSE_MAP = 8;
     private const int STATE_OVERSCAN = 9;
     private const int STATE_PURCHASE = 10;
+
+    private const int MENU_STATE_DEAD = -1;
+    private const int MENU_STATE_HOME = 0;
     #endregion
 
     #region player state ids
@@ -480,6 +597,12 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 
     private const int PLAYER_STATE_PURCHASE = 20;
 
+    private const int PLAYER_STATE_SELECT_CLASS = 0;
+    private const int PLAYER_STATE_CLASS_CHOSEN = 2;
+    private const int PLAYER_STATE_TEAM_CHOSEN = 3;
+    private const int PLAYER_STATE_ROUNDS_CONFIG = 5;
+    private const int PLAYER_STATE_CHAT = 19;
+
     #endregion
 
     #region screen ids
@@ -489,6 +612,40 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int SCREEN_TOP_RIGHT = 3;
     private const int SCREEN_BOTTOM_LEFT = 4;
     private const int SCREEN_BOTTOM_RIGHT = 5;
+    #endregion
+
+    #region stat ids
+    private const int STAT_DAMAGE = 0;
+    private const int STAT_THROW_SPEED = 1;
+    private const int STAT_SPRINT = 2;
+    private const int STAT_MOVE_SPEED = 3;
+    private const int STAT_HEALTH = 4;
+    private const int STAT_DEFENSIVE_ABILITY = 5;
+    private const int STAT_OFFENSIVE_ABILITY = 6;
+    #endregion
+
+    #region animation times
+    private const float ANIMATION_TIME_SELECTED = 0.5f;
+    private const float ANIMATION_TIME_UNSELECTED = 0.25f;
+    #endregion
+
+    #region enums
+    private enum PlayerStates
+    {
+        CONTROLS = 3
+    }
+
+    private enum PlayerState
+    {
+        STATE_PLAYER_SELECT = 9,
+        STATE_SELECT_BOT_CLASS = 10
+    }
+
+    private enum GameModes
+    {
+        GAMEMODE_MODE_TIMED = 12,
+        GAMEMODE_MODE_ELIMINATION = 13
+    }
     #endregion
     #endregion
 
@@ -501,6 +658,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 
     private GameObject uiCamera;
     private GameObject playerLayerCamera;
+
+    private GameObject[] cursor = new GameObject[4];
 
     private float currentOverscan;
 
@@ -526,6 +685,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private UITextInstance overscanButtonText;
 
     private UITextInstance overscanDescriptionText;
+
+    private float maxOverscan = 0.1f;
     #endregion
 
     #region credits page button objects
@@ -540,22 +701,18 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     #region 2nd product
     private UIButton purchase2Button;
     private UITextInstance purchase2ButtonText;
-    private Product product2;
     #endregion
     #region 3rd product
     private UIButton purchase5Button;
     private UITextInstance purchase5ButtonText;
-    private Product product5;
     #endregion
     #region 4th product
     private UIButton purchase10Button;
     private UITextInstance purchase10ButtonText;
-    private Product product10;
     #endregion
     #region 5th product
     private UIButton purchase20Button;
     private UITextInstance purchase20ButtonText;
-    private Product product20;
     #endregion
     #endregion
     #region purchase description box
@@ -596,6 +753,9 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private UIButton HTPPowerupsDescriptionBox;
     private UIButton HTPTheHUDBox;
     private UIButton HTPTheControlsBox;
+
+    private UIButton[] HTPPageBox = new UIButton[numPages];
+    private UIButton[] howToPlayMenuPageButton = new UIButton[numPages];
     #endregion
     #region text
     private UITextInstance HTPDodgeballText;
@@ -623,6 +783,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private UITextInstance HTPTheHUDDescription;
 
     private UITextInstance HTPTheControlsBoxText;
+
+    private UITextInstance[] howToPlayMenuPageButtonText = new UITextInstance[numPages];
     #endregion
     #endregion
     #region credits objects
@@ -661,12 +823,41 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 
     private UIButton horizontalPageDivider;
     private UIButton verticalPageDivider;
+
+    private UIButton[] parentWindow = new UIButton[4];
+    private UIButton[] claimScreenButton = new UIButton[4];
+    private UITextInstance[] claimScreenText = new UITextInstance[4];
+    private UITextInstance[] classText = new UITextInstance[4];
+    private UITextInstance[] controlsText = new UITextInstance[4];
+    private UITextInstance[] readyText = new UITextInstance[4];
+    private UIButton[,] classIcon = new UIButton[4, 10];
+    private UITextInstance[] targetDistanceControlButtonText = new UITextInstance[4];
+    private UITextInstance[] controlsDescriptionBoxText = new UITextInstance[4];
+
+    private UIButton[,] classDamageStars = new UIButton[4, 3];
+    private UIButton[,] classThrowSpeedStars = new UIButton[4, 3];
+    private UIButton[,] classSprintStars = new UIButton[4, 3];
+    private UIButton[,] classMoveSpeedStars = new UIButton[4, 3];
+    private UIButton[,] classHealthStars = new UIButton[4, 3];
+
+    private UITextInstance[] classDamage = new UITextInstance[4];
+    private UITextInstance[] classThrowSpeed = new UITextInstance[4];
+    private UITextInstance[] classSprint = new UITextInstance[4];
+    private UITextInstance[] classMoveSpeed = new UITextInstance[4];
+    private UITextInstance[] classHealth = new UITextInstance[4];
+    private UITextInstance[] classDefensiveAbility = new UITextInstance[4];
+    private UITextInstance[] classOffensiveAbility = new UITextInstance[4];
     #endregion
     #region game type
     private float parentWidth;
     private float parentHeight;
 
     private int numBots;
+
+    private int currentNumberOfRounds = 3;
+    private int currentSelectedRoundType = ID_ROUND_TYPE_TIMED;
+    private int currentSelectedRoundTypeValue = 3;
+    private int[] playerSliding = new int[4];
 
     private UIButton numberOfRoundsButton;
     private UITextInstance numberOfRoundsButtonText;
@@ -714,6 +905,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private GameObject leftAdvancedOptionsControls;
     private GameObject rightAdvacnedOptionsControls;
     private UISlider advancedOptionsSlider;
+    private int advancedOptionsPage = 1;
 
     #region options
     #region 1st column
@@ -926,6 +1118,12 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private UITextInstance addRedTeamBotButtonText;
     private UIButton addBlueTeamBotButton;
     private UITextInstance addBlueTeamBotButtonText;
+
+    private UIButton[] botClassBoxIcon = new UIButton[4];
+    private UITextInstance[] botClassStatsBoxText = new UITextInstance[7];
+    private UIButton[] botClassSelectionBox = new UIButton[10];
+    private UIButton[] botClassSelectionBoxIcon = new UIButton[10];
+    private GameObject[] robotGameObjects = new GameObject[8];
     #endregion
     #region select maps
     private UIButton selectMapButton;
@@ -936,6 +1134,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 
     private UIButton map1;
 	private UIButton map2;
+
+    private int whichMap;
     #endregion
     #endregion
     #endregion

@@ -1,14 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, OuyaSDK.IPurchaseListener, OuyaSDK.IGetReceiptsListener {
-	private float currentOverscan;
+public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, OuyaSDK.IPurchaseListener, OuyaSDK.IGetReceiptsListener {
 	
-	private UIButton toastBox;
 	
-	private UITextInstance toastBoxText;
 	
-	private UITextInstance purchaseButtonText;
 	
 	private OuyaSDK.Product product2;
 	
@@ -18,46 +14,7 @@ public class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, OuyaSDK.I
 	
 	private OuyaSDK.Product product20;
 	
-	private UITextInstance purchaseStillConnectingBoxText;
 	
-	private UITextInstance moveSpeedMultiplierBoxText;
-	private UITextInstance throwSpeedMultiplierBoxText;
-	private UITextInstance sprintSpeedMultiplierBoxText;
-	private UITextInstance sprintRegenMultiplierBoxText;
-	private UITextInstance respawnDelayBoxText;
-	private UITextInstance respawnShieldDurationBoxText;
-	private UITextInstance powerupSpawnIntervalBoxText;
-	private UITextInstance powerupSpawnsBoxText;
-	private UITextInstance damageDealtPowerupDurationBoxText;
-	private UITextInstance damageDealtPowerupPotencyBoxText;
-	private UITextInstance damageTakenPowerupDurationBoxText;
-	private UITextInstance damageTakenPowerupPotencyBoxText;
-	private UITextInstance throwSpeedPowerupDurationBoxText;
-	private UITextInstance throwSpeedPowerupPotencyBoxText;
-	private UITextInstance moveSpeedPowerupDurationBoxText;
-	private UITextInstance moveSpeedPowerupPotencyBoxText;
-	private UITextInstance forceMultiplierBoxText;
-	private UITextInstance hitCreditBoxText;
-	private UITextInstance killCreditBoxText;
-	private UITextInstance damageUpgradeCostBoxText;
-	private UITextInstance throwSpeedUpgradeCostBoxText;
-	private UITextInstance sprintUpgradeCostBoxText;
-	private UITextInstance moveSpeedUpgradeCostBoxText;
-	private UITextInstance healthUpgradeCostBoxText;
-	private UITextInstance offensiveAbilityUpgradeCostBoxText;
-	private UITextInstance defensiveAbilityUpgradeCostBoxText;
-	private UITextInstance damageUpgradeAmountBoxText;
-	private UITextInstance throwSpeedUpgradeAmountBoxText;
-	private UITextInstance sprintUpgradeAmountBoxText;
-	private UITextInstance healthUpgradeAmountBoxText;
-	private UITextInstance frostballSlowAmountBoxText;
-	private UITextInstance frostballSlowDurationBoxText;
-	private UITextInstance deathballDamageMultiplierBoxText;
-	private UITextInstance damageMaxUpgradesBoxText;
-	private UITextInstance throwSpeedMaxUpgradesBoxText;
-	private UITextInstance sprintMaxUpgradesBoxText;
-	private UITextInstance moveSpeedMaxUpgradesBoxText;
-	private UITextInstance healthMaxUpgradesBoxText;
 	
 	private float curMoveSpeedMultiplier;
 	private float curThrowSpeedMultiplier;

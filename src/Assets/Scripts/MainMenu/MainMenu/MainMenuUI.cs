@@ -368,7 +368,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 	/**
 	 * @param positionCenter if true, the cursor will be in the center of the target and not on either side of the target.
 	 */
-	void CursorPosition(int cursorIndex, UIObject cursorTarget, bool positionCenter, bool controllerOffset)
+	void CursorPosition(int cursorIndex, UIObject cursorTarget, bool positionCenter = false, bool controllerOffset = false)
 	{
 		cursor[cursorIndex].transform.parent = cursorTarget.client.transform;
 		cursor[cursorIndex].transform.localPosition = new Vector3(cursorTarget.width * 0.5f, -cursorTarget.height * 0.5f, -5) + (controllerOffset ? new Vector3(cursor[cursorIndex].transform.Find("Ball 1").localScale.x * (cursorIndex - 1.5f), 0, 0) : Vector3.zero);

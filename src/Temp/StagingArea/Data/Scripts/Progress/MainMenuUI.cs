@@ -695,7 +695,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			// now that we have the prev page and next page, slide to the destination, and re-enable player input and set the cursorTarget after the animation completes
 			if (playerState[controller] == 12)
 			{
-				UIAnimation ani = UIAnimation._spriteAnimations[prevButton].Where(i => i.aniProperty == UIAnimationProperty.POSITION).FirstOrDefault();
+				UIAnimation ani = UIAnimation._spriteAnimations[prevButton].Where(i => i.aniProperty == UIAnimationProperty.Position).FirstOrDefault();
 				if (ani != null)
 				{
 					ani.onComplete = () => {
