@@ -65,14 +65,15 @@ public static class Host
 		OuyaExampleCommon.SetInput ((OuyaSDK.OuyaPlayer)player, key, 0);
 	}
 
-	// The visible texts, top to bottom: UIToolkit texts and active TextMeshes.
+	// The visible texts: UIToolkit texts centred on the 1280x720 screen and active, non-empty TextMeshes.
 	public static string Screen ()
 	{
 		List<string> lines = new List<string> ();
 		foreach (UITextInstance t in UIText.visibleTexts)
-			lines.Add (string.Format (CultureInfo.InvariantCulture, "{0,7:0} {1,7:0}  {2}", t.position.x, t.position.y, t.text));
+			if (t.position.x + t.width / 2 >= 0 && t.position.x + t.width / 2 < 1280 && t.position.y - t.height / 2 <= 0 && t.position.y - t.height / 2 > -720)
+				lines.Add (string.Format (CultureInfo.InvariantCulture, "{0,7:0} {1,7:0}  {2}", t.position.x, t.position.y, t.text));
 		foreach (GameObject go in EngineHost.Objects)
-			if (go.activeInHierarchy && go.GetComponent<TextMesh> () != null && go.renderer != null && go.renderer.enabled)
+			if (go.activeInHierarchy && go.GetComponent<TextMesh> () != null && go.renderer != null && go.renderer.enabled && go.GetComponent<TextMesh> ().text != "")
 				lines.Add (string.Format (CultureInfo.InvariantCulture, "{0,7:0} {1,7:0}  {2}  [{3}]", go.transform.position.x, go.transform.position.y, go.GetComponent<TextMesh> ().text, go.name));
 		return string.Join ("", lines.Select (l => l.Replace ("\n", " / ") + "\n")) + "--\n";
 	}

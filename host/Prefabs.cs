@@ -5,6 +5,6 @@ public static partial class Prefabs
 {
 	public static Object Load (string path)
 	{
-		return null;
+		return Round (path);
 	}
 }

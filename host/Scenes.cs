@@ -9,6 +9,12 @@ public static partial class Scenes
 		case "MainMenu":
 			MainMenu ();
 			return true;
+		case "Environment1":
+			Environment1 ();
+			return true;
+		case "Upgrades":
+			Upgrades ();
+			return true;
 		}
 		return false;
 	}

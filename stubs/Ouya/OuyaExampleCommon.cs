@@ -13,15 +13,18 @@ public static class OuyaExampleCommon
 {
 	static Dictionary<int, float> current = new Dictionary<int, float> ();
 	static Dictionary<int, float> previous = new Dictionary<int, float> ();
+	static Dictionary<int, float> seen = new Dictionary<int, float> ();
 
 	static OuyaExampleCommon ()
 	{
 		EngineHost.FrameStarted += delegate {
-			previous = new Dictionary<int, float> (current);
+			previous = seen;
+			seen = new Dictionary<int, float> (current);
 		};
 		EngineHost.Resetting += delegate {
 			current.Clear ();
 			previous.Clear ();
+			seen.Clear ();
 		};
 	}
 
