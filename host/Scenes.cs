@@ -18,8 +18,4 @@ public static partial class Scenes
 		}
 		return false;
 	}
-
-	static void MainMenu ()
-	{
-	}
 }
