@@ -10,8 +10,7 @@ public enum UIAnimationProperty
 	Scale,
 	EulerAngles,
 	Alpha,
-	Color,
-	POSITION = Position
+	Color
 }
 
 public class UIAnimation
