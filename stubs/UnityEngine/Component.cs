@@ -46,11 +46,6 @@ namespace UnityEngine
 			return owner.GetComponents<T> ();
 		}
 
-		public bool CompareTag (string tag)
-		{
-			return owner.tag == tag;
-		}
-
 		public void SendMessage (string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			owner.SendMessage (methodName, value, options);

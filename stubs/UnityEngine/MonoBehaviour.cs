@@ -30,11 +30,6 @@ namespace UnityEngine
 		{
 			EngineHost.StopCoroutines (this, methodName);
 		}
-
-		public void StopAllCoroutines ()
-		{
-			EngineHost.StopCoroutines (this, null);
-		}
 	}
 
 	public class YieldInstruction
