@@ -360,6 +360,9 @@ public class GameStats : MonoBehaviour {
 			redTeamText.text  = (int)redTeamValue/60 + ":" + ((int)redTeamValue%60).ToString("00");
 			if(redTeamValue <= 0)
 			{
+				redJustWon = true;
+				blueJustWon = false;
+				redTeamWins++;
 				StartCoroutine(EndRound());
 			}
 		}
@@ -369,6 +372,9 @@ public class GameStats : MonoBehaviour {
 			blueTeamText.text  = (int)blueTeamValue/60 + ":" + ((int)blueTeamValue%60).ToString("00");
 			if(blueTeamValue <= 0)
 			{
+				redJustWon = false;
+				blueJustWon = true;
+				blueTeamWins++;
 				StartCoroutine(EndRound());
 			}
 		}
@@ -699,14 +705,6 @@ public class GameStats : MonoBehaviour {
 			{
 				t1Score = redTeamWins;
 				t2Score = blueTeamWins;
-				if(t1Score == redTeamWins && redJustWon)
-				{
-					t1Score += 1;
-				}
-				else if(t2Score == blueTeamWins && blueJustWon)
-				{
-					t2Score += 1;
-				}
 			}
 			else
 			{
@@ -727,14 +725,6 @@ public class GameStats : MonoBehaviour {
 			{
 				t1Score = redTeamWins;
 				t2Score = blueTeamWins;
-				if(t1Score == redTeamWins && redJustWon)
-				{
-					t1Score += 1;
-				}
-				else if(t2Score == blueTeamWins && blueJustWon)
-				{
-					t2Score += 1;
-				}
 			}
 			else
 			{
@@ -755,14 +745,6 @@ public class GameStats : MonoBehaviour {
 			{
 				t1Score = redTeamWins;
 				t2Score = blueTeamWins;
-				if(t1Score == redTeamWins && redJustWon)
-				{
-					t1Score += 1;
-				}
-				else if(t2Score == blueTeamWins && blueJustWon)
-				{
-					t2Score += 1;
-				}
 			}
 			else
 			{
@@ -833,13 +815,13 @@ public class GameStats : MonoBehaviour {
 			}
 			break;
 		case RoundType.OVERPOWER:
-			ret = (team == 1) ? redTeamWins : blueTeamWins;
+			ret = (team == 0) ? redTeamWins : blueTeamWins;
 			break;
 		case RoundType.STOCK:
-			ret = (team == 1) ? redTeamWins : blueTeamWins;
+			ret = (team == 0) ? redTeamWins : blueTeamWins;
 			break;
 		case RoundType.ZONES:
-			ret = (team == 1) ? redTeamWins : blueTeamWins;
+			ret = (team == 0) ? redTeamWins : blueTeamWins;
 			break;
 		}
 		

@@ -1103,9 +1103,9 @@ public class PlayerUI : MonoBehaviour {
 					GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove] += GameStats.instance.GetStatUpgradeAmount(upgradeToImprove);
 					currentStatsText.text = "" + GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove];
 				} else if(upgradeToImprove == ID_DEFENSIVE_ABILITY) {
-					currentStatsText.text = "" + (UpgradesUI.DEFENSIVE_ABILITY_COOLDOWNS[GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove]] - UpgradesUI.DEFENSIVE_ABILITY_COOLDOWN_REDUCTION[GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove]] * GameStats.instance.playerUpgrades[playerScript.playerID, upgradeToImprove]);
+					currentStatsText.text = "" + (UpgradesUI.DEFENSIVE_ABILITY_COOLDOWNS[GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove]] - UpgradesUI.DEFENSIVE_ABILITY_COOLDOWN_REDUCTION[GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove]] * GameStats.instance.playerUpgrades[playerScript.playerIndex, upgradeToImprove]);
 				} else if(upgradeToImprove == ID_OFFENSIVE_ABILITY) {
-					currentStatsText.text = "" + (UpgradesUI.OFFENSIVE_ABILITY_COOLDOWNS[GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove]] - UpgradesUI.OFFENSIVE_ABILITY_COOLDOWN_REDUCTION[GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove]] * GameStats.instance.playerUpgrades[playerScript.playerID, upgradeToImprove]);
+					currentStatsText.text = "" + (UpgradesUI.OFFENSIVE_ABILITY_COOLDOWNS[GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove]] - UpgradesUI.OFFENSIVE_ABILITY_COOLDOWN_REDUCTION[GameStats.instance.playerStats[playerScript.playerIndex, upgradeToImprove]] * GameStats.instance.playerUpgrades[playerScript.playerIndex, upgradeToImprove]);
 				}
 				
 				creditsText.text = "Credits: " + GameStats.instance.points[playerScript.playerID];

@@ -126,9 +126,9 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
         if(playerSliding[controller] == SWITCH_ROUND_TYPE_VALUE_SLIDE)
         {
             if(currentSelectedRoundTypeValue > 1)
-            amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_TIMED) ? " Minutes" : ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_ELIMINATION) ? " Kills" : " Lives" ));
+            amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_TIMED || currentSelectedRoundType == ID_ROUND_TYPE_ZONES) ? " Minutes" : ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_ELIMINATION) ? " Kills" : " Lives" ));
             else
-            amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_TIMED) ? " Minute" : ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_ELIMINATION) ? " Kill" : " Life" ));
+            amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_TIMED || currentSelectedRoundType == ID_ROUND_TYPE_ZONES) ? " Minute" : ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_ELIMINATION) ? " Kill" : " Life" ));
         }
     }
     
