@@ -193,6 +193,15 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void A_Zones_round_value_is_named_in_minutes_as_it_is_slid ()
+	{
+		Boot ();
+		Do ("down1 o1/5 down1 down1 o1/4 up1 right1*3 o1 down1 down1 o1 right1 a1");
+		Assert.Contains ("Round Type: Zones", Host.Screen ());
+		Assert.Contains ("4 Minutes", Host.Screen ());
+	}
+
+	[Fact]
 	public void Advanced_options_clamp_a_knob_step_and_save_and_load_a_profile ()
 	{
 		Boot ();
