@@ -54,11 +54,8 @@ public static class OuyaSDK
 
 	public class Purchasable
 	{
-		public string productId;
-
 		public Purchasable (string productId)
 		{
-			this.productId = productId;
 		}
 	}
 
@@ -74,23 +71,17 @@ public static class OuyaSDK
 
 	public interface IGetProductsListener
 	{
-		void OuyaGetProductsOnSuccess (List<Product> products);
 		void OuyaGetProductsOnFailure (int errorCode, string errorMessage);
-		void OuyaGetProductsOnCancel ();
 	}
 
 	public interface IPurchaseListener
 	{
-		void OuyaPurchaseOnSuccess (Product product);
 		void OuyaPurchaseOnFailure (int errorCode, string errorMessage);
-		void OuyaPurchaseOnCancel ();
 	}
 
 	public interface IGetReceiptsListener
 	{
 		void OuyaGetReceiptsOnSuccess (List<Receipt> receipts);
-		void OuyaGetReceiptsOnFailure (int errorCode, string errorMessage);
-		void OuyaGetReceiptsOnCancel ();
 	}
 
 	const int STORE_UNREACHABLE = -1;

@@ -63,7 +63,6 @@ public class UITextInstance : UIObject
 	private UIText _parentText;
 	private string _text;
 	private float _textScale;
-	private Color[] _colorPerLetter;
 
 	public UITextInstance (UIText parentText, string text, float xPos, float yPos, float scale, int depth, Color color) : base ("UITextInstance")
 	{
@@ -104,11 +103,9 @@ public class UITextInstance : UIObject
 	public void setColorForAllLetters (Color color)
 	{
 		this.color = color;
-		_colorPerLetter = null;
 	}
 
 	public void setColorPerLetter (Color[] colors)
 	{
-		_colorPerLetter = colors;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): legacy Animation and Mecanim Animator as plain data (clip names, weights, play state; nothing moves).
+// Stand-in for the Unity engine (UnityEngine): legacy Animation and Mecanim Animator as plain data (clip names, play state; nothing moves).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +9,7 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public float time, weight;
+		public float time;
 		public bool enabled;
 	}
 
@@ -47,7 +47,6 @@ namespace UnityEngine
 				s.enabled = false;
 			AnimationState state = this[animation];
 			state.enabled = true;
-			state.weight = 1f;
 			return true;
 		}
 
@@ -63,7 +62,6 @@ namespace UnityEngine
 		{
 			AnimationState state = this[animation];
 			state.enabled = true;
-			state.weight = targetWeight;
 		}
 	}
 

@@ -4,8 +4,7 @@ namespace UnityEngine
 	public enum AudioRolloffMode
 	{
 		Logarithmic,
-		Linear,
-		Custom
+		Linear
 	}
 
 	public class AudioClip : Object
@@ -19,26 +18,17 @@ namespace UnityEngine
 		public float pitch = 1f, volume = 1f;
 		public float dopplerLevel = 1f, minDistance = 1f, maxDistance = 500f;
 		public AudioRolloffMode rolloffMode = AudioRolloffMode.Logarithmic;
-		public bool isPlaying { get; private set; }
 
 		public void Play ()
 		{
-			isPlaying = true;
 		}
 
 		public void Play (ulong delay)
 		{
-			isPlaying = true;
 		}
 
 		public void Pause ()
 		{
-			isPlaying = false;
-		}
-
-		public void Stop ()
-		{
-			isPlaying = false;
 		}
 
 		public void PlayOneShot (AudioClip clip)

@@ -51,11 +51,6 @@ namespace UnityEngine
 			owner.SendMessage (methodName, value, options);
 		}
 
-		public void SendMessage (string methodName, SendMessageOptions options)
-		{
-			owner.SendMessage (methodName, null, options);
-		}
-
 		public void BroadcastMessage (string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			owner.BroadcastMessage (methodName, parameter, options);

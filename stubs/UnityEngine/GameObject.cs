@@ -129,11 +129,6 @@ namespace UnityEngine
 				EngineHost.Log ("Error: BroadcastMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage (string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage (methodName, null, options);
-		}
-
 		bool Broadcast (string methodName, object parameter)
 		{
 			if (!activeInHierarchy)

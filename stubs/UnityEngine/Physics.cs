@@ -111,11 +111,9 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Rigidbody rigidbody { get; internal set; }
-		public Vector3 relativeVelocity { get; internal set; }
 
 		// the other body's object (its rigidbody's if it has one), as in Unity
 		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public static class Physics
@@ -245,8 +243,8 @@ namespace UnityEngine
 						});
 					} else {
 						messages.Add (delegate {
-							Tell (c1, r1, "OnCollisionEnter", new Collision { collider = c2, rigidbody = r2, relativeVelocity = v2 - v1 });
-							Tell (c2, r2, "OnCollisionEnter", new Collision { collider = c1, rigidbody = r1, relativeVelocity = v1 - v2 });
+							Tell (c1, r1, "OnCollisionEnter", new Collision { collider = c2, rigidbody = r2 });
+							Tell (c2, r2, "OnCollisionEnter", new Collision { collider = c1, rigidbody = r1 });
 						});
 					}
 				}

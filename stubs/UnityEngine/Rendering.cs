@@ -84,20 +84,14 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		public Color startColor = Color.white, endColor = Color.white;
-		public float startWidth = 1f, endWidth = 1f;
 		public Vector3[] positions = new Vector3[2];
 
 		public void SetColors (Color start, Color end)
 		{
-			startColor = start;
-			endColor = end;
 		}
 
 		public void SetWidth (float start, float end)
 		{
-			startWidth = start;
-			endWidth = end;
 		}
 
 		public void SetPosition (int index, Vector3 position)
