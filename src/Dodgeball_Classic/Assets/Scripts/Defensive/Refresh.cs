@@ -32,7 +32,7 @@ public class Refresh : DefensiveAbility {
 	void UseAbility() {
 		GameStats.instance.CreditAbilityUsed(playerScript.playerID);
 		cooldown = COOLDOWN_TIME;
-		playerScript.RegenerateStamina(1f);
+		playerScript.RegenerateStamina(playerScript.maxSprint);
 		playerScript.ModifyHealth(2f);
 		SoundSourcer.instance.PlaySound(SoundSourcer.instance.refreshClip, transform.position);
 		(Instantiate(refreshParticlePrefab) as GameObject).transform.position = transform.position + Vector3.up * 2;
