@@ -7,7 +7,7 @@ using Xunit;
 public class BallTests
 {
 	// Player 2 stands a little ahead of player 1, who locks on (R3), walks onto a resting ball and pulls the right trigger.
-	static Dodgeball Throw (Player thrower, Player victim, Dodgeball ball = null)
+	public static Dodgeball Throw (Player thrower, Player victim, Dodgeball ball = null)
 	{
 		victim.transform.position = thrower.transform.position + thrower.transform.forward * 12;
 		Host.Press (1, OuyaSDK.KeyEnum.BUTTON_R3);
@@ -27,7 +27,7 @@ public class BallTests
 			EngineHost.Frame ();
 	}
 
-	static string Clock ()
+	public static string Clock ()
 	{
 		return UIText.visibleTexts.Select (t => t.text).First (t => Regex.IsMatch (t, @"^\d+:\d\d$"));
 	}
