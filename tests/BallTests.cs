@@ -21,7 +21,7 @@ public class BallTests
 		return ball;
 	}
 
-	static void RunUntil (System.Func<bool> done)
+	public static void RunUntil (System.Func<bool> done)
 	{
 		for (int i = 0; i < 150 && !done (); i++)
 			EngineHost.Frame ();

@@ -12,7 +12,7 @@ static class Match
 	// Humans, then bots, take the teams in turn: red spots 0-3 (x = -12.5), blue spots 4-7 (x = 12.5). Human i
 	// plays on controller i+1. Runs until the start clock releases the players; returns them in that order.
 	public static Player[] Start (int humans, int bots, int humanClass = 0, int botClass = 0,
-		GameStats.RoundType roundType = GameStats.RoundType.TIMED, int roundValue = 3)
+		GameStats.RoundType roundType = GameStats.RoundType.TIMED, int roundValue = 3, bool liveUpgrades = false)
 	{
 		Harness.Reset ();
 		EngineHost.OnException = delegate (System.Exception e) { ExceptionDispatchInfo.Capture (e).Throw (); };
@@ -24,7 +24,7 @@ static class Match
 		Object.DontDestroyOnLoad (gameStats);
 		GameStats stats = gameStats.AddComponent<GameStats> ();
 		stats.map = 1;
-		stats.liveUpgrades = false;
+		stats.liveUpgrades = liveUpgrades;
 		stats.numRounds = 3;
 		stats.roundType = roundType;
 		stats.roundDuration = roundValue;

@@ -24,7 +24,7 @@ public class MenuTests
 
 	// "down1 o2*3/2": a stick push (up/down/left/right) or a button (o/a/u/lb/rb) of controller 1-4, *times, each
 	// followed by /seconds (default 0.5) for the menu's animations.
-	static void Do (string keys)
+	internal static void Do (string keys)
 	{
 		foreach (string key in keys.Split (' ')) {
 			string[] wait = key.Split ('/'), times = wait[0].Split ('*');

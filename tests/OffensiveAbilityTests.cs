@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The six new offensive abilities, fired by player 1 (red, controller 1) with the left trigger at player 2 (blue).
+// The offensive abilities, fired by player 1 (red, controller 1) with the left trigger at player 2 (blue), and silence.
 public class OffensiveAbilityTests
 {
 	// Player 2 stands that far ahead of player 1, who locks on (R3: within 10 of the indicator, 25 ahead); with a ball,
@@ -32,6 +32,14 @@ public class OffensiveAbilityTests
 	{
 		float cooldown = (float)typeof (OffensiveAbility).GetField ("cooldown", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (player.offensiveAbility);
 		Assert.InRange (cooldown, baseCooldown - 3, baseCooldown);
+	}
+
+	// What is left of the silence on the player's abilities, the lesser of the two.
+	static float Silence (Player player)
+	{
+		BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+		return Mathf.Min ((float)typeof (OffensiveAbility).GetField ("silence", flags).GetValue (player.offensiveAbility),
+			(float)typeof (DefensiveAbility).GetField ("silence", flags).GetValue (player.GetComponent<DefensiveAbility> ()));
 	}
 
 	static float Flat (Vector3 from, Vector3 to)
@@ -134,5 +142,94 @@ public class OffensiveAbilityTests
 
 		Assert.True (Flat (players[0].transform.position, players[1].transform.position) < 2.5f);
 		AssertCooldown (players[0], Hookshot.BASE_COOLDOWN);
+	}
+
+	[Fact]
+	public void Cloak_hides_the_held_ball_so_a_bot_who_would_catch_it_is_not_warned_and_is_hit ()
+	{
+		foreach (bool cloak in new[] { false, true }) {
+			Player[] players = Match.Start (1, 1, 1, 2); // class 1: Cloak, damage 3; the bot's class 2: Catch, health 2
+			Player bot = players[1];
+			bot.StopMovement (); // stands where the ball comes down
+			Dodgeball ball = Face (players[0], bot, 20);
+			if (cloak)
+				Fire ();
+			Assert.Equal (!cloak, ball.renderer.enabled);
+			Host.Hold (1, OuyaSDK.KeyEnum.AXIS_RT, 1, 0.1f);
+			BallTests.RunUntil (() => bot.heldBall != null || !bot.alive);
+
+			Assert.Equal (!cloak, bot.heldBall == ball);
+			Assert.Equal (!cloak, bot.alive);
+		}
+	}
+
+	[Fact]
+	public void CoupDeGrace_throws_a_Deathball_in_place_of_the_held_ball_for_triple_damage ()
+	{
+		Player[] players = Match.Start (2, 0, 2); // class 2: Coup de Grace, damage 1, health 2
+		Dodgeball ball = Face (players[0], players[1], 20);
+		Fire ();
+
+		Assert.Null (players[0].heldBall);
+		Assert.False (ball.gameObject.activeSelf);
+		Assert.True (GameObject.Find ("Deathball").GetComponent<Dodgeball> ().moving);
+		BallTests.RunUntil (() => players[1].health < 2);
+		Assert.Equal (2 - 3 * 1, players[1].health);
+		AssertCooldown (players[0], CoupDeGrace.BASE_COOLDOWN);
+	}
+
+	[Fact]
+	public void HomingBeacon_lands_on_the_enemy_and_its_pulse_turns_a_thrown_ball_toward_him ()
+	{
+		Player[] players = Match.Start (2, 0, 3); // class 3: Homing Beacon
+		Player victim = players[1];
+		Dodgeball ball = Face (players[0], victim, 10);
+		Fire ();
+		EngineHost.Run (1);
+		HomingBeaconObject beacon = EngineHost.Objects.Select (o => o.GetComponent<HomingBeaconObject> ()).Single (b => b != null);
+		Assert.Same (victim.transform, beacon.transform.parent);
+
+		Vector3 aside = Vector3.Cross (Vector3.up, players[0].transform.forward) * 3; // off the ball's path, the beacon with him
+		victim.transform.position += aside;
+		Fire ();
+		Host.Hold (1, OuyaSDK.KeyEnum.AXIS_RT, 1, 0.1f);
+		Vector3 thrown = new Vector3 (ball.ballVelocity.x, 0, ball.ballVelocity.z);
+		EngineHost.Run (0.8f);
+		Vector3 turned = new Vector3 (ball.ballVelocity.x, 0, ball.ballVelocity.z);
+		Assert.True (Vector3.Angle (thrown, turned) > 8);
+		Assert.True (Vector3.Dot (turned - thrown, aside) > 0);
+	}
+
+	[Fact]
+	public void EMP_silences_the_enemies_within_its_reach_at_the_target_indicator ()
+	{
+		Player[] players = Match.Start (4, 0, 5); // class 5: EMP; players 1 and 3 are blue
+		Face (players[0], players[1], 20, false);
+		Fire ();
+		EngineHost.Run (0.5f);
+
+		Assert.InRange (Silence (players[1]), 2, EMPAnimation.SILENCE_DURATION);
+		Assert.Equal (0, Silence (players[3]));
+		AssertCooldown (players[0], EMP.BASE_COOLDOWN);
+	}
+
+	[Fact]
+	public void A_silenced_player_can_use_neither_ability_until_the_silence_ends ()
+	{
+		Player[] players = Match.Start (2, 0, 1); // class 1: Shrink on A, Cloak on the left trigger
+		Transform robot = players[0].transform.Find ("Robot");
+		Dodgeball ball = Face (players[0], players[1], 20);
+		players[0].RegisterSilence (1);
+		Host.Press (1, OuyaSDK.KeyEnum.BUTTON_A);
+		Fire ();
+		EngineHost.Run (1);
+		Assert.Equal (1, robot.localScale.x);
+		Assert.True (ball.renderer.enabled);
+
+		Host.Press (1, OuyaSDK.KeyEnum.BUTTON_A);
+		Fire ();
+		EngineHost.Run (0.5f);
+		Assert.True (robot.localScale.x < 0.9f);
+		Assert.False (ball.renderer.enabled);
 	}
 }

@@ -391,7 +391,7 @@ public class PlayerUI : MonoBehaviour {
 			costBox.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
 			costBox.hidden = true;
 			
-			costText = textFont.addTextInstance( GameStats.instance.playerUpgrades[playerScript.playerIndex,ID_DAMAGE] < GameStats.instance.GetStatMaxUpgrades(ID_DAMAGE)? "Cost: 7" : "Cost: MAX" , 0f, 0f, costBox.height * 0.6f / TEXT_SIZE_Y, 0, Color.red);
+			costText = textFont.addTextInstance( GameStats.instance.playerUpgrades[playerScript.playerIndex,ID_DAMAGE] < GameStats.instance.GetStatMaxUpgrades(ID_DAMAGE)? "Cost: " + GameStats.instance.GetStatUpgradeCost(ID_DAMAGE) : "Cost: MAX" , 0f, 0f, costBox.height * 0.6f / TEXT_SIZE_Y, 0, Color.red);
 			costText.parentUIObject = costBox;
 			costText.positionFromLeft( 0f, 0.04375f);				//2 standard char lengths.
 			costText.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
@@ -504,7 +504,7 @@ public class PlayerUI : MonoBehaviour {
 	#region User Input
 	
 	void VerticalInputCheck() {
-		if(OuyaExampleCommon.GetAxis(OuyaSDK.KeyEnum.AXIS_LSTICK_X, playerScript.ouyaPlayer) > 0.2f) {
+		if(OuyaExampleCommon.GetAxis(OuyaSDK.KeyEnum.AXIS_LSTICK_Y, playerScript.ouyaPlayer) > 0.2f) {
 			if(!leftStickVerticalInput) {
 				LSVInputDelay = retriggerDelay;
 				leftStickVerticalInput = true;
