@@ -190,6 +190,7 @@ public class MenuTests
 		Assert.Equal (GameStats.RoundType.STOCK, stats.roundType);
 		Assert.Equal (new object[] { 5, 11, true, true, 1 }, new object[] { stats.numRounds, stats.roundDuration, stats.liveUpgrades, stats.cumulative, stats.map });
 		Assert.Equal (new int[] { 0, 0, 1, 4, 1 }, new int[] { stats.playerTeam[0], stats.playerID[0], stats.botTeam[0], stats.botID[0], stats.botStats[0, 5] });
+		Assert.Equal (new float[] { 1, 1.5f, 10 }, new float[] { stats.moveSpeedMultiplier, stats.sprintSpeedMultiplier, stats.respawnDelay }); // the Default profile
 	}
 
 	[Fact]
