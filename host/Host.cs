@@ -26,7 +26,7 @@ public static class Host
 			Command (line);
 	}
 
-	// One script line: press P NAME | hold P NAME VALUE SECONDS | wait SECONDS | screen; '#' starts a comment.
+	// One script line: press P NAME | hold P NAME VALUE SECONDS | set P NAME VALUE | wait SECONDS | screen; '#' starts a comment.
 	public static void Command (string line)
 	{
 		int hash = line.IndexOf ('#');
@@ -39,6 +39,9 @@ public static class Host
 			break;
 		case "hold":
 			Hold (int.Parse (w[1]), Key (w[2]), Number (w[3]), Number (w[4]));
+			break;
+		case "set":
+			OuyaExampleCommon.SetInput ((OuyaSDK.OuyaPlayer)int.Parse (w[1]), Key (w[2]), Number (w[3]));
 			break;
 		case "wait":
 			EngineHost.Run (Number (w[1]));

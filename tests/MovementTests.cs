@@ -29,8 +29,8 @@ public class MovementTests
 	public void A_sprints_half_as_fast_again_while_stamina_lasts ()
 	{
 		Player player = Match.Start (2, 0)[0];
-		OuyaExampleCommon.SetInput (OuyaSDK.OuyaPlayer.player1, OuyaSDK.KeyEnum.AXIS_LSTICK_Y, 1);
-		OuyaExampleCommon.SetInput (OuyaSDK.OuyaPlayer.player1, OuyaSDK.KeyEnum.BUTTON_A, 1);
+		Host.Command ("set 1 AXIS_LS_Y 1"); // as a script holds two controls at once
+		Host.Command ("set 1 BUTTON_A 1");
 
 		Assert.InRange (Walk (player, 1), 5.5f, 6.1f);
 		EngineHost.Run (4);
