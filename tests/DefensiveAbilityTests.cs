@@ -4,11 +4,6 @@ using Xunit;
 // The ten classes' defensive abilities, used with A; player 1 (red, controller 1) throws at player 2 (blue, controller 2).
 public class DefensiveAbilityTests
 {
-	static float Flat (Vector3 from, Vector3 to)
-	{
-		return Vector3.Distance (new Vector3 (from.x, 0, from.z), new Vector3 (to.x, 0, to.z));
-	}
-
 	[Fact]
 	public void Refresh_gives_back_two_health_and_all_the_stamina ()
 	{
@@ -51,7 +46,7 @@ public class DefensiveAbilityTests
 		EngineHost.Run (Sidestep.ABILITY_DURATION + 0.05f);
 
 		Vector3 step = player.transform.position - start;
-		Assert.InRange (Flat (start, player.transform.position), 4.5f, 5.2f);
+		Assert.InRange (OffensiveAbilityTests.Flat (start, player.transform.position), 4.5f, 5.2f);
 		Assert.True (Vector3.Angle (player.transform.forward, new Vector3 (step.x, 0, step.z)) < 5);
 	}
 
@@ -62,10 +57,10 @@ public class DefensiveAbilityTests
 		Vector3 start = player.transform.position;
 		Host.Press (1, OuyaSDK.KeyEnum.BUTTON_A);
 		Host.Hold (1, OuyaSDK.KeyEnum.AXIS_LSTICK_Y, -1, 2);
-		Assert.True (Flat (start, player.transform.position) > 3);
+		Assert.True (OffensiveAbilityTests.Flat (start, player.transform.position) > 3);
 
 		Host.Press (1, OuyaSDK.KeyEnum.BUTTON_A);
-		Assert.True (Flat (start, player.transform.position) < 0.1f);
+		Assert.True (OffensiveAbilityTests.Flat (start, player.transform.position) < 0.1f);
 	}
 
 	[Fact]

@@ -6,12 +6,12 @@ using Xunit;
 // The offensive abilities, fired by player 1 (red, controller 1) with the left trigger at player 2 (blue), and silence.
 public class OffensiveAbilityTests
 {
-	// Player 2 stands that far ahead of player 1, who locks on (R3: within 10 of the indicator, 25 ahead); with a ball,
-	// player 1 walks onto a resting one.
+	// The victim stands that far ahead of the thrower, who locks on (R3 on his controller: within 10 of the indicator,
+	// 25 ahead); with a ball, the thrower walks onto a resting one.
 	public static Dodgeball Face (Player thrower, Player victim, float distance, bool ball = true)
 	{
 		victim.transform.position = thrower.transform.position + thrower.transform.forward * distance;
-		Host.Press (1, OuyaSDK.KeyEnum.BUTTON_R3);
+		Host.Press ((int)thrower.ouyaPlayer, OuyaSDK.KeyEnum.BUTTON_R3);
 		EngineHost.Run (1);
 		if (!ball)
 			return null;
@@ -42,7 +42,7 @@ public class OffensiveAbilityTests
 			(float)typeof (DefensiveAbility).GetField ("silence", flags).GetValue (player.GetComponent<DefensiveAbility> ()));
 	}
 
-	static float Flat (Vector3 from, Vector3 to)
+	public static float Flat (Vector3 from, Vector3 to)
 	{
 		return Vector3.Distance (new Vector3 (from.x, 0, from.z), new Vector3 (to.x, 0, to.z));
 	}

@@ -4,15 +4,11 @@ using Xunit;
 // Upgrades bought in a round (live) and between rounds (the Upgrades screen), and the way back to the menu after the match.
 public class UpgradeTests
 {
-	// The thrower (on that controller) locks on to the victim put 12 ahead, walks onto a resting ball and throws.
-	static void Throw (int controller, Player thrower, Player victim)
+	// The thrower locks on to the victim put 12 ahead, walks onto a resting ball and throws.
+	static void Throw (Player thrower, Player victim)
 	{
-		victim.transform.position = thrower.transform.position + thrower.transform.forward * 12;
-		Host.Press (controller, OuyaSDK.KeyEnum.BUTTON_R3);
-		EngineHost.Run (1);
-		GameObject.FindGameObjectsWithTag ("Dodgeball")[0].transform.position = thrower.transform.position + Vector3.up;
-		EngineHost.Frame ();
-		Host.Hold (controller, OuyaSDK.KeyEnum.AXIS_RT, 1, 0.1f);
+		OffensiveAbilityTests.Face (thrower, victim, 12);
+		Host.Hold ((int)thrower.ouyaPlayer, OuyaSDK.KeyEnum.AXIS_RT, 1, 0.1f);
 		EngineHost.Run (2);
 	}
 
@@ -27,7 +23,7 @@ public class UpgradeTests
 		Player[] players = Match.Start (2, 0, 4, liveUpgrades: true); // class 4: damage 3, health 1
 		GameStats stats = GameStats.instance;
 		Player red = players[0], blue = players[1];
-		Throw (1, red, blue); // a hit and a kill: 2 points
+		Throw (red, blue); // a hit and a kill: 2 points
 		Host.Press (1, OuyaSDK.KeyEnum.BUTTON_Y);
 		EngineHost.Run (1);
 		Assert.Contains ("Credits: 2", Host.Screen ());
@@ -41,7 +37,7 @@ public class UpgradeTests
 		Assert.DoesNotContain ("Credits:", Host.Screen ());
 
 		EngineHost.Run (stats.respawnDelay);
-		Throw (2, blue, red);
+		Throw (blue, red);
 		Assert.False (red.alive);
 		EngineHost.Run (stats.respawnDelay + 2.5f);
 		Assert.True (red.alive);
@@ -67,7 +63,7 @@ public class UpgradeTests
 		Player[] players = Match.Start (2, 1, 4, 0, GameStats.RoundType.TIMED, 1); // red and blue humans, a red bot; one minute
 		GameStats stats = GameStats.instance;
 		int[] botBefore = Stats (players[2]);
-		Throw (1, players[0], players[1]);
+		Throw (players[0], players[1]);
 		EngineHost.Run (61);
 		Assert.Equal ("Upgrades", Application.loadedLevelName);
 		int botPoints = stats.points[1];
