@@ -100,8 +100,12 @@ public class BallTests
 		Player[] players = Match.Start (2, 0, 4); // class 4: damage 3, health 1
 		Player victim = players[1];
 		Robot5Ragdoll ragdoll = victim.transform.Find ("Robot").GetComponent<Robot5Ragdoll> ();
+		victim.RegisterStun (2); // a stun that runs out while he lies dead leaves him still
 		Throw (players[0], victim);
 		RunUntil (() => !victim.alive);
+		Vector3 dead = victim.transform.position;
+		Host.Hold (2, OuyaSDK.KeyEnum.AXIS_LSTICK_X, 1, 1.5f);
+		Assert.True (OffensiveAbilityTests.Flat (dead, victim.transform.position) < 0.05f);
 
 		Assert.True (victim.health <= 0);
 		Assert.Equal (1, GameStats.instance.kills[players[0].playerID]);
@@ -119,5 +123,22 @@ public class BallTests
 		EngineHost.Run (GameStats.instance.respawnShieldDuration);
 		Assert.Equal (0, victim.GetInvulnerable ());
 		Assert.Null (GameObject.Find ("Respawn Shield(Clone)"));
+	}
+
+	[Fact]
+	public void A_robot_put_back_together_hangs_its_arms_on_the_shoulder_joints_and_its_head_on_the_neck ()
+	{
+		Harness.Reset ();
+		EngineHost.LoadResource = Prefabs.Load;
+		Robot5Ragdoll five = ((GameObject)Object.Instantiate (Resources.Load ("Robots/Robot 5"))).GetComponent<Robot5Ragdoll> ();
+		Robot6Ragdoll six = ((GameObject)Object.Instantiate (Resources.Load ("Robots/Robot 6"))).GetComponent<Robot6Ragdoll> ();
+		five.DisconnectRagdoll ();
+		five.ConnectRagdoll ();
+		six.DisconnectRagdoll ();
+		six.ConnectRagdoll ();
+
+		Assert.Equal ("Left Shoulder Joint", five.ragdollLeftArm.transform.parent.name);
+		Assert.Equal ("Right Shoulder Joint", five.ragdollRightArm.transform.parent.name);
+		Assert.Same (six.ragdollNeck.transform, six.ragdollHead.transform.parent);
 	}
 }

@@ -49,6 +49,31 @@ public class RoundTests
 		Assert.Equal (1, GameStats.instance.hits[players[1].playerID]);
 	}
 
+	// The middle of the court is the strip between the barriers; a bot that looks away from its target lets go of the lock;
+	// a bot left with no ball to hold or fetch stops chasing the enemy.
+	[Fact]
+	public void A_bot_knows_the_middle_lets_go_of_its_lock_when_it_looks_away_and_stops_chasing_with_no_ball ()
+	{
+		Player[] players = Match.Start (1, 1);
+		AI bot = players[1].GetComponent<AI> ();
+		GameObject[] balls = GameObject.FindGameObjectsWithTag ("Dodgeball");
+		balls[0].transform.position = new Vector3 (1, 0, 5);
+		Assert.True (AIDirector.instance.ObjectIsInMiddle (balls[0]));
+		balls[0].transform.position = new Vector3 (3, 0, 5);
+		Assert.False (AIDirector.instance.ObjectIsInMiddle (balls[0]));
+
+		for (int i = 0; i < 500 && !bot.aiLook.IsLockedOn (); i++)
+			EngineHost.Frame ();
+		Assert.Equal ("EnemyTarget", bot.aiMove.curMoveNode.tag);
+		bot.aiLook.SetLookPoint (Vector3.zero);
+		Assert.False (bot.aiLook.IsLockedOn ());
+
+		foreach (GameObject ball in balls)
+			Object.Destroy (ball);
+		EngineHost.Run (2);
+		Assert.NotEqual ("EnemyTarget", bot.aiMove.curMoveNode.tag);
+	}
+
 	[Fact]
 	public void The_menu_button_pauses_the_clock_O_resumes_and_Quit_returns_to_the_main_menu ()
 	{

@@ -50,12 +50,12 @@ public class AI : MonoBehaviour
             // consideration actions
             if((offensiveConsiderCD -= Time.fixedDeltaTime) <= 0)
             {
-                offensiveConsiderCD += (REACTION_TIME_VARIANCE + Random.value * REACTION_TIME_VARIANCE);
+                offensiveConsiderCD += (REACTION_TIME + Random.value * REACTION_TIME_VARIANCE);
                 offensiveAbility.AIConsider(this);
             }
             if((defensiveConsiderCD -= Time.fixedDeltaTime) <= 0)
             {
-                defensiveConsiderCD += (REACTION_TIME_VARIANCE + Random.value * REACTION_TIME_VARIANCE);
+                defensiveConsiderCD += (REACTION_TIME + Random.value * REACTION_TIME_VARIANCE);
                 defensiveAbility.AIConsider(this);
             }
             if((considerPowerupCD -= Time.fixedDeltaTime) <= 0)

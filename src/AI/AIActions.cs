@@ -47,12 +47,14 @@ public class AIActions : MonoBehaviour
         {
             // no longer target player
             parent.aiMove.PopCurrentMoveNode();
+            parent.aiMove.AcquireNewMoveNode();
             TargetEnemy();
         }
         else if(!parent.playerScript.heldBall)
         {
             // no longer have the ball
             parent.aiMove.PopCurrentMoveNode();
+            parent.aiMove.AcquireNewMoveNode();
             TargetBall();
         }
         else if(Vector3.Distance(parent.aiMove.curMoveNode.MOVE_object.transform.position, transform.position) < 3)

@@ -18,7 +18,7 @@ public class AIDirector : MonoBehaviour
             teamHome[i] = transform.Find("Team" + i + "Home").gameObject;
             teamBarrier[i] = GameObject.Find("Team" + i + "Barrier");
         }
-        midHalfWidth = Mathf.Abs(teamBarrier[0].transform.position.z);
+        midHalfWidth = Mathf.Abs(teamBarrier[0].transform.position.x);
     }
 
     public void DisseminateThrownBall(Dodgeball ball)

@@ -43,7 +43,7 @@ public class DamagePowerupAnimation : MonoBehaviour {
 		endPosition = new Vector3 (0, 0.35f, 0);
 		waitTime = Random.Range (0.5f, 1);
 		for(int index = 0; index < 20; index ++) {
-			randomSequence[index] = Random.Range(0,3);
+			randomSequence[index] = Random.Range(0,4);
 		}
 	}
 

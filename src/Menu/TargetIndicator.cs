@@ -11,7 +11,7 @@ public class TargetIndicator : MonoBehaviour {
 			timePassed += Time.deltaTime;
 			if (phase==0) {
 				SetRotation(90-Mathf.Sin(Mathf.PI*Mathf.Min(timePassed,0.5f))*90f);
-				SetGlobalScale(Mathf.Max(new float[] { 2f-timePassed*2f }));
+				SetGlobalScale(Mathf.Max(new float[] { 2f-timePassed*2f, 1f }));
 				if (timePassed>0.5f) {
 					phase = 1;
 					renderer.enabled = false;

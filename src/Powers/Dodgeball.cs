@@ -1,6 +1,7 @@
 //Dodgeball.cs: The ball. It lies lit on the floor until a player picks it up, flies in a lob onto the thrower's target indicator, hits the first enemy it meets and then goes back to the spawner.
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class Dodgeball : MonoBehaviour {
 
@@ -15,6 +16,7 @@ public class Dodgeball : MonoBehaviour {
 	private float damageAdditive;
 	private float speedMultiplier = 1;
 	private float speedAdditive;
+	private static Dictionary<PlayerUI, int> frosts = new Dictionary<PlayerUI, int>(); //Frostball slows still running, per victim
 
 	void OnEnable() {
 		Rest();
@@ -132,13 +134,18 @@ public class Dodgeball : MonoBehaviour {
 		if (name == "Frostball") {
 			victim.RegisterMoveSpeedModifier(GameStats.instance.frostballSlowMultiplier, GameStats.instance.frostballSlowDuration);
 			victim.playerUI.SetStatus_Frost(true);
+			int count;
+			frosts.TryGetValue(victim.playerUI, out count);
+			frosts[victim.playerUI] = count + 1;
 			victim.StartCoroutine(Thaw(victim.playerUI, GameStats.instance.frostballSlowDuration));
 		}
 	}
 
 	IEnumerator Thaw(PlayerUI victimUI, float duration) {
 		yield return new WaitForSeconds(duration);
-		victimUI.SetStatus_Frost(false);
+		if (--frosts[victimUI] == 0) { //The last slow on him has run out
+			victimUI.SetStatus_Frost(false);
+		}
 	}
 
 	//Lying lit on the floor for anyone to pick up.

@@ -269,7 +269,7 @@ public class Player : MonoBehaviour {
                     playerUI.SetStatus_Shrink(false);
                 } else if (modifier.modifier > 1) { //Shrink
                     SoundSourcer.instance.PlaySmartSound(SoundSourcer.instance.shrinkClip, transform);
-                    playerUI.SetStatus_Shrink(true);
+                    playerUI.SetStatus_Shrink(false);
                 }
             }
         }
@@ -424,7 +424,8 @@ public class Player : MonoBehaviour {
         GetComponent<Targeting>().SetCanRotate(false);
         StopMovement();
         //To make sure no one can use abilities, we'll silence the players and make them invulnerable.
-        RegisterSilence(999999.0f);
+        GetComponent<OffensiveAbility>().RegisterSilence(999999.0f);
+        GetComponent<DefensiveAbility>().RegisterSilence(999999.0f);
         RegisterInvulnerable(999999.0f);
     }
 
@@ -468,7 +469,7 @@ public class Player : MonoBehaviour {
         if (percent) {
             damageTakenModifiers.Add(new PercentModifier(modifier, duration, oneTime, visualEffect));
         } else {
-            damageTakenModifiers.Add(new DirectModifier(modifier, duration, false, visualEffect));
+            damageTakenModifiers.Add(new DirectModifier(modifier, duration, oneTime, visualEffect));
         }
         playerUI.SetStatus_EndurancePowerup(true);
     }
@@ -477,7 +478,7 @@ public class Player : MonoBehaviour {
         if (percent) {
             damageDealtModifiers.Add(new PercentModifier(modifier, duration, oneTime, visualEffect));
         } else {
-            damageDealtModifiers.Add(new DirectModifier(modifier, duration, false, visualEffect));
+            damageDealtModifiers.Add(new DirectModifier(modifier, duration, oneTime, visualEffect));
         }
         playerUI.SetStatus_DamagePowerup(true);
     }
@@ -495,7 +496,7 @@ public class Player : MonoBehaviour {
         if (percent) {
             throwSpeedModifiers.Add(new PercentModifier(modifier, duration, oneTime, visualEffect));
         } else {
-            throwSpeedModifiers.Add(new DirectModifier(modifier, duration, false, visualEffect));
+            throwSpeedModifiers.Add(new DirectModifier(modifier, duration, oneTime, visualEffect));
         }
         playerUI.SetStatus_ThrowSpeedPowerup(true);
     }
@@ -560,8 +561,8 @@ public class Player : MonoBehaviour {
         yield return new WaitForSeconds(duration); //Wait for a bit
         numStuns--;
         if(numStuns == 0) {
-            StartMovement(); //Give back all allowance if applicable
-            targeting.SetCanRotate(true);
+            if(alive && activated) StartMovement(); //Give back all allowance if applicable
+            targeting.SetCanRotate(alive && activated);
             playerUI.SetStatus_Stun(false);
         }
     }

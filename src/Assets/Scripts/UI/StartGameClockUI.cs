@@ -58,7 +58,7 @@ public class StartGameClockUI : MonoBehaviour
 				};
 			
 				oLetter.positionFromRight(0);
-				aInfo = gLetter.anchorInfo;
+				aInfo = oLetter.anchorInfo;
 				aInfo.UIxAnchor = UIxAnchor.LEFT;
 				aInfo.UIyAnchor = UIyAnchor.MIDDLE;
 				oLetter.anchorInfo = aInfo;
@@ -66,7 +66,7 @@ public class StartGameClockUI : MonoBehaviour
 				oLetter.positionTo(0.2f,new Vector3(Screen.width * 0.5f,oLetter.localPosition.y),Easing.Linear.easeInOut,0).onComplete = () => {
 					oLetter.positionFromCenter(0);
 					
-					aInfo = gLetter.anchorInfo;
+					aInfo = oLetter.anchorInfo;
 					aInfo.UIxAnchor = UIxAnchor.LEFT;
 					aInfo.UIyAnchor = UIyAnchor.MIDDLE;
 					oLetter.anchorInfo = aInfo;

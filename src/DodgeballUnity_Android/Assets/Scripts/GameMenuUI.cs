@@ -173,6 +173,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 	bool leftStickHorizontalInput = false;
 	float LSVInputDelay = 0;
 	float LSHInputDelay = 0;
+	float lastRealtime = 0;
 	float timePassed = 0;
 	bool tryingToQuit = false;
 	bool justLeftMenu = false;
@@ -216,6 +217,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 	
 	void LateUpdate() {
 		justLeftMenu = false;
+		lastRealtime = Time.realtimeSinceStartup;
 	}
 	
 	void HandleButtonEvent() {
@@ -269,7 +271,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 					MoveUp();
 				}
 				else {
-					LSVInputDelay -= Time.deltaTime;
+					LSVInputDelay -= Time.realtimeSinceStartup - lastRealtime;
 				}
 			}
 		}
@@ -285,7 +287,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 					MoveDown();
 				}
 				else {
-					LSVInputDelay -= Time.deltaTime;
+					LSVInputDelay -= Time.realtimeSinceStartup - lastRealtime;
 				}
 			}			
 		}

@@ -169,6 +169,7 @@ public class AILook : MonoBehaviour
 	public void StopLooking()
 	{
 		targeting.UnlockTarget ();
+		lockedOn = false;
 		look = LOOK.LOOK_NULL;
 	}
 	
@@ -189,6 +190,7 @@ public class AILook : MonoBehaviour
 	public void SetLookPoint(Vector3 point)
 	{
 		targeting.UnlockTarget ();
+		lockedOn = false;
 		LOOK_point = point;
 		look = LOOK.LOOK_POINT;
 		facing = false;
@@ -197,6 +199,7 @@ public class AILook : MonoBehaviour
 	public void SetLookDirection(Vector3 direction)
 	{
 		targeting.UnlockTarget ();
+		lockedOn = false;
 		LOOK_direction = direction;
 		look = LOOK.LOOK_DIRECTION;
 		facing = false;
@@ -205,6 +208,7 @@ public class AILook : MonoBehaviour
 	public void SetLookForward()
 	{
 		targeting.UnlockTarget ();
+		lockedOn = false;
 		look = LOOK.LOOK_FORWARD;
 		facing = false;
 	}

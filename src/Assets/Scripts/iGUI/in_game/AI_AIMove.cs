@@ -330,6 +330,12 @@ public class AIMove : MonoBehaviour
 		switch(curMoveNode.type)
 		{
 		case MoveNode.MOVE.MOVE_TARGET:
+			if (!curMoveNode.MOVE_object)
+			{
+				PopCurrentMoveNode();
+				AcquireNewMoveNode();
+				return;
+			}
 			DetermineWaypoint(curMoveNode.MOVE_object.transform.position);
 			if (MOVE_waypoint != Vector3.zero)
 			{

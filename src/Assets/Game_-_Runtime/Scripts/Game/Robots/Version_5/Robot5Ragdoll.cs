@@ -79,7 +79,7 @@ public class Robot5Ragdoll : RobotRagdoll
     ragdollRightShoulder.transform.localPosition = new Vector3(0.025f, 1.5f, 0.0f);
     ragdollRightShoulder.transform.localEulerAngles = Vector3.zero;
 
-    ragdollLeftArm.transform.parent = ragdollLeftShoulder.transform.Find("Left Shoulder Join");
+    ragdollLeftArm.transform.parent = ragdollLeftShoulder.transform.Find("Left Shoulder Joint");
     ragdollLeftArm.transform.localPosition = new Vector3(0.0f, -0.3f, 0.0f);
     ragdollLeftArm.transform.localEulerAngles = Vector3.zero;
 

@@ -102,7 +102,7 @@ public class Robot6Ragdoll : RobotRagdoll
     ragdollNeck.transform.localPosition = new Vector3(0.0f, 0.45f, 0.0f);
     ragdollNeck.transform.localEulerAngles = Vector3.zero;
 
-    ragdollHead.transform.parent = ragdollBase3.transform;
+    ragdollHead.transform.parent = ragdollNeck.transform;
     ragdollHead.transform.localPosition = new Vector3(0.0f, 0.1f, 0.0f);
     ragdollHead.transform.localEulerAngles = Vector3.zero;
   }
