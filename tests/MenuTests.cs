@@ -9,7 +9,7 @@ public class MenuTests
 {
 	static readonly Dictionary<string, OuyaSDK.KeyEnum> BUTTONS = new Dictionary<string, OuyaSDK.KeyEnum> {
 		{ "o", OuyaSDK.KeyEnum.BUTTON_O }, { "a", OuyaSDK.KeyEnum.BUTTON_A }, { "u", OuyaSDK.KeyEnum.BUTTON_U },
-		{ "lb", OuyaSDK.KeyEnum.BUTTON_L1 }, { "rb", OuyaSDK.KeyEnum.BUTTON_R1 } };
+		{ "lb", OuyaSDK.KeyEnum.BUTTON_L1 }, { "rb", OuyaSDK.KeyEnum.BUTTON_R1 }, { "y", OuyaSDK.KeyEnum.BUTTON_Y } };
 
 	MainMenuUI menu;
 
@@ -22,7 +22,7 @@ public class MenuTests
 		menu = GameObject.Find ("UI").GetComponent<MainMenuUI> ();
 	}
 
-	// "down1 o2*3/2": a stick push (up/down/left/right) or a button (o/a/u/lb/rb) of controller 1-4, *times, each
+	// "down1 o2*3/2": a stick push (up/down/left/right) or a button (o/a/u/lb/rb/y) of controller 1-4, *times, each
 	// followed by /seconds (default 0.5) for the menu's animations.
 	internal static void Do (string keys)
 	{
@@ -169,6 +169,26 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void Leaving_the_teams_frees_the_spots_taken ()
+	{
+		Boot ();
+		Do ("o1/4 left1 o1/1 right2 o2/3 down1 down1 o1/1 down2 down2 o2/4 down1*5 o1/4 left1 o1/1 a2/3");
+		Assert.Equal (3, Field<int> ("menuState"));
+		Assert.Equal (new bool[8], Field<bool[]> ("teamSpotTaken"));
+	}
+
+	[Fact]
+	public void A_team_spot_claimed_under_another_cursor_sends_it_to_the_nearest_free_spot_of_that_team ()
+	{
+		Boot ();
+		OuyaSDK.UnlockGame ();
+		Do ("up1 up1 o1/4 left1 up1 o1/1 right2 up2 o2/1 left3 down3 o3/1 right4 down4 o4/3");
+		Do ("down1 down1 o1/1 down2 down2 o2/1 down3 down3 o3/1 down4 down4 o4/4 down1*5 o1/4");
+		Do ("left3 down3 o3/1 left4 down4 o4/1 left2 left1 o1/1"); // 3 and 4 take spots 1 and 2; 1 takes spot 0 under 2's cursor
+		Assert.Same (Field<UIButton[]> ("teamClaimSpotButton")[3], Field<UIObject[]> ("currentCursorTarget")[1]);
+	}
+
+	[Fact]
 	public void A_match_set_up_by_one_player_reaches_GameStats_and_loads_Environment1 ()
 	{
 		Boot ();
@@ -218,5 +238,19 @@ public class MenuTests
 		Do ("u1/2 o1/2 o1/2");
 		Assert.Equal (2.9f, Field<float> ("curMoveSpeedMultiplier"), 3);
 		Assert.Contains ("Move Speed Multiplier: 2.9", Host.Screen ());
+	}
+
+	[Fact]
+	public void Advanced_options_reset_sprint_speed_to_its_default_turn_the_page_under_the_profile_manager_and_show_the_move_speed_upgrade_amount ()
+	{
+		Boot ();
+		OuyaSDK.UnlockGame ();
+		Do ("down1 o1/5 down1 down1 o1/4 down1*4 o1/3 down1 down1 y1");
+		Assert.Equal (1.5f, Field<float> ("curSprintSpeedMultiplier"), 3);
+		Do ("u1/2");
+		Host.Hold (1, OuyaSDK.KeyEnum.AXIS_RT, 1, 0.02f);
+		Do ("a1/3 right1 down1 o1 right1"); // back on page 2, from Sprint Upgrade Cost to Mv. Spd. Upgrade Amount
+		Assert.Contains ("Mv. Spd. Upgrade Amount: 2", Host.Screen ());
+		Assert.Contains ("Mv. Spd. Max Upgrades: 3", Host.Screen ());
 	}
 }

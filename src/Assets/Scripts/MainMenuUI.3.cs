@@ -64,7 +64,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 					}
 					break;
 				case 31:
-					curSprintSpeedMultiplier = 1.0f;
+					curSprintSpeedMultiplier = 1.5f;
 					
 					var sprintSpeedMultiplierBoxTextText = "Sprint Speed Multiplier: " + curSprintSpeedMultiplier;
 					var sprintSpeedMultiplierBoxTextChanged = sprintSpeedMultiplierBoxText.text != sprintSpeedMultiplierBoxTextText;

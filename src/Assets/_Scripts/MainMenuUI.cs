@@ -39,7 +39,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		enteringPlayer = 0;
 		
-		StartCoroutine(EnterRobots());
+		StartCoroutine("EnterRobots");
 		
 		playerState[enteringPlayer] = 9;
 		menuState = 6;
@@ -63,17 +63,17 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		for (int i = 0; i < 4; i++) {
 			if (i != controller && currentCursorTarget [i] == teamClaimSpotButton [spot]) {
-				if (spot != 3 && spot != 7 && !spotTaken [spot + 1])
+				if (spot != 3 && spot != 7 && !teamSpotTaken [spot + 1])
 					CursorPosition(i, teamClaimSpotButton[spot + 1]);
-				else if (spot != 0 && spot != 4 && !spotTaken [spot - 1])
+				else if (spot != 0 && spot != 4 && !teamSpotTaken [spot - 1])
 					CursorPosition(i, teamClaimSpotButton[spot - 1]);
-				else if (spot != 2 && spot != 6 && !spotTaken [spot + 2])
+				else if (spot % 4 < 2 && !teamSpotTaken [spot + 2])
 					CursorPosition(i, teamClaimSpotButton[spot + 2]);
-				else if (spot != 1 && spot != 5 && !spotTaken [spot - 2])
+				else if (spot % 4 > 1 && !teamSpotTaken [spot - 2])
 					CursorPosition(i, teamClaimSpotButton[spot - 2]);
-				else if (spot != 1 && spot != 5 && !spotTaken [spot + 3])
+				else if (spot % 4 == 0 && !teamSpotTaken [spot + 3])
 					CursorPosition(i, teamClaimSpotButton[spot + 3]);
-				else if (spot != 2 && spot != 6 && !spotTaken [spot - 3])
+				else if (spot % 4 == 3 && !teamSpotTaken [spot - 3])
 					CursorPosition(i, teamClaimSpotButton[spot - 3]);
 				else
 					CursorPosition(i, playerTeamCenterNode, true, true);

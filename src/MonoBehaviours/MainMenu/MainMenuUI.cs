@@ -48,8 +48,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			
 			classDamageBox[i].positionTo(1f, new Vector3(parentOffset + ((i % 2 == 0) ? -classDamageBox[i].width * 2 : classDamageBox[i].width), classDamageBox[i].localPosition.y, 0), Easing.Quartic.easeOut, 0.3f, true);
 			classThrowSpeedBox[i].positionTo(1f, new Vector3(parentOffset + ((i % 2 == 0) ? -classThrowSpeedBox[i].width * 2 : classThrowSpeedBox[i].width), classThrowSpeedBox[i].localPosition.y, 0), Easing.Quartic.easeOut, 0.4f, true);
-			classSprintBox[i].positionTo(1f, new Vector3(parentOffset + ((i % 2 == 0) ? -classSprintBox[i].width * 2 : classSprintBox[i].width), classDamageBox[i].localPosition.y, 0), Easing.Quartic.easeOut, 0.5f, true);
-			classMoveSpeedBox[i].positionTo(1f, new Vector3(parentOffset + ((i % 2 == 0) ? -classMoveSpeedBox[i].width * 2 : classMoveSpeedBox[i].width), classSprintBox[i].localPosition.y, 0), Easing.Quartic.easeOut, 0.6f, true);
+			classSprintBox[i].positionTo(1f, new Vector3(parentOffset + ((i % 2 == 0) ? -classSprintBox[i].width * 2 : classSprintBox[i].width), classSprintBox[i].localPosition.y, 0), Easing.Quartic.easeOut, 0.5f, true);
+			classMoveSpeedBox[i].positionTo(1f, new Vector3(parentOffset + ((i % 2 == 0) ? -classMoveSpeedBox[i].width * 2 : classMoveSpeedBox[i].width), classMoveSpeedBox[i].localPosition.y, 0), Easing.Quartic.easeOut, 0.6f, true);
 			classHealthBox[i].positionTo(1f, new Vector3(parentOffset + ((i % 2 == 0) ? -classHealthBox[i].width * 2 : classHealthBox[i].width), classHealthBox[i].localPosition.y, 0), Easing.Quartic.easeOut, 0.7f, true);
 			classDefensiveAbilityBox[i].positionTo(1f, new Vector3(parentOffset + ((i % 2 == 0) ? -classDefensiveAbilityBox[i].width * 2 : classDefensiveAbilityBox[i].width), classDefensiveAbilityBox[i].localPosition.y, 0.8f), Easing.Quartic.easeOut, 0.8f, true);
 			classOffensiveAbilityBox[i].positionTo(1f, new Vector3(parentOffset + ((i % 2 == 0) ? -classOffensiveAbilityBox[i].width * 2 : classOffensiveAbilityBox[i].width), classOffensiveAbilityBox[i].localPosition.y, 0.9f), Easing.Quartic.easeOut, 0.9f, true);

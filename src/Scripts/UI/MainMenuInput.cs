@@ -125,6 +125,10 @@ public class MainMenuInput : MonoBehaviour
                 LSVInputDelay[index] -= Time.deltaTime;
             }
         }
+        else
+        {
+            leftStickVerticalInput[index] = false;
+        }
 
         ///---------------------------------------------------
         /// LEFT/RIGHT
@@ -196,6 +200,10 @@ public class MainMenuInput : MonoBehaviour
             {
                 LSHInputDelay[index] -= Time.deltaTime;
             }
+        }
+        else
+        {
+            leftStickHorizontalInput[index] = false;
         }
 
         ///---------------------------------------------------
@@ -282,14 +290,14 @@ public class MainMenuInput : MonoBehaviour
 			
             ///---------------------------------------------------
             /// BUTTON UP EVENTS
-            else if (OuyaExampleCommon.GetButtonUp(OuyaSDK.KeyEnum.BUTTON_L1, (OuyaSDK.OuyaPlayer)i))
+            if (OuyaExampleCommon.GetButtonUp(OuyaSDK.KeyEnum.BUTTON_L1, (OuyaSDK.OuyaPlayer)i))
             {
 				if( whichUI == WhichUI.UPGRADES_UI )
 				{
 					upgradesUI.TempDecloak(i-1, false);					
 				}
             }
-            else if (OuyaExampleCommon.GetButtonUp(OuyaSDK.KeyEnum.BUTTON_R1, (OuyaSDK.OuyaPlayer)i))
+            if (OuyaExampleCommon.GetButtonUp(OuyaSDK.KeyEnum.BUTTON_R1, (OuyaSDK.OuyaPlayer)i))
             {
 				if( whichUI == WhichUI.UPGRADES_UI )
 				{

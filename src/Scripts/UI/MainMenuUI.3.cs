@@ -23,7 +23,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			
 			if (advancedOptionsPage == 1)
 			{
-				switch (((UIObjectData)currentCursorTarget[controller].userData).switchID)
+				switch (playerState[controller] == 12 ? ((UIObjectData)currentCursorTarget[controller].userData).switchID : playerSliding[controller])
 				{
 				case 29:
 					cursorTo = moveSpeedMultiplierBox;
@@ -108,7 +108,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			else if (advancedOptionsPage == 2)
 			{
-				switch (((UIObjectData)currentCursorTarget[controller].userData).switchID)
+				switch (playerState[controller] == 12 ? ((UIObjectData)currentCursorTarget[controller].userData).switchID : playerSliding[controller])
 				{
 				case 54:
 					cursorTo = damageUpgradeCostBox;
@@ -135,7 +135,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 					cursorFrom = respawnShieldDurationBox;
 					break;
 				case 60:
-					cursorTo = healthUpgradeCostBox;
+					cursorTo = defensiveAbilityUpgradeCostBox;
 					cursorFrom = powerupSpawnIntervalBox;
 					break;
 				case 74:
@@ -210,7 +210,10 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 			else
+			{
 				playerSliding[controller] = ((UIObjectData)cursorFrom.userData).switchID;
+				UIAnimation._spriteAnimations[cursorTo].Where(i => i.aniProperty == UIAnimationProperty.Position).First().onComplete = () => playerIgnoreInput[controller] = false;
+			}
 		}
 		else if (playerState[controller] == 19)
 		{

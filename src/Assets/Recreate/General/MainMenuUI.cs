@@ -151,7 +151,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				damageUpgradeAmountBoxText.text = "Damage Upgrade Amount: " + curDamageUpgradeAmount.ToString("#0");
 				throwSpeedUpgradeAmountBoxText.text = "Thr. Spd. Upgrade Amount: " + curThrowSpeedUpgradeAmount.ToString("#0");
 				sprintUpgradeAmountBoxText.text = "Sprint Upgrade Amount: " + curSprintUpgradeAmount.ToString("#0");
-				moveSpeedMaxUpgradesBoxText.text = "Mv. Spd. Upgrade Amount: " +  curMoveSpeedUpgradeAmount.ToString("#0");
+				moveSpeedUpgradeAmountBoxText.text = "Mv. Spd. Upgrade Amount: " +  curMoveSpeedUpgradeAmount.ToString("#0");
 				healthUpgradeAmountBoxText.text = "Health Upgrade Amount: " + curHealthUpgradeAmount.ToString("#0");
 				damageMaxUpgradesBoxText.text = "Damage Max Upgrades: " + curDamageMaxUpgrades.ToString("#0");
 				throwSpeedMaxUpgradesBoxText.text = "Thr. Spd. Max Upgrades: " + curThrowSpeedMaxUpgrades.ToString("#0");
@@ -192,7 +192,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				damageUpgradeAmountBoxText.text = "Damage Upgrade Amount: 1";
 				throwSpeedUpgradeAmountBoxText.text = "Thr. Spd. Upgrade Amount: 5";
 				sprintUpgradeAmountBoxText.text = "Sprint Upgrade Amount: 1";
-				moveSpeedMaxUpgradesBoxText.text = "Mv. Spd. Upgrade Amount: 1";
+				moveSpeedUpgradeAmountBoxText.text = "Mv. Spd. Upgrade Amount: 1";
 				healthUpgradeAmountBoxText.text = "Health Upgrade Amount: 1";
 				damageMaxUpgradesBoxText.text = "Damage Max Upgrades: 2";
 				throwSpeedMaxUpgradesBoxText.text = "Thr. Spd. Max Upgrades: 3";
@@ -213,7 +213,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				respawnShieldDurationBoxText.text = "Respawn Shield Duration: " + PlayerPrefs.GetFloat(profile.ToString() + ":curRespawnShieldDuration", 5).ToString("#0");
 				powerupSpawnIntervalBoxText.text = "Powerup Spawn Interval: " + PlayerPrefs.GetFloat(profile.ToString() + ":curPowerupSpawnInterval", 20).ToString("#0");
 				powerupSpawnsBoxText.text = "Powerup Spawns: " + PlayerPrefs.GetFloat(profile.ToString() + ":curPowerupSpawns", 2).ToString("0");
-				forceMultiplierBoxText.text = "Force Multiplier: " + PlayerPrefs.GetFloat(profile.ToString() + ":curForceMultiplier", 1).ToString("#0");
+				forceMultiplierBoxText.text = "Force Multiplier: " + PlayerPrefs.GetFloat(profile.ToString() + ":curForceMultiplier", 1).ToString("0.#");
 				hitCreditBoxText.text = "Hit Credit: " + PlayerPrefs.GetFloat(profile.ToString() + ":curHitCredit", 1).ToString("#0");
 				killCreditBoxText.text = "Kill Credit: " + PlayerPrefs.GetFloat(profile.ToString() + ":curKillCredit", 1).ToString("#0");
 				damageDealtPowerupDurationBoxText.text = "Damage Powerup Duration: " + PlayerPrefs.GetFloat(profile.ToString() + ":curDamageDealtPowerupDuration", 10).ToString("#0");
@@ -237,7 +237,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				damageUpgradeAmountBoxText.text = "Damage Upgrade Amount: " + PlayerPrefs.GetFloat(profile.ToString() + ":curDamageUpgradeAmount", 1).ToString("#0");
 				throwSpeedUpgradeAmountBoxText.text = "Thr. Spd. Upgrade Amount: " + PlayerPrefs.GetFloat(profile.ToString() + ":curThrowSpeedUpgradeAmount", 5).ToString("#0");
 				sprintUpgradeAmountBoxText.text = "Sprint Upgrade Amount: " + PlayerPrefs.GetFloat(profile.ToString() + ":curSprintUpgradeAmount", 1).ToString("#0");
-				moveSpeedMaxUpgradesBoxText.text = "Mv. Spd. Upgrade Amount: " + PlayerPrefs.GetFloat(profile.ToString() + ":curMoveSpeedUpgradeAmount", 1).ToString("#0");
+				moveSpeedUpgradeAmountBoxText.text = "Mv. Spd. Upgrade Amount: " + PlayerPrefs.GetFloat(profile.ToString() + ":curMoveSpeedUpgradeAmount", 1).ToString("#0");
 				healthUpgradeAmountBoxText.text = "Health Upgrade Amount: " + PlayerPrefs.GetFloat(profile.ToString() + ":curHealthUpgradeAmount", 1).ToString("#0");
 				damageMaxUpgradesBoxText.text = "Damage Max Upgrades: " + PlayerPrefs.GetFloat(profile.ToString() + ":curDamageMaxUpgrades", 2).ToString("#0");
 				throwSpeedMaxUpgradesBoxText.text = "Thr. Spd. Max Upgrades: " + PlayerPrefs.GetFloat(profile.ToString() + ":curThrowSpeedMaxUpgrades", 3).ToString("#0");

@@ -97,7 +97,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		spotTaken[screen] = true;
 
 		// Visual
-		for (int c = 0; c < numPlayers; c++) {
+		for (int c = 0; c < 4; c++) {
 			if (c != controller && currentCursorTarget[c] == claimScreenButton[screen]) {
 				CursorPosition (c, centerClaimNodeButton, true, true);
 			}

@@ -272,9 +272,9 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		case 64:
 			curMoveSpeedUpgradeAmount = Mathf.Clamp( curMoveSpeedUpgradeAmount + (decrease ? -1 : 1) * (jump?10:1), 1, 10 );
 			advancedOptionsSlider.value = (curMoveSpeedUpgradeAmount - 1f) / 9f;
-			previousString = moveSpeedMaxUpgradesBoxText.text;
+			previousString = moveSpeedUpgradeAmountBoxText.text;
 			newString = "Mv. Spd. Upgrade Amount: " + curMoveSpeedUpgradeAmount.ToString("#0");
-			moveSpeedMaxUpgradesBoxText.text = newString;
+			moveSpeedUpgradeAmountBoxText.text = newString;
 			playSound = previousString != newString;
 			break;
 		case 65:

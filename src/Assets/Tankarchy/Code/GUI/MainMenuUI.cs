@@ -234,15 +234,6 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		roundTypeBoxText.colorTo(1f, Color.red, Easing.Linear.easeInOut, 0.5f, true);
 		
 		menuState = 3;
-		for(int i = 0;i < 4;i++)
-		{
-			playerIgnoreInput[i] = true;
-			playerID[i] = -1;
-			playerState[i] = -1;
-		}
-		playerIgnoreInput[enteringPlayer] = false;
-		playerState[enteringPlayer] = 5;
-		
 		teamSelectionBox.positionTo(1f, new Vector3(teamSelectionBox.position.x, teamSelectionBox.height), Easing.Exponential.easeIn, 0.2f, true).onComplete = delegate() {
 			for(int i = 0;i < 4;i++)
 			{
@@ -269,6 +260,15 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 			teamClaimSpotButton[i].positionTo(0.5f, new Vector3(i < 4 ? -teamClaimSpotButton[i].width * 1.5f : Screen.width + teamClaimSpotButton[i].width * 0.5f, teamClaimSpotButton[i].position.y), 
 												Easing.Quintic.easeIn, 0.5f, true);
 		}
+		
+		for(int i = 0;i < 4;i++)
+		{
+			playerIgnoreInput[i] = true;
+			playerID[i] = -1;
+			playerState[i] = -1;
+		}
+		playerIgnoreInput[enteringPlayer] = false;
+		playerState[enteringPlayer] = 5;
 		
 		redTeamBox.positionTo(0.5f, new Vector3(-redTeamBox.width, redTeamBox.position.y), Easing.Sinusoidal.easeIn, 1f, true);
 		blueTeamBox.positionTo(0.5f, new Vector3(Screen.width, blueTeamBox.position.y), Easing.Sinusoidal.easeIn, 1f, true);
@@ -341,7 +341,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		//Hack
 		enteringPlayer = 0;
 		
-		StartCoroutine(ExitRobots());
+		StartCoroutine("ExitRobots");
 		
 		playerState[enteringPlayer] = 18;
 		

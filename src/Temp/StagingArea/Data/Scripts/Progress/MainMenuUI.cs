@@ -627,7 +627,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			// we animate between two pages; get the currently shown button and its counterpart on the other page
 			if (advancedOptionsPage == 1)
 			{
-				switch (currentCursorTarget[controller].userData.switchID)
+				switch (playerState[controller] == 12 ? currentCursorTarget[controller].userData.switchID : playerSliding[controller])
 				{
 					case 29: prevButton = moveSpeedMultiplierBox; nextButton = damageUpgradeCostBox; break;
 					case 30: prevButton = throwSpeedMultiplierBox; nextButton = throwSpeedUpgradeCostBox; break;
@@ -660,7 +660,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		
 			else if (advancedOptionsPage == 2)
 			{
-				switch (currentCursorTarget[controller].userData.switchID)
+				switch (playerState[controller] == 12 ? currentCursorTarget[controller].userData.switchID : playerSliding[controller])
 				{
 					case 54: prevButton = damageUpgradeCostBox; nextButton = moveSpeedMultiplierBox; break;
 					case 55: prevButton = throwSpeedUpgradeCostBox; nextButton = throwSpeedMultiplierBox; break;
@@ -669,7 +669,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 					
 					case 58: prevButton = healthUpgradeCostBox; nextButton = respawnDelayBox; break;				
 					case 59: prevButton = offensiveAbilityUpgradeCostBox; nextButton = respawnShieldDurationBox; break;	
-					case 60: prevButton = healthUpgradeCostBox; nextButton = powerupSpawnIntervalBox; break;	
+					case 60: prevButton = defensiveAbilityUpgradeCostBox; nextButton = powerupSpawnIntervalBox; break;	
 					case 74: prevButton = frostballSlowAmountBox; nextButton = powerupSpawnsBox; break;
 					case 75: prevButton = frostballSlowDurationBox; nextButton = forceMultiplierBox; break;
 					case 76: prevButton = deathballDamageMultiplierBox; nextButton = forceMultiplierBox; break;
@@ -708,6 +708,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			else
 			{
 				playerSliding[controller] = nextButton.userData.switchID;
+				UIAnimation._spriteAnimations[prevButton].Where(i => i.aniProperty == UIAnimationProperty.Position).First().onComplete = () => playerIgnoreInput[controller] = false;
 			}
 		}
 		else if (playerState[controller] == 19)
