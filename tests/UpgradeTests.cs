@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,11 @@ public class UpgradeTests
 		OffensiveAbilityTests.Face (thrower, victim, 12);
 		Host.Hold ((int)thrower.ouyaPlayer, OuyaSDK.KeyEnum.AXIS_RT, 1, 0.1f);
 		EngineHost.Run (2);
+	}
+
+	static T Field<T> (string name)
+	{
+		return (T)typeof (UpgradesUI).GetField (name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue (GameObject.Find ("UI").GetComponent<UpgradesUI> ());
 	}
 
 	static int[] Stats (Player p)
@@ -80,6 +86,35 @@ public class UpgradeTests
 		Assert.NotEqual (botBefore, Stats (bot));
 		Assert.Equal (new int[] { stats.botStats[0, 0], stats.botStats[0, 1], stats.botStats[0, 2], stats.botStats[0, 3], stats.botStats[0, 4] }, Stats (bot));
 		Assert.True (stats.points[1] < botPoints);
+	}
+
+	[Fact]
+	public void Between_rounds_each_controller_drives_its_own_panel_when_the_controllers_are_not_in_slot_order_and_one_in_no_slot_drives_none ()
+	{
+		Match.Start (2, 0, 4, 0, GameStats.RoundType.TIMED, 1);
+		GameStats stats = GameStats.instance;
+		stats.ouyaPlayer = new int[] { 1, 0 }; // controller 2 plays slot 0, controller 1 slot 1
+		EngineHost.Run (61);
+		stats.points[0] = stats.points[4] = 2;
+		MenuTests.Do ("down2*4 o2 down3 o3"); // Health, cost 2; controller 3 plays no slot
+		Assert.Equal (new int[] { 1, 0 }, new int[] { stats.playerUpgrades[0, 4], stats.playerUpgrades[1, 4] });
+	}
+
+	[Fact]
+	public void Between_rounds_a_right_anchored_player_choosing_a_new_ability_sees_the_other_buttons_leave_off_the_right_of_his_panel ()
+	{
+		Match.Start (2, 0, 4, 0, GameStats.RoundType.TIMED, 1); // player 2's panel is anchored right
+		OuyaSDK.UnlockGame ();
+		EngineHost.Run (61);
+		GameStats.instance.points[4] = 4;
+		MenuTests.Do ("down2*7 o2/1"); // New Def. Ability
+		UIButton[,] upgrade = Field<UIButton[,]> ("upgradeButton"), ability = Field<UIButton[,]> ("defensiveAbilityButton");
+		float width = Field<UIButton[]> ("parentWindow")[1].width;
+		for (int i = 0; i < 7; i++)
+			Assert.True (upgrade[1, i].localPosition.x >= width, "upgrade button " + i);
+		MenuTests.Do ("o2/1"); // keeps his own ability
+		for (int i = 0; i < 10; i++)
+			Assert.True (i == 4 || ability[1, i].localPosition.x >= width, "ability button " + i);
 	}
 
 	[Fact]

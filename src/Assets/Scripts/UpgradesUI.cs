@@ -553,7 +553,7 @@ public class UpgradesUI : MonoBehaviour
 				upgradeButton[index, i].positionTo(.25f, new Vector3(-upgradeButton[index, i].width * 1.5f - (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), upgradeButton[index, i].localPosition.y), Easing.Quintic.easeOut);
 			}
 			else{
-				upgradeButton[index, i].positionTo(.25f, new Vector3(1 + upgradeButton[index, i].width * .5f + (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), upgradeButton[index, i].localPosition.y), Easing.Quintic.easeOut);
+				upgradeButton[index, i].positionTo(.25f, new Vector3(parentWindow[index].width + upgradeButton[index, i].width * .5f + (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), upgradeButton[index, i].localPosition.y), Easing.Quintic.easeOut);
 			}
 		}
 		if(anchorLeft[index]){
@@ -582,7 +582,7 @@ public class UpgradesUI : MonoBehaviour
 					defensiveAbilityButton[index, i].positionTo(.5f, new Vector3(-defensiveAbilityButton[index, i].width - (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), defensiveAbilityButton[index, i].localPosition.y), Easing.Quintic.easeIn);
 				}
 				else{
-					defensiveAbilityButton[index, i].positionTo(.5f, new Vector3(1 + defensiveAbilityButton[index, i].width + (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), defensiveAbilityButton[index, i].localPosition.y), Easing.Quintic.easeIn);
+					defensiveAbilityButton[index, i].positionTo(.5f, new Vector3(parentWindow[index].width + defensiveAbilityButton[index, i].width + (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), defensiveAbilityButton[index, i].localPosition.y), Easing.Quintic.easeIn);
 				}
 			}
 		}
@@ -631,7 +631,7 @@ public class UpgradesUI : MonoBehaviour
 				upgradeButton[index, i].positionTo(.25f, new Vector3(-upgradeButton[index, i].width * 1.5f - (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), upgradeButton[index, i].localPosition.y), Easing.Quintic.easeOut);
 			}
 			else{
-				upgradeButton[index, i].positionTo(.25f, new Vector3(1 + upgradeButton[index, i].width * .5f + (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), upgradeButton[index, i].localPosition.y), Easing.Quintic.easeOut);
+				upgradeButton[index, i].positionTo(.25f, new Vector3(parentWindow[index].width + upgradeButton[index, i].width * .5f + (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), upgradeButton[index, i].localPosition.y), Easing.Quintic.easeOut);
 			}
 		}
 		if(anchorLeft[index]){
@@ -660,7 +660,7 @@ public class UpgradesUI : MonoBehaviour
 					offensiveAbilityButton[index, i].positionTo(.5f, new Vector3(-offensiveAbilityButton[index, i].width - (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), offensiveAbilityButton[index, i].localPosition.y), Easing.Quintic.easeIn);
 				}
 				else{
-					offensiveAbilityButton[index, i].positionTo(.5f, new Vector3(1 + offensiveAbilityButton[index, i].width + (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), offensiveAbilityButton[index, i].localPosition.y), Easing.Quintic.easeIn);
+					offensiveAbilityButton[index, i].positionTo(.5f, new Vector3(parentWindow[index].width + offensiveAbilityButton[index, i].width + (GameStats.instance.numPlayers <= 2 ? parentWindow[index].width * .3f : 0), offensiveAbilityButton[index, i].localPosition.y), Easing.Quintic.easeIn);
 				}
 			}
 		}
@@ -838,13 +838,14 @@ public class UpgradesUI : MonoBehaviour
 		button.userData = tempUserData;
 	}
 	public void TempDecloak(int controller, bool on){
-		if(!initialized)
+		if(!initialized || System.Array.IndexOf(gameStats.ouyaPlayer, controller) < 0)
 		{
 			return;
 		}
 		for(int i = 0; i < gameStats.numPlayers; i++){
 			if(gameStats.ouyaPlayer[i] == controller){
 				controller = i;
+				break;
 			}
 		}
 		if(ready[controller]){
@@ -858,13 +859,14 @@ public class UpgradesUI : MonoBehaviour
 		}
 	}
 	public void TempUncover(int controller, bool on){
-		if(!initialized)
+		if(!initialized || System.Array.IndexOf(gameStats.ouyaPlayer, controller) < 0)
 		{
 			return;
 		}
 		for(int i = 0; i < gameStats.numPlayers; i++){
 			if(gameStats.ouyaPlayer[i] == controller){
 				controller = i;
+				break;
 			}
 		}
 		if(ready[controller]){
@@ -882,12 +884,13 @@ public class UpgradesUI : MonoBehaviour
 		}
 	}
 	public void MoveDown(int controller){
-		if(!initialized) {
+		if(!initialized || System.Array.IndexOf(gameStats.ouyaPlayer, controller) < 0) {
 			return;
 		}
 		for(int i = 0; i < gameStats.numPlayers; i++){
 			if(gameStats.ouyaPlayer[i] == controller){
 				controller = i;
+				break;
 			}
 		}
 		if(ready[controller] || ignoreInput[controller])
@@ -905,12 +908,13 @@ public class UpgradesUI : MonoBehaviour
 		}
 	}
 	public void MoveUp(int controller){
-		if(!initialized){
+		if(!initialized || System.Array.IndexOf(gameStats.ouyaPlayer, controller) < 0){
 			return;
 		}
 		for(int i = 0; i < gameStats.numPlayers; i++){
 			if(gameStats.ouyaPlayer[i] == controller){
 				controller = i;
+				break;
 			}
 		}
 		if(ready[controller] || ignoreInput[controller])
@@ -928,12 +932,13 @@ public class UpgradesUI : MonoBehaviour
 		}
 	}
 	public void MoveLeft(int controller){
-		if(!initialized){
+		if(!initialized || System.Array.IndexOf(gameStats.ouyaPlayer, controller) < 0){
 			return;
 		}
 		for(int i = 0; i < gameStats.numPlayers; i++){
 			if(gameStats.ouyaPlayer[i] == controller){
 				controller = i;
+				break;
 			}
 		}
 		if(ready[controller] || ignoreInput[controller])
@@ -959,12 +964,13 @@ public class UpgradesUI : MonoBehaviour
 		}
 	}
 	public void MoveRight(int controller){
-		if(!initialized){
+		if(!initialized || System.Array.IndexOf(gameStats.ouyaPlayer, controller) < 0){
 			return;
 		}
 		for(int i = 0; i < gameStats.numPlayers; i++){
 			if(gameStats.ouyaPlayer[i] == controller){
 				controller = i;
+				break;
 			}
 		}
 		if(ready[controller] || ignoreInput[controller])
@@ -990,12 +996,13 @@ public class UpgradesUI : MonoBehaviour
 		}
 	}
 	public void Forward(int controller){
-		if(!initialized){
+		if(!initialized || System.Array.IndexOf(gameStats.ouyaPlayer, controller) < 0){
 			return;
 		}
 		for(int i = 0; i < gameStats.numPlayers; i++){
 			if(gameStats.ouyaPlayer[i] == controller){
 				controller = i;
+				break;
 			}
 		}
 		if(ready[controller] || ignoreInput[controller])
@@ -1182,12 +1189,13 @@ public class UpgradesUI : MonoBehaviour
 		}
 	}
 	public void Cancel(int controller){
-		if(!initialized || allReady){
+		if(!initialized || System.Array.IndexOf(gameStats.ouyaPlayer, controller) < 0 || allReady){
 			return;
 		}
 		for(int i = 0; i < gameStats.numPlayers; i++){
 			if(gameStats.ouyaPlayer[i] == controller){
 				controller = i;
+				break;
 			}
 		}
 		bool valid = true;
@@ -1230,8 +1238,8 @@ public class UpgradesUI : MonoBehaviour
 				}
 				else
 				{
-					defensiveAbilityButton[controller, gameStats.playerStats[controller, ID_DEFENSIVE_COOLDOWN]].localPosition = new Vector3(1 + defensiveAbilityButton[controller, gameStats.playerStats[controller, ID_DEFENSIVE_COOLDOWN]].width + (GameStats.instance.numPlayers <= 2 ? parentWindow[controller].width * .3f : 0), defensiveAbilityButton[controller, gameStats.playerStats[controller, ID_DEFENSIVE_COOLDOWN]].localPosition.y);
-					defensiveAbilityButton[controller, oldDefensiveAbility[controller]].localPosition = new Vector3(.6125f * parentWindow[controller].width, .84f * -parentWindow[controller].height);
+					defensiveAbilityButton[controller, gameStats.playerStats[controller, ID_DEFENSIVE_COOLDOWN]].localPosition = new Vector3(parentWindow[controller].width + defensiveAbilityButton[controller, gameStats.playerStats[controller, ID_DEFENSIVE_COOLDOWN]].width + (GameStats.instance.numPlayers <= 2 ? parentWindow[controller].width * .3f : 0), defensiveAbilityButton[controller, gameStats.playerStats[controller, ID_DEFENSIVE_COOLDOWN]].localPosition.y);
+					defensiveAbilityButton[controller, oldDefensiveAbility[controller]].localPosition = new Vector3(.6125f * parentWindow[controller].width - defensiveAbilityButton[controller, oldDefensiveAbility[controller]].width, .84f * -parentWindow[controller].height);
 				}
 				gameStats.points[gameStats.playerID[controller]] += GameStats.instance.GetStatUpgradeCost(idPress);
 				creditsText[controller].text = "Credits: " + gameStats.points[gameStats.playerID[controller]];
@@ -1257,8 +1265,8 @@ public class UpgradesUI : MonoBehaviour
 				}
 				else
 				{
-					offensiveAbilityButton[controller, gameStats.playerStats[controller, ID_OFFENSIVE_COOLDOWN]].localPosition = new Vector3(1 + offensiveAbilityButton[controller, gameStats.playerStats[controller, ID_OFFENSIVE_COOLDOWN]].width + (GameStats.instance.numPlayers <= 2 ? parentWindow[controller].width * .3f : 0), offensiveAbilityButton[controller, gameStats.playerStats[controller, ID_OFFENSIVE_COOLDOWN]].localPosition.y);
-					offensiveAbilityButton[controller, oldOffensiveAbility[controller]].localPosition = new Vector3(.5075f * parentWindow[controller].width, .84f * -parentWindow[controller].height);
+					offensiveAbilityButton[controller, gameStats.playerStats[controller, ID_OFFENSIVE_COOLDOWN]].localPosition = new Vector3(parentWindow[controller].width + offensiveAbilityButton[controller, gameStats.playerStats[controller, ID_OFFENSIVE_COOLDOWN]].width + (GameStats.instance.numPlayers <= 2 ? parentWindow[controller].width * .3f : 0), offensiveAbilityButton[controller, gameStats.playerStats[controller, ID_OFFENSIVE_COOLDOWN]].localPosition.y);
+					offensiveAbilityButton[controller, oldOffensiveAbility[controller]].localPosition = new Vector3(.5075f * parentWindow[controller].width - offensiveAbilityButton[controller, oldOffensiveAbility[controller]].width, .84f * -parentWindow[controller].height);
 				}
 				gameStats.points[gameStats.playerID[controller]] += GameStats.instance.GetStatUpgradeCost(idPress);
 				creditsText[controller].text = "Credits: " + gameStats.points[gameStats.playerID[controller]];
