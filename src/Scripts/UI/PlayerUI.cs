@@ -599,7 +599,7 @@ public class PlayerUI : MonoBehaviour {
 				stockLivesBoxTextColors.Add( Color.red );
 			}
 		} else {
-			for(int i = GameStats.instance.roundDuration.ToString().Length; i > 0; i--) {
+			for(int i = playerScript.stockLives.ToString().Length; i > 0; i--) {
 				stockLivesBoxTextColors.Add( Color.red );
 			}
 		}
@@ -768,13 +768,13 @@ public class PlayerUI : MonoBehaviour {
 		
 		if(update) {
 			if(playerScript.team == 0) {
-				staminaBar.positionFromTopLeft( (((redHealthBars.Length-1) / 6 >= 2)? 0.225f : 0.25f) + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.15f , 0.0526f - (staminaBar.rightToLeft? staminaBar.width / background.width : 0));
-				defensiveBar.positionFromTopLeft( (((redHealthBars.Length-1) / 6 >= 2)? 0.375f : 0.4f) + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.15f , 0.0526f - (defensiveBar.rightToLeft? defensiveBar.width / background.width : 0));
-				offensiveBar.positionFromTopLeft( (((redHealthBars.Length-1) / 6 >= 2)? 0.525f : 0.55f) + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.15f , 0.0526f - (offensiveBar.rightToLeft? offensiveBar.width / background.width : 0));
+				staminaBar.positionFromTopLeft( 0.21f + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.12f , 0.0526f - (staminaBar.rightToLeft? staminaBar.width / background.width : 0));
+				defensiveBar.positionFromTopLeft( 0.33f + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.12f , 0.0526f - (defensiveBar.rightToLeft? defensiveBar.width / background.width : 0));
+				offensiveBar.positionFromTopLeft( 0.45f + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.12f , 0.0526f - (offensiveBar.rightToLeft? offensiveBar.width / background.width : 0));
 			} else {
-				staminaBar.positionFromTopRight( (((redHealthBars.Length-1) / 6 >= 2)? 0.225f : 0.25f) + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.15f , 0.0526f - (staminaBar.rightToLeft? staminaBar.width / background.width : 0));
-				defensiveBar.positionFromTopRight( (((redHealthBars.Length-1) / 6 >= 2)? 0.375f : 0.4f) + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.15f , 0.0526f - (defensiveBar.rightToLeft? defensiveBar.width / background.width : 0));
-				offensiveBar.positionFromTopRight( (((redHealthBars.Length-1) / 6 >= 2)? 0.525f : 0.55f) + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.15f , 0.0526f - (offensiveBar.rightToLeft? offensiveBar.width / background.width : 0));
+				staminaBar.positionFromTopRight( 0.21f + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.12f , 0.0526f - (staminaBar.rightToLeft? staminaBar.width / background.width : 0));
+				defensiveBar.positionFromTopRight( 0.33f + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.12f , 0.0526f - (defensiveBar.rightToLeft? defensiveBar.width / background.width : 0));
+				offensiveBar.positionFromTopRight( 0.45f + Mathf.FloorToInt((redHealthBars.Length-1) / 6) * 0.12f , 0.0526f - (offensiveBar.rightToLeft? offensiveBar.width / background.width : 0));
 			}
 		}
 	}
@@ -1093,7 +1093,7 @@ public class PlayerUI : MonoBehaviour {
 				GameStats.instance.playerUpgrades[playerScript.playerIndex, upgradeToImprove] >= GameStats.instance.GetStatMaxUpgrades(upgradeToImprove)) {
 				maxedOut = true;										//No notification, but you will not be able to upgrade this.
 			} else {
-				StartCoroutine(BlinkColor(upgradeButtonText, Color.blue, Color.red));
+				StartCoroutine(BlinkColor(upgradeButtonText, UpgradesUI.STAT_COLORS[upgradeToImprove], Color.red));
 				GameStats.instance.points[playerScript.playerID] -= GameStats.instance.GetStatUpgradeCost(upgradeToImprove);
 				GameStats.instance.playerUpgrades[playerScript.playerIndex, upgradeToImprove]++;
 				
@@ -1130,7 +1130,7 @@ public class PlayerUI : MonoBehaviour {
 			creditsText.color = Color.red;
 		}
 		
-		costText.text = "Cost: " + GameStats.instance.GetStatUpgradeCost(currentCursorTarget);
+		costText.text = (GameStats.instance.GetUpgradeValue(playerScript.playerID, currentCursorTarget) >= GameStats.instance.GetStatMaxUpgrades(currentCursorTarget))? "MAXED" : "Cost: " + GameStats.instance.GetStatUpgradeCost(currentCursorTarget);
 		upgradeButtonText.color = UpgradesUI.STAT_COLORS[currentCursorTarget];
 		
 		switch(currentCursorTarget) {
@@ -1525,8 +1525,8 @@ public class PlayerUI : MonoBehaviour {
 	}
 	
 	public void GainHealth(float amount) {
-		if((health += amount) > redHealthBars.Length) {
-			health = redHealthBars.Length;
+		if((health += amount) > playerScript.maxHealth) {
+			health = playerScript.maxHealth;
 		}
 	}
 	
@@ -1535,7 +1535,7 @@ public class PlayerUI : MonoBehaviour {
 	}
 	
 	public void ResetHealth() {
-		health = redHealthBars.Length;
+		health = playerScript.maxHealth;
 	}
 	#endregion
 	
