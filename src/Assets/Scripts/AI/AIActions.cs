@@ -6,7 +6,7 @@ public class AIActions : MonoBehaviour
     private AI parent;
     private float lastTargetEnemy;
     private float lastTargetBall;
-    private float lastConsiderAtackingEnemy;
+    private float lastConsiderAttackingEnemy;
     private int requiredVisChecksBeforeThrow;
     public void TargetEnemy()
     {
@@ -250,10 +250,10 @@ public class AIActions : MonoBehaviour
     public void ConsiderAttackingEnemy()
     {
         // delayed to prevent throw taunting
-        if(Time.time < lastConsiderAtackingEnemy + AI.REACTION_TIME_VARIANCE ||
+        if(Time.time < lastConsiderAttackingEnemy + AI.REACTION_TIME_VARIANCE ||
             parent.playerScript.GetThrowBlock() > 0)
             return;
-        lastConsiderAtackingEnemy = Time.time;
+        lastConsiderAttackingEnemy = Time.time;
 
         GameObject targetEnemy = parent.aiMove.GetObjectOfMoveNodeWithTag("EnemyTarget");
         if(targetEnemy == null)

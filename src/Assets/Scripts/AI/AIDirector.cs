@@ -165,54 +165,54 @@ public class AIDirector : MonoBehaviour
             {
                 if(prev[i, 0].team == newPlayer.team)
                 {
-                    int prevMaxInaccurate = 0;
+                    int teamSize = 0;
                     for(int j = 0; j < prev.GetLength(1); j++)
                     {
                         if(prev[i, j])
                         {
-                            prevMaxInaccurate++;
+                            teamSize++;
                         }
                     }
-                    Player[,] temp = new Player[prev.GetLength(0), Mathf.Max(prevMaxInaccurate + 1, prev.GetLength(1))];
+                    Player[,] updated = new Player[prev.GetLength(0), Mathf.Max(teamSize + 1, prev.GetLength(1))];
                     for(int j = 0; j < prev.GetLength(0); j++)
                     {
-                        for(int k = 0; k < temp.GetLength(1); k++)
+                        for(int k = 0; k < updated.GetLength(1); k++)
                         {
                             if(j == i && !newPlayerAdded && (k == prev.GetLength(1) || !prev[j, k]))
                             {
-                                temp[j, k] = newPlayer;
+                                updated[j, k] = newPlayer;
                                 newPlayerAdded = true;
                                 continue;
                             }
 
                             if(k < prev.GetLength(1))
                             {
-                                temp[j, k] = prev[j, k];
+                                updated[j, k] = prev[j, k];
                             }
                         }
                     }
-                    return temp;
+                    return updated;
                 }
             }
             if(!newPlayerAdded)
             {
-                Player[,] temp = new Player[prev.GetLength(0) + 1, prev.GetLength(1)];
-                for(int j = 0; j < temp.GetLength(0); j++)
+                Player[,] updated = new Player[prev.GetLength(0) + 1, prev.GetLength(1)];
+                for(int j = 0; j < updated.GetLength(0); j++)
                 {
-                    for(int k = 0; k < temp.GetLength(1); k++)
+                    for(int k = 0; k < updated.GetLength(1); k++)
                     {
                         if(j < prev.GetLength(0))
                         {
-                            temp[j, k] = prev[j, k];
+                            updated[j, k] = prev[j, k];
                         }
                         else if(!newPlayerAdded)
                         {
-                            temp[j, k] = newPlayer;
+                            updated[j, k] = newPlayer;
                             newPlayerAdded = true;
                         }
                     }
                 }
-                return temp;
+                return updated;
             }
             return null;
         }

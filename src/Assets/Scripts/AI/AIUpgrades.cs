@@ -133,8 +133,8 @@ public static class AIUpgrades
 					upgrades[i,j] = new Upgrade(Stat.None, 0);
 					continue;
 				}
-				int stat2 = stat + j*GameStats.instance.GetStatUpgradeAmount(i);
-				upgrades[i,j] = EvaluateUpgrade((Stat)i, stat2, enemies);
+				int upgradedStat = stat + j*GameStats.instance.GetStatUpgradeAmount(i);
+				upgrades[i,j] = EvaluateUpgrade((Stat)i, upgradedStat, enemies);
 			}
 		}
 
