@@ -358,16 +358,16 @@ public class Player : MonoBehaviour {
     //Go though every modifier for speed to modify the current speed.
     //If the player is sprinting, account for it.
     private float CalcMoveSpeed(bool sprinting) {
-        float spdOS = moveSpeed;
+        float speed = moveSpeed;
         if (sprinting) {
-            spdOS *= GameStats.instance.sprintSpeedMultiplier;
+            speed *= GameStats.instance.sprintSpeedMultiplier;
         }
 
         foreach (Modifier modifier in moveSpeedModifiers) {
             if(modifier.type == Modifier.ModifierType.PERCENT) {
-                spdOS *= modifier.modifier;
+                speed *= modifier.modifier;
             } else {
-                spdOS += modifier.modifier;
+                speed += modifier.modifier;
             }
             if (modifier.oneTime) {
                 toRemoveAt.Add(modifier);
@@ -378,7 +378,7 @@ public class Player : MonoBehaviour {
             moveSpeedModifiers.Remove(modifier);
         }
         toRemoveAt.Clear(); //Clear out the list... don't add more memory
-        return spdOS * GameStats.instance.moveSpeedMultiplier;
+        return speed * GameStats.instance.moveSpeedMultiplier;
     }
 
     //If there has been a collision with a dodgeball, then run a check if we can pick it up.
