@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /**
  * Given two sets of stats, one for the player and one for an opponent, an optimized
