@@ -308,27 +308,27 @@ public class UpgradesUI : MonoBehaviour
 				UIObjectData newUserData2 = new UIObjectData();
 				if(idx / 5 != 0){
 					newUserData.nextRight = defensiveAbilityButton[i, idx - 5];
-					((UIObjectData)defensiveAbilityButton[i, idx - 5].userData).nextLeft = defensiveAbilityButton[i, idx];
+					defensiveAbilityButton[i, idx - 5].userData.nextLeft = defensiveAbilityButton[i, idx];
 					newUserData2.nextRight = offensiveAbilityButton[i, idx - 5];
-					((UIObjectData)offensiveAbilityButton[i, idx - 5].userData).nextLeft = offensiveAbilityButton[i, idx];
+					offensiveAbilityButton[i, idx - 5].userData.nextLeft = offensiveAbilityButton[i, idx];
 				}
 				if(idx % 5 != 0){
 					newUserData.nextUp = defensiveAbilityButton[i, idx - 1];
-					((UIObjectData)defensiveAbilityButton[i, idx - 1].userData).nextDown = defensiveAbilityButton[i, idx];
+					defensiveAbilityButton[i, idx - 1].userData.nextDown = defensiveAbilityButton[i, idx];
 					newUserData2.nextUp = offensiveAbilityButton[i, idx - 1];
-					((UIObjectData)offensiveAbilityButton[i, idx - 1].userData).nextDown = offensiveAbilityButton[i, idx];
+					offensiveAbilityButton[i, idx - 1].userData.nextDown = offensiveAbilityButton[i, idx];
 				}
 				if(idx % 5 == 4 || idx + 1 == ID_CLOAK){
 					newUserData.nextDown = defensiveAbilityButton[i, idx - idx % 5];
-					((UIObjectData)defensiveAbilityButton[i, idx - idx % 5].userData).nextUp = defensiveAbilityButton[i, idx];
+					defensiveAbilityButton[i, idx - idx % 5].userData.nextUp = defensiveAbilityButton[i, idx];
 					newUserData2.nextDown = offensiveAbilityButton[i, idx - idx % 5];
-					((UIObjectData)offensiveAbilityButton[i, idx - idx % 5].userData).nextUp = offensiveAbilityButton[i, idx];
+					offensiveAbilityButton[i, idx - idx % 5].userData.nextUp = offensiveAbilityButton[i, idx];
 				}
 				if(ID_CLOAK - idx <= 5 && idx >= 5){
 					newUserData.nextLeft = defensiveAbilityButton[i, idx % 5];
-					((UIObjectData)defensiveAbilityButton[i, idx % 5].userData).nextRight = defensiveAbilityButton[i, idx];
+					defensiveAbilityButton[i, idx % 5].userData.nextRight = defensiveAbilityButton[i, idx];
 					newUserData2.nextLeft = offensiveAbilityButton[i, idx % 5];
-					((UIObjectData)offensiveAbilityButton[i, idx % 5].userData).nextRight = offensiveAbilityButton[i, idx];
+					offensiveAbilityButton[i, idx % 5].userData.nextRight = offensiveAbilityButton[i, idx];
 				}
 				newUserData.switchID = ID_DEFENSIVE_ABILITY;
 				defensiveAbilityButton[i, idx].userData = newUserData;
@@ -897,12 +897,12 @@ public class UpgradesUI : MonoBehaviour
 		{
 			return;
 		}
-		if(((UIObjectData)currentCursorTarget[controller].userData).nextDown != null)
+		if(currentCursorTarget[controller].userData.nextDown != null)
 		{
-			CursorPosition(controller, ((UIObjectData)currentCursorTarget[controller].userData).nextDown, choosingNewAbility[controller], false);
+			CursorPosition(controller, currentCursorTarget[controller].userData.nextDown, choosingNewAbility[controller], false);
 			if(!choosingNewAbility[controller])
 			{
-				UpdateDescription(controller, ((UIObjectData)currentCursorTarget[controller].userData).switchID);
+				UpdateDescription(controller, currentCursorTarget[controller].userData.switchID);
 			}
 			soundSourcer.PlayMove();
 		}
@@ -921,12 +921,12 @@ public class UpgradesUI : MonoBehaviour
 		{
 			return;
 		}
-		if(((UIObjectData)currentCursorTarget[controller].userData).nextUp != null)
+		if(currentCursorTarget[controller].userData.nextUp != null)
 		{
-			CursorPosition(controller, ((UIObjectData)currentCursorTarget[controller].userData).nextUp, choosingNewAbility[controller], false);
+			CursorPosition(controller, currentCursorTarget[controller].userData.nextUp, choosingNewAbility[controller], false);
 			if(!choosingNewAbility[controller])
 			{
-				UpdateDescription(controller, ((UIObjectData)currentCursorTarget[controller].userData).switchID);
+				UpdateDescription(controller, currentCursorTarget[controller].userData.switchID);
 			}
 			soundSourcer.PlayMove();
 		}
@@ -945,7 +945,7 @@ public class UpgradesUI : MonoBehaviour
 		{
 			return;
 		}
-		if(((UIObjectData)currentCursorTarget[controller].userData).nextLeft != null)
+		if(currentCursorTarget[controller].userData.nextLeft != null)
 		{
 			if(cloaked[controller] && !choosingNewAbility[controller]){
 				if(anchorLeft[controller]){
@@ -955,10 +955,10 @@ public class UpgradesUI : MonoBehaviour
 					DecloakCursor(controller, true);
 				}
 			}
-			CursorPosition(controller, ((UIObjectData)currentCursorTarget[controller].userData).nextLeft, choosingNewAbility[controller], false);
+			CursorPosition(controller, currentCursorTarget[controller].userData.nextLeft, choosingNewAbility[controller], false);
 			if(!choosingNewAbility[controller])
 			{
-				UpdateDescription(controller, ((UIObjectData)currentCursorTarget[controller].userData).switchID);
+				UpdateDescription(controller, currentCursorTarget[controller].userData.switchID);
 			}
 			soundSourcer.PlayMove();
 		}
@@ -977,7 +977,7 @@ public class UpgradesUI : MonoBehaviour
 		{
 			return;
 		}
-		if(((UIObjectData)currentCursorTarget[controller].userData).nextRight != null)
+		if(currentCursorTarget[controller].userData.nextRight != null)
 		{
 			if(cloaked[controller] && !choosingNewAbility[controller]){
 				if(anchorLeft[controller]){
@@ -987,10 +987,10 @@ public class UpgradesUI : MonoBehaviour
 					CloakCursor(controller, true);
 				}
 			}
-			CursorPosition(controller, ((UIObjectData)currentCursorTarget[controller].userData).nextRight, choosingNewAbility[controller], false);
+			CursorPosition(controller, currentCursorTarget[controller].userData.nextRight, choosingNewAbility[controller], false);
 			if(!choosingNewAbility[controller])
 			{
-				UpdateDescription(controller, ((UIObjectData)currentCursorTarget[controller].userData).switchID);
+				UpdateDescription(controller, currentCursorTarget[controller].userData.switchID);
 			}
 			soundSourcer.PlayMove();
 		}
@@ -1012,7 +1012,7 @@ public class UpgradesUI : MonoBehaviour
 
 		bool valid = true;
 		bool failure = false;
-		int idPress = ((UIObjectData)currentCursorTarget[controller].userData).switchID;
+		int idPress = currentCursorTarget[controller].userData.switchID;
 		if(ID_DAMAGE <= idPress && idPress <= ID_OFFENSIVE_COOLDOWN)
 		{
 			if(((gameStats.points[gameStats.playerID[controller]] < GameStats.instance.GetStatUpgradeCost(idPress)) ||	
@@ -1200,7 +1200,7 @@ public class UpgradesUI : MonoBehaviour
 		}
 		bool valid = true;
 		bool failure = false;
-		int idPress = ((UIObjectData)currentCursorTarget[controller].userData).switchID;
+		int idPress = currentCursorTarget[controller].userData.switchID;
 		if(ID_DAMAGE <= idPress && idPress <= ID_OFFENSIVE_COOLDOWN){
 			if(internalNumUpgrades[controller, idPress] <= 0){
 				failure = true;
