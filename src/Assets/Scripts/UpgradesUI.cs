@@ -165,10 +165,10 @@ public class UpgradesUI : MonoBehaviour
 		cloakBackText = new UITextInstance[gameStats.numPlayers];
 		readyButton = new UIButton[gameStats.numPlayers];
 		readyText = new UITextInstance[gameStats.numPlayers];
-		defensiveAbilityButton = new UIButton[gameStats.numPlayers, ID_CLOAK];
-		defensiveAbilityButtonIcon = new UIButton[gameStats.numPlayers, ID_CLOAK];
-		offensiveAbilityButton = new UIButton[gameStats.numPlayers, ID_CLOAK];
-		offensiveAbilityButtonIcon = new UIButton[gameStats.numPlayers, ID_CLOAK];
+		defensiveAbilityButton = new UIButton[gameStats.numPlayers, MainMenuUI.NUM_CLASSES];
+		defensiveAbilityButtonIcon = new UIButton[gameStats.numPlayers, MainMenuUI.NUM_CLASSES];
+		offensiveAbilityButton = new UIButton[gameStats.numPlayers, MainMenuUI.NUM_CLASSES];
+		offensiveAbilityButtonIcon = new UIButton[gameStats.numPlayers, MainMenuUI.NUM_CLASSES];
 		cloaked = new bool[gameStats.numPlayers];
 		tempDecloak = new bool[gameStats.numPlayers];
 		covered = new bool[gameStats.numPlayers];
@@ -286,7 +286,7 @@ public class UpgradesUI : MonoBehaviour
 			}
 
 			// make ability buttons
-			for(int idx = 0; idx < ID_CLOAK; idx++){
+			for(int idx = 0; idx < MainMenuUI.NUM_CLASSES; idx++){
 				defensiveAbilityButton[i, idx] = UIButton.create("smallButton.png", "smallButtonInvert.png", Screen.width, Screen.height);
 				defensiveAbilityButton[i, idx].parentUIObject = parentWindow[i];
 				defensiveAbilityButton[i, idx].setSize(Screen.height * .075f, Screen.height * .075f);
@@ -318,13 +318,13 @@ public class UpgradesUI : MonoBehaviour
 					newUserData2.nextUp = offensiveAbilityButton[i, idx - 1];
 					offensiveAbilityButton[i, idx - 1].userData.nextDown = offensiveAbilityButton[i, idx];
 				}
-				if(idx % 5 == 4 || idx + 1 == ID_CLOAK){
+				if(idx % 5 == 4 || idx + 1 == MainMenuUI.NUM_CLASSES){
 					newUserData.nextDown = defensiveAbilityButton[i, idx - idx % 5];
 					defensiveAbilityButton[i, idx - idx % 5].userData.nextUp = defensiveAbilityButton[i, idx];
 					newUserData2.nextDown = offensiveAbilityButton[i, idx - idx % 5];
 					offensiveAbilityButton[i, idx - idx % 5].userData.nextUp = offensiveAbilityButton[i, idx];
 				}
-				if(ID_CLOAK - idx <= 5 && idx >= 5){
+				if(MainMenuUI.NUM_CLASSES - idx <= 5 && idx >= 5){
 					newUserData.nextLeft = defensiveAbilityButton[i, idx % 5];
 					defensiveAbilityButton[i, idx % 5].userData.nextRight = defensiveAbilityButton[i, idx];
 					newUserData2.nextLeft = offensiveAbilityButton[i, idx % 5];
@@ -528,7 +528,7 @@ public class UpgradesUI : MonoBehaviour
 	private void EnterNewDefensiveAbility(int index){
 		CursorPosition(index, defensiveAbilityButton[index, gameStats.playerStats[index, ID_DEFENSIVE_COOLDOWN]], true, false);
 		choosingNewAbility[index] = true;
-		for(int i = 0; i < ID_CLOAK; i++){
+		for(int i = 0; i < MainMenuUI.NUM_CLASSES; i++){
 			if(gameStats.playerStats[index, ID_DEFENSIVE_COOLDOWN] == i){
 				if(anchorLeft[index]){
 					defensiveAbilityButton[index, i].positionTo(.35f, new Vector3((.1f + .15f * (i / 5)) * parentWindow[index].width, (.1f + .15f * (i % 5)) * -parentWindow[index].height), Easing.Quintic.easeOut, .25f);
@@ -568,7 +568,7 @@ public class UpgradesUI : MonoBehaviour
 	private void ExitNewDefensiveAbility(int index){
 		ignoreInput[index] = true;
 		choosingNewAbility[index] = false;
-		for(int i = 0; i < ID_CLOAK; i++){
+		for(int i = 0; i < MainMenuUI.NUM_CLASSES; i++){
 			if(gameStats.playerStats[index, ID_DEFENSIVE_COOLDOWN] == i){
 				if(anchorLeft[index]){
 					defensiveAbilityButton[index, i].positionTo(.35f, new Vector3(.3875f * parentWindow[index].width, .84f * -parentWindow[index].height), Easing.Quintic.easeOut, .15f).onComplete = ()=>{ignoreInput[index] = false;CursorPosition(index, newDefensiveAbilityButton[index], false, false);};
@@ -606,7 +606,7 @@ public class UpgradesUI : MonoBehaviour
 	private void EnterNewOffensiveAbility(int index){
 		CursorPosition(index, offensiveAbilityButton[index, gameStats.playerStats[index, ID_OFFENSIVE_COOLDOWN]], true, false);
 		choosingNewAbility[index] = true;
-		for(int i = 0; i < ID_CLOAK; i++){
+		for(int i = 0; i < MainMenuUI.NUM_CLASSES; i++){
 			if(gameStats.playerStats[index, ID_OFFENSIVE_COOLDOWN] == i){
 				if(anchorLeft[index]){
 					offensiveAbilityButton[index, i].positionTo(.35f, new Vector3((.1f + .15f * (i / 5)) * parentWindow[index].width, (.1f + .15f * (i % 5)) * -parentWindow[index].height), Easing.Quintic.easeOut, .25f);
@@ -646,7 +646,7 @@ public class UpgradesUI : MonoBehaviour
 	private void ExitNewOffensiveAbility(int index){
 		ignoreInput[index] = true;
 		choosingNewAbility[index] = false;
-		for(int i = 0; i < ID_CLOAK; i++){
+		for(int i = 0; i < MainMenuUI.NUM_CLASSES; i++){
 			if(gameStats.playerStats[index, ID_OFFENSIVE_COOLDOWN] == i){
 				if(anchorLeft[index]){
 					offensiveAbilityButton[index, i].positionTo(.35f, new Vector3(.4925f * parentWindow[index].width, .84f * -parentWindow[index].height), Easing.Quintic.easeOut, .15f).onComplete = ()=>{ignoreInput[index] = false;CursorPosition(index, newOffensiveAbilityButton[index], false, false);};
@@ -1072,7 +1072,7 @@ public class UpgradesUI : MonoBehaviour
 		else if(idPress == ID_DEFENSIVE_ABILITY)
 		{
 			int defensiveID = -1;
-			for(int i = 0; i < ID_CLOAK; i++)
+			for(int i = 0; i < MainMenuUI.NUM_CLASSES; i++)
 			{
 				if(currentCursorTarget[controller] == defensiveAbilityButton[controller, i])
 				{
@@ -1110,7 +1110,7 @@ public class UpgradesUI : MonoBehaviour
 		else if(idPress == ID_OFFENSIVE_ABILITY)
 		{
 			int offensiveID = -1;
-			for(int i = 0; i < ID_CLOAK; i++)
+			for(int i = 0; i < MainMenuUI.NUM_CLASSES; i++)
 			{
 				if(currentCursorTarget[controller] == offensiveAbilityButton[controller, i])
 				{
