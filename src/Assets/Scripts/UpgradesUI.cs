@@ -703,8 +703,8 @@ public class UpgradesUI : MonoBehaviour
 			cloakButton[idx].position = new Vector3(Screen.width, -Screen.height);
 			readyButton[idx].position = new Vector3(Screen.width, -Screen.height);
 
-			defensiveAbilityButton[idx, gameStats.playerStats[idx, 5 /*defensive*/]].position = new Vector3(Screen.width, -Screen.height);
-			offensiveAbilityButton[idx, gameStats.playerStats[idx, 6 /*offensive*/]].position = new Vector3(Screen.width, -Screen.height);
+			defensiveAbilityButton[idx, gameStats.playerStats[idx, ID_DEFENSIVE_COOLDOWN]].position = new Vector3(Screen.width, -Screen.height);
+			offensiveAbilityButton[idx, gameStats.playerStats[idx, ID_OFFENSIVE_COOLDOWN]].position = new Vector3(Screen.width, -Screen.height);
 		}
 	}
 	private void CursorPosition(int cursorIndex, UIObject cursorTarget, bool positionCenter, bool controllerOffset){
@@ -761,10 +761,10 @@ public class UpgradesUI : MonoBehaviour
 			descriptionText[controller].text = DESCRIPTION_HEALTH;
 		}
 		else if(buttonID == ID_DEFENSIVE_COOLDOWN){
-			descriptionText[controller].text = DESCRIPTION_DEFENSIVE_ABILITY + DEFENSIVE_ABILITY_COOLDOWN_REDUCTION[gameStats.playerStats[controller, 5]];
+			descriptionText[controller].text = DESCRIPTION_DEFENSIVE_ABILITY + DEFENSIVE_ABILITY_COOLDOWN_REDUCTION[gameStats.playerStats[controller, ID_DEFENSIVE_COOLDOWN]];
 		}
 		else if(buttonID == ID_OFFENSIVE_COOLDOWN){
-			descriptionText[controller].text = DESCRIPTION_OFFENSIVE_ABILITY + OFFENSIVE_ABILITY_COOLDOWN_REDUCTION[gameStats.playerStats[controller, 6]];
+			descriptionText[controller].text = DESCRIPTION_OFFENSIVE_ABILITY + OFFENSIVE_ABILITY_COOLDOWN_REDUCTION[gameStats.playerStats[controller, ID_OFFENSIVE_COOLDOWN]];
 		}
 		else if(buttonID == ID_NEW_DEFENSIVE_ABILITY){
 			descriptionText[controller].text = DESCRIPTION_NEW_DEFENSIVE_ABILITY;
