@@ -304,36 +304,36 @@ public class UpgradesUI : MonoBehaviour
 				offensiveAbilityButtonIcon[i, idx].pixelsFromCenter(0, 0);
 				offensiveAbilityButtonIcon[i, idx].zIndex = -1;
 
-				UIObjectData newUserData = new UIObjectData();
-				UIObjectData newUserData2 = new UIObjectData();
+				UIObjectData defensiveUserData = new UIObjectData();
+				UIObjectData offensiveUserData = new UIObjectData();
 				if(idx / 5 != 0){
-					newUserData.nextRight = defensiveAbilityButton[i, idx - 5];
+					defensiveUserData.nextRight = defensiveAbilityButton[i, idx - 5];
 					defensiveAbilityButton[i, idx - 5].userData.nextLeft = defensiveAbilityButton[i, idx];
-					newUserData2.nextRight = offensiveAbilityButton[i, idx - 5];
+					offensiveUserData.nextRight = offensiveAbilityButton[i, idx - 5];
 					offensiveAbilityButton[i, idx - 5].userData.nextLeft = offensiveAbilityButton[i, idx];
 				}
 				if(idx % 5 != 0){
-					newUserData.nextUp = defensiveAbilityButton[i, idx - 1];
+					defensiveUserData.nextUp = defensiveAbilityButton[i, idx - 1];
 					defensiveAbilityButton[i, idx - 1].userData.nextDown = defensiveAbilityButton[i, idx];
-					newUserData2.nextUp = offensiveAbilityButton[i, idx - 1];
+					offensiveUserData.nextUp = offensiveAbilityButton[i, idx - 1];
 					offensiveAbilityButton[i, idx - 1].userData.nextDown = offensiveAbilityButton[i, idx];
 				}
 				if(idx % 5 == 4 || idx + 1 == MainMenuUI.NUM_CLASSES){
-					newUserData.nextDown = defensiveAbilityButton[i, idx - idx % 5];
+					defensiveUserData.nextDown = defensiveAbilityButton[i, idx - idx % 5];
 					defensiveAbilityButton[i, idx - idx % 5].userData.nextUp = defensiveAbilityButton[i, idx];
-					newUserData2.nextDown = offensiveAbilityButton[i, idx - idx % 5];
+					offensiveUserData.nextDown = offensiveAbilityButton[i, idx - idx % 5];
 					offensiveAbilityButton[i, idx - idx % 5].userData.nextUp = offensiveAbilityButton[i, idx];
 				}
 				if(MainMenuUI.NUM_CLASSES - idx <= 5 && idx >= 5){
-					newUserData.nextLeft = defensiveAbilityButton[i, idx % 5];
+					defensiveUserData.nextLeft = defensiveAbilityButton[i, idx % 5];
 					defensiveAbilityButton[i, idx % 5].userData.nextRight = defensiveAbilityButton[i, idx];
-					newUserData2.nextLeft = offensiveAbilityButton[i, idx % 5];
+					offensiveUserData.nextLeft = offensiveAbilityButton[i, idx % 5];
 					offensiveAbilityButton[i, idx % 5].userData.nextRight = offensiveAbilityButton[i, idx];
 				}
-				newUserData.switchID = ID_DEFENSIVE_ABILITY;
-				defensiveAbilityButton[i, idx].userData = newUserData;
-				newUserData2.switchID = ID_OFFENSIVE_ABILITY;
-				offensiveAbilityButton[i, idx].userData = newUserData2;
+				defensiveUserData.switchID = ID_DEFENSIVE_ABILITY;
+				defensiveAbilityButton[i, idx].userData = defensiveUserData;
+				offensiveUserData.switchID = ID_OFFENSIVE_ABILITY;
+				offensiveAbilityButton[i, idx].userData = offensiveUserData;
 			}
 			if(anchorLeft[i]){
 				defensiveAbilityButton[i, gameStats.playerStats[i, ID_DEFENSIVE_COOLDOWN]].positionFromTopLeft(.84f, .3875f);
@@ -725,20 +725,20 @@ public class UpgradesUI : MonoBehaviour
 		}
 	}
 	private void CloakCursor(int controller, bool emitters){
-		Color temp = cursor[controller].transform.Find("Ball 1").renderer.material.color;
-		temp.a = 0;
+		Color ballColor = cursor[controller].transform.Find("Ball 1").renderer.material.color;
+		ballColor.a = 0;
 		for(int i = 1; i <= 2; i++){
-			cursor[controller].transform.Find("Ball " + i).renderer.material.color = temp;
+			cursor[controller].transform.Find("Ball " + i).renderer.material.color = ballColor;
 			if(emitters){
 				cursor[controller].transform.Find("Ball " + i).GetComponent<ParticleHandler>().rp.on = false;
 			}
 		}
 	}
 	private void DecloakCursor(int controller, bool emitters){
-		Color temp = cursor[controller].transform.Find("Ball 1").renderer.material.color;
-		temp.a = 1;
+		Color ballColor = cursor[controller].transform.Find("Ball 1").renderer.material.color;
+		ballColor.a = 1;
 		for(int i = 1; i <= 2; i++){
-			cursor[controller].transform.Find("Ball " + i).renderer.material.color = temp;
+			cursor[controller].transform.Find("Ball " + i).renderer.material.color = ballColor;
 			if(emitters){
 				cursor[controller].transform.Find("Ball " + i).GetComponent<ParticleHandler>().rp.on = true;
 			}
