@@ -144,7 +144,7 @@ public class PlayerUI : MonoBehaviour {
 		
 		staminaBar.position -= Vector3.forward;
 		
-		staminaBar.alphaTo(scrollDelay, 0.15f, Easing.Linear.easeInOut);
+		staminaBar.alphaTo(0.1f, 0.15f, Easing.Linear.easeInOut);
 		
 		defensiveBar = UIProgressBar.create( "defensiveBar.png" , 0, 0, playerScript.team != 0);				//The last argument sets the direction of the progress bar.
 		defensiveBar.resizeTextureOnChange = true;
@@ -350,13 +350,13 @@ public class PlayerUI : MonoBehaviour {
 				upgradeButton.positionFromTopRight( 1f, 0);
 			}
 			
-			upgradeButton.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
+			upgradeButton.alphaTo(0.1f, 0f, Easing.Linear.easeInOut);
 			upgradeButton.hidden = true;
 			
 			upgradeButtonText = textFont.addTextInstance("Damage", 0f, 0f, upgradeButton.height * 0.6f / TEXT_SIZE_Y, 0, Color.blue);
 			upgradeButtonText.parentUIObject = upgradeButton;
 			upgradeButtonText.positionCenter();
-			upgradeButtonText.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
+			upgradeButtonText.alphaTo(0.1f, 0f, Easing.Linear.easeInOut);
 			upgradeButtonText.hidden = true;
 			
 			currentStatsBox = UIButton.create( "boxTextureSquare.png" , "boxTextureSquare.png" );
@@ -369,13 +369,13 @@ public class PlayerUI : MonoBehaviour {
 				currentStatsBox.positionFromTopRight( 1f, upgradeButton.width / background.width);
 			}
 			
-			currentStatsBox.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
+			currentStatsBox.alphaTo(0.1f, 0f, Easing.Linear.easeInOut);
 			currentStatsBox.hidden = true;
 			
 			currentStatsText = textFont.addTextInstance( "" + GameStats.instance.playerStats[playerScript.playerIndex, ID_DAMAGE], 0f, 0f, currentStatsBox.height * 0.6f / TEXT_SIZE_Y, 0, UpgradesUI.STAT_COLORS[ID_DAMAGE]);
 			currentStatsText.parentUIObject = currentStatsBox;
 			currentStatsText.positionCenter();
-			currentStatsText.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
+			currentStatsText.alphaTo(0.1f, 0f, Easing.Linear.easeInOut);
 			currentStatsText.hidden = true;
 			
 			costBox = UIButton.create( "boxTexture.png" , "boxTexture.png" );
@@ -388,13 +388,13 @@ public class PlayerUI : MonoBehaviour {
 				costBox.positionFromTopRight( 1f + upgradeButton.height / background.height, 0);
 			}
 			
-			costBox.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
+			costBox.alphaTo(0.1f, 0f, Easing.Linear.easeInOut);
 			costBox.hidden = true;
 			
 			costText = textFont.addTextInstance( GameStats.instance.playerUpgrades[playerScript.playerIndex,ID_DAMAGE] < GameStats.instance.GetStatMaxUpgrades(ID_DAMAGE)? "Cost: " + GameStats.instance.GetStatUpgradeCost(ID_DAMAGE) : "Cost: MAX" , 0f, 0f, costBox.height * 0.6f / TEXT_SIZE_Y, 0, Color.red);
 			costText.parentUIObject = costBox;
 			costText.positionFromLeft( 0f, 0.04375f);				//2 standard char lengths.
-			costText.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
+			costText.alphaTo(0.1f, 0f, Easing.Linear.easeInOut);
 			costText.hidden = true;
 			
 			creditsBox = UIButton.create( "boxTexture.png" , "boxTexture.png" );
@@ -407,7 +407,7 @@ public class PlayerUI : MonoBehaviour {
 				creditsBox.positionFromTopRight( 1f + upgradeButton.height / background.height, costBox.width / background.width);
 			}
 			
-			creditsBox.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
+			creditsBox.alphaTo(0.1f, 0f, Easing.Linear.easeInOut);
 			creditsBox.hidden = true;
 			
 			creditsText = textFont.addTextInstance( "Credits: " + GameStats.instance.points[playerScript.playerID] , 0f, 0f, creditsBox.height * 0.6f / TEXT_SIZE_Y, 0);
@@ -421,7 +421,7 @@ public class PlayerUI : MonoBehaviour {
 			
 			creditsText.parentUIObject = creditsBox;
 			creditsText.positionFromLeft( 0f, 0.04375f);				//2 standard char lengths.
-			creditsText.alphaTo(scrollDelay, 0f, Easing.Linear.easeInOut);
+			creditsText.alphaTo(0.1f, 0f, Easing.Linear.easeInOut);
 			creditsText.hidden = true;
 			
 			stockLivesBox = UIButton.create( "boxTexture.png" , "boxTexture.png" );
@@ -648,9 +648,9 @@ public class PlayerUI : MonoBehaviour {
 				newArray[i].parentUIObject = background;
 				
 				if(playerScript.team == 0) {
-					newArray[i].positionFromTopLeft( scrollDelay * (0.9f + 1.2f * (i/6)), 0.0526f * (1 + 3 * (i%6)));
+					newArray[i].positionFromTopLeft( 0.1f * (0.9f + 1.2f * (i/6)), 0.0526f * (1 + 3 * (i%6)));
 				} else {
-					newArray[i].positionFromTopRight( scrollDelay * (0.9f + 1.2f * (i/6)), 0.0526f * (3 + 3 * (i%6)));
+					newArray[i].positionFromTopRight( 0.1f * (0.9f + 1.2f * (i/6)), 0.0526f * (3 + 3 * (i%6)));
 				}
 				
 				newArray[i].value = 0;
@@ -675,9 +675,9 @@ public class PlayerUI : MonoBehaviour {
 					newBlueArray[i].parentUIObject = background;
 					
 					if(playerScript.team == 0) {
-						newBlueArray[i].positionFromTopLeft( scrollDelay * (0.9f + 1.2f * (i/6)) , 0.0526f * (1 + 3 * (i%6)));
+						newBlueArray[i].positionFromTopLeft( 0.1f * (0.9f + 1.2f * (i/6)) , 0.0526f * (1 + 3 * (i%6)));
 					} else {
-						newBlueArray[i].positionFromTopRight( scrollDelay * (0.9f + 1.2f * (i/6)) , 0.0526f * (3 + 3 * (i%6)));
+						newBlueArray[i].positionFromTopRight( 0.1f * (0.9f + 1.2f * (i/6)) , 0.0526f * (3 + 3 * (i%6)));
 					}
 					
 					newBlueArray[i].value = 0;
@@ -701,9 +701,9 @@ public class PlayerUI : MonoBehaviour {
 					newGreenArray[i].parentUIObject = background;
 					
 					if(playerScript.team == 0) {
-						newGreenArray[i].positionFromTopLeft( scrollDelay * (0.9f + 1.2f * (i/6)) , 0.0526f * (1 + 3 * (i%6)));
+						newGreenArray[i].positionFromTopLeft( 0.1f * (0.9f + 1.2f * (i/6)) , 0.0526f * (1 + 3 * (i%6)));
 					} else {
-						newGreenArray[i].positionFromTopRight( scrollDelay * (0.9f + 1.2f * (i/6)) , 0.0526f * (3 + 3 * (i%6)));
+						newGreenArray[i].positionFromTopRight( 0.1f * (0.9f + 1.2f * (i/6)) , 0.0526f * (3 + 3 * (i%6)));
 					}
 					
 					newGreenArray[i].value = (((i + 1) * 100) < shownHealth)? 1 : ((i * 100) < shownHealth)? (shownHealth - (i * 100)) / 100 : 0;
@@ -727,9 +727,9 @@ public class PlayerUI : MonoBehaviour {
 					newBlueArray[i].parentUIObject = background;
 					
 					if(playerScript.team == 0) {
-						newBlueArray[i].positionFromTopLeft( scrollDelay * (0.9f + 1.2f * (i/6)) , 0.0526f * (1 + 3 * (i%6)));
+						newBlueArray[i].positionFromTopLeft( 0.1f * (0.9f + 1.2f * (i/6)) , 0.0526f * (1 + 3 * (i%6)));
 					} else {
-						newBlueArray[i].positionFromTopRight( scrollDelay * (0.9f + 1.2f * (i/6)) , 0.0526f * (3 + 3 * (i%6)));
+						newBlueArray[i].positionFromTopRight( 0.1f * (0.9f + 1.2f * (i/6)) , 0.0526f * (3 + 3 * (i%6)));
 					}
 					
 					newBlueArray[i].value = (((i + 1) * 10) < shownHealth)? 1 : ((i * 10) < shownHealth)? (shownHealth - (i * 10)) / 10 : 0;
@@ -754,9 +754,9 @@ public class PlayerUI : MonoBehaviour {
 				newArray[i].parentUIObject = background;
 				
 				if(playerScript.team == 0) {
-					newArray[i].positionFromTopLeft( scrollDelay * (0.9f + 1.2f * (i/6)), 0.0526f * (1 + 3 * (i%6)));
+					newArray[i].positionFromTopLeft( 0.1f * (0.9f + 1.2f * (i/6)), 0.0526f * (1 + 3 * (i%6)));
 				} else {
-					newArray[i].positionFromTopRight( scrollDelay * (0.9f + 1.2f * (i/6)), 0.0526f * (3 + 3 * (i%6)));
+					newArray[i].positionFromTopRight( 0.1f * (0.9f + 1.2f * (i/6)), 0.0526f * (3 + 3 * (i%6)));
 				}
 				
 				newArray[i].value = (((i + 1) * 1) < shownHealth)? 1 : ((i * 1) < shownHealth)? (shownHealth - (i * 1)) / 1 : 0;
@@ -893,57 +893,57 @@ public class PlayerUI : MonoBehaviour {
 		
 		if(!statusMoveSpeedPowerupIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusMoveSpeedPowerupIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusMoveSpeedPowerupIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			} else {
-				statusMoveSpeedPowerupIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusMoveSpeedPowerupIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 		
 		if(!statusThrowSpeedPowerupIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusThrowSpeedPowerupIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusThrowSpeedPowerupIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			} else {
-				statusThrowSpeedPowerupIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusThrowSpeedPowerupIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 		
 		if(!statusDamagePowerupIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusDamagePowerupIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusDamagePowerupIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			} else {
-				statusDamagePowerupIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusDamagePowerupIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 		
 		if(!statusEndurancePowerupIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusEndurancePowerupIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusEndurancePowerupIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			} else {
-				statusEndurancePowerupIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusEndurancePowerupIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 		
 		if(!statusImmortalIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusImmortalIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusImmortalIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			} else {
-				statusImmortalIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusImmortalIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 		
 		if(!statusJamIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusJamIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusJamIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			} else {
-				statusJamIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusJamIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 		
 		if(!statusShrinkIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusShrinkIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length));
+				statusShrinkIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length));
 			} else {
-				statusShrinkIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusShrinkIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 	}
@@ -953,33 +953,33 @@ public class PlayerUI : MonoBehaviour {
 		
 		if(!statusStunIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusStunIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusStunIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			} else {
-				statusStunIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusStunIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 		
 		if(!statusFrostIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusFrostIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusFrostIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			} else {
-				statusFrostIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusFrostIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 		
 		if(!statusRewireIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusRewireIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusRewireIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length++));
 			} else {
-				statusRewireIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusRewireIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 		
 		if(!statusHomingBeaconIcon.hidden) {
 			if(playerScript.team == 0) {
-				statusHomingBeaconIcon.positionFromBottomRight(scrollDelay, 0.05f + (scrollDelay * length));
+				statusHomingBeaconIcon.positionFromBottomRight(0.1f, 0.05f + (0.1f * length));
 			} else {
-				statusHomingBeaconIcon.positionFromBottomLeft(scrollDelay, 0.05f + (scrollDelay * length++));
+				statusHomingBeaconIcon.positionFromBottomLeft(0.1f, 0.05f + (0.1f * length++));
 			}
 		}
 	}
@@ -1448,7 +1448,7 @@ public class PlayerUI : MonoBehaviour {
 		
 		for(int i = 0; i < 6; i++) {
 			defensiveAbilityRedX.hidden = !defensiveAbilityRedX.hidden;
-			yield return new WaitForSeconds(retriggerDelay);		//Duplicate Code.
+			yield return new WaitForSeconds(0.3f);		//Duplicate Code.
 		}
 		
 		flashingDefensiveSilence = false;
@@ -1510,7 +1510,7 @@ public class PlayerUI : MonoBehaviour {
 		
 		for(int i = 0; i < 6; i++) {
 			offensiveAbilityRedX.hidden = !offensiveAbilityRedX.hidden;
-			yield return new WaitForSeconds(retriggerDelay);		//Duplicate Code.
+			yield return new WaitForSeconds(0.3f);		//Duplicate Code.
 		}
 		
 		flashingOffensiveSilence = false;
