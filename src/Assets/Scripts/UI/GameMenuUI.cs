@@ -70,9 +70,9 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 
 		//game mode box and text
 		gameModeBox = UIButton.create("boxTexture.png", "boxTexture.png", 0, 0);
-		gameModeBox.setSize(Screen.height*0.45f, Screen.height*SCROLL_DELAY); 			
+		gameModeBox.setSize(Screen.height*0.45f, Screen.height*0.1f); 			
 		gameModeBox.position = new Vector3(Screen.width*0.5f - gameModeBox.width*0.5f, 
-									      	    -Screen.height*SCROLL_DELAY);
+									      	    -Screen.height*0.1f);
 		gameModeBox.hidden = true;
 		gameModeBoxText = textFont.addTextInstance(GameStats.instance.roundType.ToString(), 0, 0, gameModeBox.height*0.6f/textFont.sizeForText(TEXT_SIZE_CONST).y, 
 		                                             0, Color.red);
@@ -82,7 +82,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 
 		//round box and text
 		roundBox = UIButton.create("boxTexture.png", "boxTexture.png", 0, 0);
-		roundBox.setSize(Screen.height*0.45f, Screen.height*SCROLL_DELAY); 
+		roundBox.setSize(Screen.height*0.45f, Screen.height*0.1f); 
 		roundBox.position = new Vector3(Screen.width*0.5f - roundBox.width*0.5f, 
 		                                     -Screen.height*0.2f);
 		roundBox.hidden = true;
@@ -95,7 +95,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 
 		//score type box and text
 		scoreTypeBox = UIButton.create("boxTexture.png", "boxTexture.png", 0, 0);
-		scoreTypeBox.setSize(Screen.height*0.45f, Screen.height*SCROLL_DELAY); 
+		scoreTypeBox.setSize(Screen.height*0.45f, Screen.height*0.1f); 
 		scoreTypeBox.position = new Vector3(Screen.width*0.5f - scoreTypeBox.width*0.5f, 
 		                                      -Screen.height*0.7f);
 		scoreTypeBox.hidden = true;
@@ -112,7 +112,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 			
 			//cumulative score box
 			cumulativeBox = UIButton.create("boxTexture.png", "boxTexture.png", 0, 0);
-			cumulativeBox.setSize(Screen.height*0.45f, Screen.height*SCROLL_DELAY); 
+			cumulativeBox.setSize(Screen.height*0.45f, Screen.height*0.1f); 
 			cumulativeBox.position = new Vector3(Screen.width*0.5f - cumulativeBox.width*0.5f, 
 												  -Screen.height*0.8f);
 			cumulativeBox.hidden = true;
@@ -126,7 +126,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 
 			//red score box
 			redScoreBox = UIButton.create("boxTextureSquare.png", "boxTextureSquare.png", 0, 0);
-			redScoreBox.setSize(Screen.height*0.1f, Screen.height*SCROLL_DELAY); 
+			redScoreBox.setSize(Screen.height*0.1f, Screen.height*0.1f); 
 			redScoreBox.position = new Vector3(Screen.width*0.5f - redScoreBox.width - cumulativeBox.width*0.5f, 
 											      -Screen.height*0.8f);
 			redScoreBox.hidden = true;
@@ -139,7 +139,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 			
 			//blue score box
 			blueScoreBox = UIButton.create("boxTextureSquare.png", "boxTextureSquare.png", 0, 0);
-			blueScoreBox.setSize(Screen.height*0.1f, Screen.height*SCROLL_DELAY); 
+			blueScoreBox.setSize(Screen.height*0.1f, Screen.height*0.1f); 
 			blueScoreBox.position = new Vector3(Screen.width*0.5f + cumulativeBox.width*0.5f, 
 											      -Screen.height*0.8f);
 			blueScoreBox.hidden = true;
@@ -322,11 +322,11 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 	//back button
 	void Cancel() {
 		if (tryingToQuit) {
-			returnGameButton.positionTo(RETRIGGER_DELAY, 
+			returnGameButton.positionTo(0.3f, 
 								  new Vector3(Screen.width*0.5f - returnGameButton.width*0.5f, 
 	            								 -Screen.height*0.5f + returnGameButton.height*1.5f), 
 	            								 Easing.Quartic.easeOut, 0);
-			quitGameButton.positionTo(RETRIGGER_DELAY, 
+			quitGameButton.positionTo(0.3f, 
 								new Vector3(Screen.width*0.5f - quitGameButton.width*0.5f, 
 	            								 -Screen.height*0.5f - quitGameButton.height*0.5f),
 	            								 Easing.Quartic.easeOut, 0);
@@ -350,11 +350,11 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 		}
 		else if (data.switchID == ID_QUIT) {
 			if(tryingToQuit) {
-				returnGameButton.positionTo(RETRIGGER_DELAY, 
+				returnGameButton.positionTo(0.3f, 
 								  new Vector3(Screen.width*0.5f - returnGameButton.width*0.5f, 
 	            								 -Screen.height*0.5f + returnGameButton.height*1.5f), 
 	            								 Easing.Quartic.easeOut, 0);
-				quitGameButton.positionTo(RETRIGGER_DELAY, 
+				quitGameButton.positionTo(0.3f, 
 								 new Vector3(Screen.width*0.5f - quitGameButton.width*0.5f, 
 	            								 -Screen.height*0.5f - quitGameButton.height*0.5f),
 	            								 Easing.Quartic.easeOut, 0);
@@ -363,11 +363,11 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 				returnGameButtonText.color = Color.blue;
 			}
 			else {
-				returnGameButton.positionTo(RETRIGGER_DELAY, 
+				returnGameButton.positionTo(0.3f, 
 								  new Vector3(Screen.width*0.5f - returnGameButton.width*0.5f, 
 	            								 -Screen.height*0.5f - returnGameButton.height*0.5f), 
 	            								 Easing.Quartic.easeOut, 0);	
-				quitGameButton.positionTo(RETRIGGER_DELAY,
+				quitGameButton.positionTo(0.3f,
 								  new Vector3(Screen.width*0.5f - quitGameButton.width*0.5f, 
 	            								 -Screen.height*0.5f + quitGameButton.height*1.5f),
 	            								 Easing.Quartic.easeOut, 0);
