@@ -308,13 +308,13 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 	}
 	
 	void MoveDown () {
-		data = (UIObjectData)currentCursorTarget.userData;
+		data = currentCursorTarget.userData;
 		if (data.nextDown != null)
 			CursorPosition(data.nextDown);
 	}
 	
 	void MoveUp () {
-		data = (UIObjectData)currentCursorTarget.userData;
+		data = currentCursorTarget.userData;
 		if (data.nextUp != null)
 			CursorPosition(data.nextUp);
 	}
@@ -341,7 +341,7 @@ public class GameMenuUI : MonoBehaviour, OuyaSDK.IMenuButtonUpListener
 	
 	//forward button
 	void Forward() {
-		data = (UIObjectData)currentCursorTarget.userData;
+		data = currentCursorTarget.userData;
 		if (data.switchID == ID_RETURN) {
 			if (tryingToQuit)
 				GameStats.instance.QuitToMainMenu();
