@@ -68,23 +68,23 @@ public class SoundSourcer : MonoBehaviour {
 	}
 
 	public GameObject PlaySmartSound(AudioClip clip, Transform sourceTransform) {
-		GameObject r = PlaySound(clip, sourceTransform.position);
-		r.transform.parent = sourceTransform;
-		r.transform.localPosition = Vector3.zero;
-		r.audio.volume = 1f;
-		return r;
+		GameObject soundObject = PlaySound(clip, sourceTransform.position);
+		soundObject.transform.parent = sourceTransform;
+		soundObject.transform.localPosition = Vector3.zero;
+		soundObject.audio.volume = 1f;
+		return soundObject;
 	}
 
 	public GameObject PlaySound(AudioClip clip, Vector3 sourcePosition) {
 		AudioSource.PlayClipAtPoint(clip, sourcePosition);
-		GameObject r = GameObject.Find("One shot audio");
-		r.name = clip.name;
-		r.audio.rolloffMode = AudioRolloffMode.Linear;
-		r.audio.minDistance = 40f;
-		r.audio.maxDistance = 200f;
-		r.audio.dopplerLevel = 0f;
-		r.audio.volume = 1f;
-		return r;
+		GameObject soundObject = GameObject.Find("One shot audio");
+		soundObject.name = clip.name;
+		soundObject.audio.rolloffMode = AudioRolloffMode.Linear;
+		soundObject.audio.minDistance = 40f;
+		soundObject.audio.maxDistance = 200f;
+		soundObject.audio.dopplerLevel = 0f;
+		soundObject.audio.volume = 1f;
+		return soundObject;
 	}
 
 	public GameObject PlayDumbSound(AudioClip clip) {
