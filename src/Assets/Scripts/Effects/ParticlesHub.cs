@@ -76,11 +76,11 @@ public class ParticlesHub : MonoBehaviour
 			if ((delay -= Time.deltaTime) <= 0f)
 			{
 				delay = 1f / frequency;
-				Vector3 vector = (angleRange > 0f) ? (Quaternion.Euler(0f, 0f, (0f - angleRange) * Random.value) * velocity) : velocity;
-				particleTypeObject.particleEmitter.Emit(transform.position + (localOffset ? transform.TransformDirection(positionOffset) : positionOffset) + positionRange * (Random.value - 0.5f), vector + velocityRange * Random.value, size + sizeRange * Random.value, energy + energyRange * Random.value, Color.white, randomRotation ? (360f * Random.value) : 0f, angularVelocity + angularVelocityRange * Random.value);
+				Vector3 emitVelocity = (angleRange > 0f) ? (Quaternion.Euler(0f, 0f, -angleRange * Random.value) * velocity) : velocity;
+				particleTypeObject.particleEmitter.Emit(transform.position + (localOffset ? transform.TransformDirection(positionOffset) : positionOffset) + positionRange * (Random.value - 0.5f), emitVelocity + velocityRange * Random.value, size + sizeRange * Random.value, energy + energyRange * Random.value, Color.white, randomRotation ? (360f * Random.value) : 0f, angularVelocity + angularVelocityRange * Random.value);
 				if (spiralVelocity)
 				{
-					velocity = Quaternion.Euler(0f, 0f, 0f - spiralIncrement) * velocity;
+					velocity = Quaternion.Euler(0f, 0f, -spiralIncrement) * velocity;
 				}
 			}
 		}
@@ -114,30 +114,30 @@ public class ParticlesHub : MonoBehaviour
 		{
 			instance = this;
 		}
-		Transform transform = base.transform.Find("SparkleParticles");
-		if (transform)
+		Transform child = transform.Find("SparkleParticles");
+		if (child)
 		{
-			sparkleParticler = transform.gameObject;
+			sparkleParticler = child.gameObject;
 		}
-		transform = base.transform.Find("FrostParticles");
-		if (transform)
+		child = transform.Find("FrostParticles");
+		if (child)
 		{
-			frostParticler = transform.gameObject;
+			frostParticler = child.gameObject;
 		}
-		transform = base.transform.Find("DeathParticles");
-		if (transform)
+		child = transform.Find("DeathParticles");
+		if (child)
 		{
-			deathParticler = transform.gameObject;
+			deathParticler = child.gameObject;
 		}
-		transform = base.transform.Find("RedFlameParticles");
-		if (transform)
+		child = transform.Find("RedFlameParticles");
+		if (child)
 		{
-			torchRedFireParticler = transform.gameObject;
+			torchRedFireParticler = child.gameObject;
 		}
-		transform = base.transform.Find("BlueFlameParticles");
-		if (transform)
+		child = transform.Find("BlueFlameParticles");
+		if (child)
 		{
-			torchBlueFireParticler = transform.gameObject;
+			torchBlueFireParticler = child.gameObject;
 		}
 	}
 	private void Update()
