@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HomingPulse : MonoBehaviour {
 	GameObject[] balls;
-	Dodgeball comp;
+	Dodgeball dodgeball;
 
 	float dist;
 	Vector3 newPos;
@@ -17,14 +17,14 @@ public class HomingPulse : MonoBehaviour {
 		if (Time.timeScale == 0) return;
 		balls = GameObject.FindGameObjectsWithTag("Dodgeball");
 		for (int a = 0; a < balls.Length; a++) {
-			comp = balls[a].GetComponent<Dodgeball>();
-			if (comp.moving && comp.player.team == homingTeam) {
+			dodgeball = balls[a].GetComponent<Dodgeball>();
+			if (dodgeball.moving && dodgeball.player.team == homingTeam) {
 				dist = Vector3.Distance(balls[a].transform.position, transform.position);
 				if (dist <= 5) {
 					float deflectionAmount = 180f * (5 - dist);
-					Vector3 targetDirection = transform.position - comp.transform.position;
-					targetDirection.y = comp.ballVelocity.y;
-					comp.ballVelocity = Vector3.RotateTowards(comp.ballVelocity, targetDirection, deflectionAmount * Mathf.Deg2Rad * Time.deltaTime, 0f);
+					Vector3 targetDirection = transform.position - dodgeball.transform.position;
+					targetDirection.y = dodgeball.ballVelocity.y;
+					dodgeball.ballVelocity = Vector3.RotateTowards(dodgeball.ballVelocity, targetDirection, deflectionAmount * Mathf.Deg2Rad * Time.deltaTime, 0f);
 					balls[a].rigidbody.AddForce((transform.position - balls[a].transform.position).normalized * Mathf.Pow(5 - dist, 2f) * 30f);
 				}
 			}

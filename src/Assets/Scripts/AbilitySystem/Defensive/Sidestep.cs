@@ -64,9 +64,9 @@ public class Sidestep : DefensiveAbility {
 		if ((abilityTimer += Time.deltaTime) > ABILITY_DURATION) {
 			abilityTimer = ABILITY_DURATION;
 		}
-		float abilityHeight = Mathf.Sin(abilityTimer * Mathf.PI * 2.5f) * targetDistance;
-		rigidbody.MovePosition(transform.position + transform.forward * (abilityHeight - distanceTraveled));
-		distanceTraveled = abilityHeight;
+		float newDistance = Mathf.Sin(abilityTimer * Mathf.PI * 2.5f) * targetDistance;
+		rigidbody.MovePosition(transform.position + transform.forward * (newDistance - distanceTraveled));
+		distanceTraveled = newDistance;
 		if (abilityTimer >= ABILITY_DURATION) {
 			abilityActive = false;
 		}
