@@ -53,7 +53,7 @@ public class EMP : OffensiveAbility
 	{
 		GameStats.instance.CreditAbilityUsed(playerScript.playerID);
 		
-		empObject.gameObject.SetActiveRecursively(true);
+		empObject.SetActiveRecursively(true);
 		empObject.transform.position = new Vector3(lobIndicator.transform.position.x, 0.5f, lobIndicator.transform.position.z);
 		
 		SoundSourcer.instance.PlaySound(SoundSourcer.instance.empClip, empObject.transform.position);
