@@ -801,7 +801,7 @@ public class GameStats : MonoBehaviour {
 	
 	public int GetCumulativeScore(int team)
 	{
-		int ret = 0;
+		int score = 0;
 		
 		switch(roundType)
 		{
@@ -810,22 +810,22 @@ public class GameStats : MonoBehaviour {
 			{
 				if(UIs[i] != null && UIs[i].playerScript.team == team)
 				{
-					ret += stats[i, 1];
+					score += stats[i, 1];
 				}
 			}
 			break;
 		case RoundType.OVERPOWER:
-			ret = (team == 0) ? redTeamWins : blueTeamWins;
+			score = (team == 0) ? redTeamWins : blueTeamWins;
 			break;
 		case RoundType.STOCK:
-			ret = (team == 0) ? redTeamWins : blueTeamWins;
+			score = (team == 0) ? redTeamWins : blueTeamWins;
 			break;
 		case RoundType.ZONES:
-			ret = (team == 0) ? redTeamWins : blueTeamWins;
+			score = (team == 0) ? redTeamWins : blueTeamWins;
 			break;
 		}
 		
-		return ret;
+		return score;
 	}
 	
 	private IEnumerator AlternateValues(string[] names, Color[] colors, TextMesh mesh)
