@@ -60,7 +60,7 @@ public class DamagePowerupAnimation : MonoBehaviour {
 				timePassed = 0;
 				moving = true;
 
-				waitTime = 0.5f + ((float)randomSequence[randomIndex++%20]/3f);
+				waitTime = 0.5f + (randomSequence[randomIndex++%20]/3f);
 
 				if(emptyIndex.y == 0) {
 					if(emptyIndex.x == 0) {
