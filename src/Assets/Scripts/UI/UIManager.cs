@@ -1,5 +1,3 @@
-using UnityEngine;
-
 public class UIObjectData 
 {
     public UIObject nextUp;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using ExitGames.Client.Photon;
-using InControl;
-using Holoville.HOTween;
 
 public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, OuyaSDK.IPurchaseListener, OuyaSDK.IGetReceiptsListener {
 	//

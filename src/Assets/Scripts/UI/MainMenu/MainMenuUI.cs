@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq;
 using static OuyaSDK;
 
 public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchaseListener, IGetReceiptsListener
