@@ -36,7 +36,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 			this.UpdateAdvancedSliderPosition(0);
 
 			this.leftAdvancedOptionsControls.SetActive(true);
-			this.rightAdvacnedOptionsControls.SetActive(true);
+			this.rightAdvancedOptionsControls.SetActive(true);
 		};
 
 		if(advancedOptionsPage == 1)
@@ -105,7 +105,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 				this.playerIgnoreInput[0] = false;
 				
 				this.leftAdvancedOptionsControls.SetActive(false);
-				this.rightAdvacnedOptionsControls.SetActive(false);
+				this.rightAdvancedOptionsControls.SetActive(false);
 			};
 		} else {
 			this.ExitAdvancedOptionsPage2(0, 0.3f, 0f);
@@ -121,7 +121,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 				this.playerIgnoreInput[0] = false;
 				
 				this.leftAdvancedOptionsControls.SetActive(false);
-				this.rightAdvacnedOptionsControls.SetActive(false);
+				this.rightAdvancedOptionsControls.SetActive(false);
 			};
 		}
 

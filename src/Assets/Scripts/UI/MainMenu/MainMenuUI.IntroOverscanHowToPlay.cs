@@ -280,9 +280,9 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	{
 		int curPage = fromLeft ? (page > 0 ? page-1 :  HTPPageBox.Length-1) : (page+1 < HTPPageBox.Length ? page+1 : 0);
 
-		bool flop = Mathf.Abs(curPage - page) != 1;
+		bool wrapsAround = Mathf.Abs(curPage - page) != 1;
 
-		if (flop)
+		if (wrapsAround)
 		{
 			for (int a=0; a < HTPPageBox.Length; a++)
 			{
@@ -295,7 +295,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
 		HTPPageBox[curPage].positionTo(0.25f, new Vector3(Screen.width * 0.5f + (fromLeft ? -Screen.width : Screen.width)-HTPPageBox[curPage].width*0.5f, -Screen.height * 0.15f), Easing.Quartic.easeOut).onComplete = delegate ()
 			{
-				if (flop)
+				if (wrapsAround)
 				{
 					HTPPageBox[curPage].position = new Vector3((fromLeft ? Screen.width*1.5f : -Screen.width*0.5f)-HTPPageBox[curPage].width*0.5f, HTPPageBox[curPage].position.y);
 				}

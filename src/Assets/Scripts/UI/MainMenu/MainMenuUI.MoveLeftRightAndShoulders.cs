@@ -700,7 +700,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				{
 					ani.onComplete = () => {
 						CursorPosition(controller, nextButton, false, false);
-						playerIgnoreInput[controller] = false; // re-enable player control after the slide-to occcurs
+						playerIgnoreInput[controller] = false; // re-enable player control after the slide-to occurs
 						UpdateAdvancedSliderPosition(controller);
 					};
 				}

@@ -144,18 +144,18 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		for(int i = 0; i < 8; i++) {
 			if(!teamSpotTaken[i]) {
-				int temp = i;
+				int spot = i;
 				if(i < 4) {
 					teamClaimSpotButton[i].userData.nextRight = selectMapButton;
 					teamClaimSpotButton[i].positionTo(0.5f, new Vector3 (-teamClaimSpotButton[i].width * 1.5f, teamClaimSpotButton[i].position.y), Easing.Quintic.easeOut, 0.5f, true).onComplete = delegate() {
-						teamClaimSpotButtonText[temp].text = "Add Bot";
-						teamClaimSpotButton[temp].positionTo(0.5f, new Vector3 (0.05f * Screen.width, teamClaimSpotButton[temp].position.y), Easing.Quintic.easeOut, 0.2f, true);
+						teamClaimSpotButtonText[spot].text = "Add Bot";
+						teamClaimSpotButton[spot].positionTo(0.5f, new Vector3 (0.05f * Screen.width, teamClaimSpotButton[spot].position.y), Easing.Quintic.easeOut, 0.2f, true);
 					};
 				} else {
 					teamClaimSpotButton[i].userData.nextLeft = selectMapButton;
 					teamClaimSpotButton[i].positionTo(0.5f, new Vector3 (Screen.width + teamClaimSpotButton[i].width * 0.5f, teamClaimSpotButton[i].position.y), Easing.Quintic.easeOut, 0.5f, true).onComplete = delegate() {
-						teamClaimSpotButtonText[temp].text = "Add Bot";
-						teamClaimSpotButton[temp].positionTo(0.5f, new Vector3 (0.95f * Screen.width - teamClaimSpotButton[temp].width, teamClaimSpotButton[temp].position.y), Easing.Quintic.easeOut, 0.2f, true);
+						teamClaimSpotButtonText[spot].text = "Add Bot";
+						teamClaimSpotButton[spot].positionTo(0.5f, new Vector3 (0.95f * Screen.width - teamClaimSpotButton[spot].width, teamClaimSpotButton[spot].position.y), Easing.Quintic.easeOut, 0.2f, true);
 					};
 				}
 			}
@@ -199,27 +199,27 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		}
 		
 		for(int i = 0; i < 8; i++) {
-			int temp = i;
+			int spot = i;
 			if(i < 4) {
 				teamClaimSpotButton[i].userData.nextRight = playerTeamCenterNode;
 				teamClaimSpotButton[i].positionTo(0.5f, new Vector3 (-teamClaimSpotButton[i].width * 1.5f, teamClaimSpotButton[i].position.y), Easing.Quintic.easeOut, 0.5f, true).onComplete = delegate() {
-					if(temp == 0) {
+					if(spot == 0) {
 						for(int i2 = 0; i2 < 4; i2++) {
 							if(playerScreen[i2] != -1) {
 								playerIgnoreInput[i2] = false;
 							}
 						}
 					}
-					teamClaimSpotButtonText[temp].text = "Open";
-					teamClaimSpotButton[temp].positionFromTopLeft(0.20f + 0.2f * ((float)temp) - teamClaimSpotButton[temp].height * 0.5f / Screen.height, -teamClaimSpotButton[temp].width / Screen.width);
-					teamClaimSpotButton[temp].positionTo(0.5f, new Vector3 (0.05f * Screen.width, teamClaimSpotButton[temp].position.y), Easing.Quintic.easeOut, 0.2f, true);
+					teamClaimSpotButtonText[spot].text = "Open";
+					teamClaimSpotButton[spot].positionFromTopLeft(0.20f + 0.2f * ((float)spot) - teamClaimSpotButton[spot].height * 0.5f / Screen.height, -teamClaimSpotButton[spot].width / Screen.width);
+					teamClaimSpotButton[spot].positionTo(0.5f, new Vector3 (0.05f * Screen.width, teamClaimSpotButton[spot].position.y), Easing.Quintic.easeOut, 0.2f, true);
 				};
 			} else {
 				teamClaimSpotButton[i].userData.nextLeft = playerTeamCenterNode;
 				teamClaimSpotButton[i].positionTo(0.5f, new Vector3 (Screen.width + teamClaimSpotButton[i].width * 0.5f, teamClaimSpotButton[i].position.y), Easing.Quintic.easeOut, 0.5f, true).onComplete = delegate() {
-					teamClaimSpotButtonText[temp].text = "Open";
-					teamClaimSpotButton[temp].positionFromTopRight(0.20f + 0.2f * ((float)temp - 4) - teamClaimSpotButton[temp].height * 0.5f / Screen.height, -teamClaimSpotButton[temp].width / Screen.width);
-					teamClaimSpotButton[temp].positionTo(0.5f, new Vector3 (0.95f * Screen.width - teamClaimSpotButton[temp].width, teamClaimSpotButton[temp].position.y), Easing.Quintic.easeOut, 0.2f, true);
+					teamClaimSpotButtonText[spot].text = "Open";
+					teamClaimSpotButton[spot].positionFromTopRight(0.20f + 0.2f * ((float)spot - 4) - teamClaimSpotButton[spot].height * 0.5f / Screen.height, -teamClaimSpotButton[spot].width / Screen.width);
+					teamClaimSpotButton[spot].positionTo(0.5f, new Vector3 (0.95f * Screen.width - teamClaimSpotButton[spot].width, teamClaimSpotButton[spot].position.y), Easing.Quintic.easeOut, 0.2f, true);
 				};
 			}
 		}

@@ -630,9 +630,9 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		soundAndMusicTitleBoxText.positionCenter();
         soundAndMusicTitleBoxText.parentUIObject = creditsPageBox;
 
-        soundAndMucisText = textFont.addTextInstance(SOUND_AND_MUSIC_CREDITS, Screen.width, Screen.height, soundAndMusicTitleBox.height * 0.8f / TEXT_SIZE_Y, 0, Color.black);
-        soundAndMucisText.parentUIObject = creditsPageBox;
-	    soundAndMucisText.positionFromTopLeft(0.5f, 0.05f);
+        soundAndMusicText = textFont.addTextInstance(SOUND_AND_MUSIC_CREDITS, Screen.width, Screen.height, soundAndMusicTitleBox.height * 0.8f / TEXT_SIZE_Y, 0, Color.black);
+        soundAndMusicText.parentUIObject = creditsPageBox;
+	    soundAndMusicText.positionFromTopLeft(0.5f, 0.05f);
 
 	    purchase2Button = UIButton.create("button.png", "buttonInvert.png", Screen.width, Screen.height);
         purchase2Button.setSize(Screen.height * 0.45f, Screen.height * 0.15f);
@@ -1020,10 +1020,10 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         leftAdvancedOptionsControls.transform.localPosition = new Vector3(0f, 0f) + new Vector3(leftAdvancedOptionsControls.transform.localScale.x * 0.5f, -leftAdvancedOptionsControls.transform.localScale.y * 0.5f);
         leftAdvancedOptionsControls.SetActive(false);
 
-        rightAdvacnedOptionsControls = GameObject.Find("Right Advanced Options Controls");
-        rightAdvacnedOptionsControls.transform.localScale = new Vector3(Screen.height * 0.8f, Screen.height * 0.2f);
-        rightAdvacnedOptionsControls.transform.localPosition = new Vector3(Screen.width, 0f) + new Vector3(-rightAdvacnedOptionsControls.transform.localScale.x * 0.5f, -rightAdvacnedOptionsControls.transform.localScale.y * 0.5f);
-        rightAdvacnedOptionsControls.SetActive(false);
+        rightAdvancedOptionsControls = GameObject.Find("Right Advanced Options Controls");
+        rightAdvancedOptionsControls.transform.localScale = new Vector3(Screen.height * 0.8f, Screen.height * 0.2f);
+        rightAdvancedOptionsControls.transform.localPosition = new Vector3(Screen.width, 0f) + new Vector3(-rightAdvancedOptionsControls.transform.localScale.x * 0.5f, -rightAdvancedOptionsControls.transform.localScale.y * 0.5f);
+        rightAdvancedOptionsControls.SetActive(false);
         
         advancedOptionsSlider = UISlider.create("healthNode.png", "defensiveBar.png", Screen.width, Screen.height, UISliderLayout.Horizontal, 0, true);
         advancedOptionsSlider.setSize(Screen.height * 0.3f, Screen.height * 0.01875f);

@@ -585,8 +585,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     private const int PLAYER_STATE_SLIDER_KNOB = 13;
 
     private const int PLAYER_STATE_ADVANCED_OPTIONS_PROFILE_MANAGER = 14;
-    private const int PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFLE = 15;
-    private const int PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFLE = 16;
+    private const int PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE = 15;
+    private const int PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE = 16;
 
     private const int PLAYER_STATE_CREDITS = 17;
 
@@ -799,7 +799,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     #region text
     private UITextInstance createdByBoxText;
     private UITextInstance soundAndMusicTitleBoxText;
-    private UITextInstance soundAndMucisText;
+    private UITextInstance soundAndMusicText;
     #endregion
     #endregion
     #endregion
@@ -902,7 +902,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     #endregion
     #region advanced options
     private GameObject leftAdvancedOptionsControls;
-    private GameObject rightAdvacnedOptionsControls;
+    private GameObject rightAdvancedOptionsControls;
     private UISlider advancedOptionsSlider;
     private int advancedOptionsPage = 1;
 
