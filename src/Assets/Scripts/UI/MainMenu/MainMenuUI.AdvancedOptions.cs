@@ -9,7 +9,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		this.menuState = 5;
 		this.playerIgnoreInput[0] = true;
 
-		this.StartCoroutine(this.BounceColor(this.advancedOptionsButtonText, ID_CLAIM_TEAM_SPOT, Color.red));
+		this.StartCoroutine(this.BounceColor(this.advancedOptionsButtonText, 23, Color.red));
 
         this.playerState[0] = 12;
         this.roundTypeDescriptionBox.positionTo(0.8f, new Vector3((float)Screen.width, 0f, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.5f, true);

@@ -11,7 +11,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
         ((UITouchableSprite)botClassBox[bot]).hidden = true;
         ((UITouchableSprite)botClassBoxIcon[bot]).hidden = true;
         
-        playerState[controller] = (int)PlayerState.STATE_SELECT_BOT_CLASS;
+        playerState[controller] = PLAYER_STATE_CHOOSE_BOT_CLASS;
 
         for(int i = 0; i < TOTAL_CLASSES; i++)
         {
@@ -55,7 +55,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
         ((UITouchableSprite)botClassBox[bot]).hidden = false;
         CursorPosition(controller, botClassBox[bot], true, false);
         
-        playerState[controller] = (int)PlayerState.STATE_PLAYER_SELECT;
+        playerState[controller] = PLAYER_STATE_ADD_BOTS;
         
         ((UIObject)botClassBox[bot]).positionTo(0.5f, ((UISprite)botSideBox[bot]).position + new Vector3((botID[bot] < 4) ? ((UISprite)botSideBox[bot]).width : -((UISprite)botClassBox[bot]).width, 0), Easing.Exponential.easeOut, ANIMATION_TIME_UNSELECTED, true);
         
@@ -126,9 +126,9 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
         if(playerSliding[controller] == SWITCH_ROUND_TYPE_VALUE_SLIDE)
         {
             if(currentSelectedRoundTypeValue > 1)
-            amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_TIMED || currentSelectedRoundType == ID_ROUND_TYPE_ZONES) ? " Minutes" : ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_ELIMINATION) ? " Kills" : " Lives" ));
+            amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + ((currentSelectedRoundType == ID_ROUND_TYPE_TIMED || currentSelectedRoundType == ID_ROUND_TYPE_ZONES) ? " Minutes" : ((currentSelectedRoundType == ID_ROUND_TYPE_OVERPOWER) ? " Kills" : " Lives" ));
             else
-            amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_TIMED || currentSelectedRoundType == ID_ROUND_TYPE_ZONES) ? " Minute" : ((currentSelectedRoundType == (int)GameModes.GAMEMODE_MODE_ELIMINATION) ? " Kill" : " Life" ));
+            amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + ((currentSelectedRoundType == ID_ROUND_TYPE_TIMED || currentSelectedRoundType == ID_ROUND_TYPE_ZONES) ? " Minute" : ((currentSelectedRoundType == ID_ROUND_TYPE_OVERPOWER) ? " Kill" : " Life" ));
         }
     }
     

@@ -101,7 +101,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 				CursorPosition (c, centerClaimNodeButton, true, true);
 			}
 		}
-		StartCoroutine (BounceColor (claimScreenText[screen], ID_QUIT, Color.red));
+		StartCoroutine (BounceColor (claimScreenText[screen], 21, Color.red));
 		int numClaimed = 0;
 		for (int c = 0; c < 4; c++) {
 			if (spotTaken[c]) {

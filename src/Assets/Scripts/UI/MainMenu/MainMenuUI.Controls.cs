@@ -5,7 +5,7 @@ using UnityEngine;
 public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchaseListener, IGetReceiptsListener {
 
 	private void EnterControls(int controller) {
-		playerState[controller] = (int)PlayerStates.CONTROLS;
+		playerState[controller] = PLAYER_STATE_CONTROLS;
 		playerIgnoreInput[controller] = true;
 		int screen = playerScreen[controller];
 		autoLookAheadButtonText[screen].color = playerAutoLookAhead[controller] ? Color.red : Color.blue;

@@ -116,7 +116,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		playerState[controller] = 4;
 		playerIgnoreInput[controller] = true;
 		
-		StartCoroutine(BounceColor(readyText[playerScreen[controller]], ID_QUIT, Color.red));
+		StartCoroutine(BounceColor(readyText[playerScreen[controller]], 21, Color.red));
 		classButton[playerScreen[controller]].positionTo(1f, readyButton[playerScreen[controller]].localPosition + new Vector3(0f, 0f, 2f), Easing.Quintic.easeOut).onComplete = delegate {
 			classButton[playerScreen[controller]].positionTo(0.5f, new Vector3(classButton[playerScreen[controller]].localPosition.x, -parentHeight * 0.5f + classButton[playerScreen[controller]].height * 0.5f, 2f), Easing.Quintic.easeOut);
 		};

@@ -151,7 +151,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		roundTypeBoxText.colorTo(1f, Color.gray, Easing.Linear.easeInOut, 0.5f, true);
 		
 		menuState = 4;
-		StartCoroutine(BounceColor(roundTypeNextButtonText, ID_CLAIM_TEAM_SPOT, Color.red));
+		StartCoroutine(BounceColor(roundTypeNextButtonText, 23, Color.red));
 		for(int i = 0;i < 4;i++)
 		{
 			playerState[i] = 8;

@@ -14,7 +14,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		menuState = -1;
 
 		// bounce the selected text
-		StartCoroutine(BounceColor(textHandle, ID_ADVANCED_SPRINT_SPEED_MULTIPLIER, Color.red));
+		StartCoroutine(BounceColor(textHandle, 31, Color.red));
 		
 		yield return new WaitForSeconds(0.2f);
 		

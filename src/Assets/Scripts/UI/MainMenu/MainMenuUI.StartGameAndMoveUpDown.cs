@@ -157,7 +157,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		}
 		
 		if(menuState == MENU_STATE_DEAD || playerIgnoreInput[controller] == true || (menuState == MENU_STATE_HOME && controller != 0)
-		  || playerState[controller] == PLAYER_STATE_CHAT){
+		  || playerState[controller] == PLAYER_STATE_OVERSCAN){
 			return;
 		}
 		
@@ -167,7 +167,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if(playerState[controller] == PLAYER_STATE_SELECT_CLASS){
+		else if(playerState[controller] == PLAYER_STATE_CHOOSE_SCREEN){
 			if(currentCursorTarget[controller].userData.nextDown != null){
 				if(IsNode(currentCursorTarget[controller].userData.nextDown) == true){
 					CursorPosition(controller, currentCursorTarget[controller].userData.nextDown, true, true);
@@ -179,21 +179,21 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if(playerState[controller] == PLAYER_STATE_CLASS_CHOSEN){
+		else if(playerState[controller] == PLAYER_STATE_CHOOSE_CLASS){
 			if(currentCursorTarget[controller].userData.nextDown != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextDown, true, false);
 				UpdateClassStats(controller);
 				soundSourcer.PlayMove();
 			}
 		}
-		else if(playerState[controller] == PLAYER_STATE_TEAM_CHOSEN){
+		else if(playerState[controller] == PLAYER_STATE_CONTROLS){
 			if(currentCursorTarget[controller].userData.nextDown != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextDown);
 				UpdateDescription(controller);
 				soundSourcer.PlayMove();
 			}
 		}
-		else if(playerState[controller] == PLAYER_STATE_ROUNDS_CONFIG){
+		else if(playerState[controller] == PLAYER_STATE_CHOOSE_GAME_TYPE){
 			if(currentCursorTarget[controller].userData.nextDown != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextDown);
 				switch(currentCursorTarget[controller].userData.switchID){
@@ -326,7 +326,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		}
 		
 		if(menuState == MENU_STATE_DEAD || playerIgnoreInput[controller] == true || (menuState == MENU_STATE_HOME && controller != 0)
-		  || playerState[controller] == PLAYER_STATE_CHAT){
+		  || playerState[controller] == PLAYER_STATE_OVERSCAN){
 			return;
 		}
 		
@@ -336,7 +336,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if(playerState[controller] == PLAYER_STATE_SELECT_CLASS){
+		else if(playerState[controller] == PLAYER_STATE_CHOOSE_SCREEN){
 			if(currentCursorTarget[controller].userData.nextUp != null){
 				if(IsNode(currentCursorTarget[controller].userData.nextUp) == true){
 					CursorPosition(controller, currentCursorTarget[controller].userData.nextUp, true, true);
@@ -348,21 +348,21 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if(playerState[controller] == PLAYER_STATE_CLASS_CHOSEN){
+		else if(playerState[controller] == PLAYER_STATE_CHOOSE_CLASS){
 			if(currentCursorTarget[controller].userData.nextUp != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextUp, true, false);
 				UpdateClassStats(controller);
 				soundSourcer.PlayMove();
 			}
 		}
-		else if(playerState[controller] == PLAYER_STATE_TEAM_CHOSEN){
+		else if(playerState[controller] == PLAYER_STATE_CONTROLS){
 			if(currentCursorTarget[controller].userData.nextUp != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextUp);
 				UpdateDescription(controller);
 				soundSourcer.PlayMove();
 			}
 		}
-		else if(playerState[controller] == PLAYER_STATE_ROUNDS_CONFIG){
+		else if(playerState[controller] == PLAYER_STATE_CHOOSE_GAME_TYPE){
 			if(currentCursorTarget[controller].userData.nextUp != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextUp);
 				switch(currentCursorTarget[controller].userData.switchID){

@@ -400,7 +400,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 					                (i < 2) ? teamClaimSpotButton[i] : left,
 									selectMapButton,
 					                (i < 2) ? right : teamClaimSpotButton [i], 
-					                ID_REMOVE_BOT + 1);
+					                ID_CHOOSE_BOT_CLASS);
 				}
 			}
 		} else {
@@ -467,7 +467,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 					                (i < 6) ? teamClaimSpotButton[i] : left,
 					                null,
 					                (i < 6) ? right : teamClaimSpotButton [i], 
-					                ID_REMOVE_BOT + 1);
+					                ID_CHOOSE_BOT_CLASS);
 				}
 			}
 			

@@ -596,12 +596,6 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 
     private const int PLAYER_STATE_PURCHASE = 20;
 
-    private const int PLAYER_STATE_SELECT_CLASS = 0;
-    private const int PLAYER_STATE_CLASS_CHOSEN = 2;
-    private const int PLAYER_STATE_TEAM_CHOSEN = 3;
-    private const int PLAYER_STATE_ROUNDS_CONFIG = 5;
-    private const int PLAYER_STATE_CHAT = 19;
-
     #endregion
 
     #region screen ids
@@ -626,25 +620,6 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     #region animation times
     private const float ANIMATION_TIME_SELECTED = 0.5f;
     private const float ANIMATION_TIME_UNSELECTED = 0.25f;
-    #endregion
-
-    #region enums
-    private enum PlayerStates
-    {
-        CONTROLS = 3
-    }
-
-    private enum PlayerState
-    {
-        STATE_PLAYER_SELECT = 9,
-        STATE_SELECT_BOT_CLASS = 10
-    }
-
-    private enum GameModes
-    {
-        GAMEMODE_MODE_TIMED = 12,
-        GAMEMODE_MODE_ELIMINATION = 13
-    }
     #endregion
     #endregion
 
