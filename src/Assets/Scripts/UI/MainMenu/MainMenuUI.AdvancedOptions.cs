@@ -6,12 +6,12 @@ using static OuyaSDK;
 public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchaseListener, IGetReceiptsListener {
 	private void EnterAdvancedOptions(int controller)
     {
-		this.menuState = 5;
+		this.menuState = STATE_ADVANCED_OPTIONS;
 		this.playerIgnoreInput[0] = true;
 
 		this.StartCoroutine(this.BounceColor(this.advancedOptionsButtonText, 23, Color.red));
 
-        this.playerState[0] = 12;
+        this.playerState[0] = PLAYER_STATE_ADVANCED_OPTIONS;
         this.roundTypeDescriptionBox.positionTo(0.8f, new Vector3((float)Screen.width, 0f, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.5f, true);
         this.roundTypeButton_Timed.positionTo(0.6f, new Vector3(-this.roundTypeButton_Timed.width, this.roundTypeButton_Timed.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
         this.roundTypeButton_Overpower.positionTo(0.6f, new Vector3(-this.roundTypeButton_Overpower.width, this.roundTypeButton_Overpower.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
@@ -49,9 +49,9 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 	
 	private void ExitAdvancedOptions(int controller)
 	{
-		this.menuState = 3;
+		this.menuState = STATE_GAME_MODE;
 		this.playerIgnoreInput[0] = true;
-		this.playerState[0] = 5;
+		this.playerState[0] = PLAYER_STATE_CHOOSE_GAME_TYPE;
 		this.roundTypeDescriptionBox.positionTo(1f, new Vector3((float)Screen.width - this.roundTypeDescriptionBox.width, 0f, 0f), new Func<float, float>(Easing.Quartic.easeOut), 1f, true);
 		this.roundTypeButton_Timed.positionFromTopRight(.225f, 1f);
 		this.roundTypeButton_Timed.positionTo(0.6f, new Vector3((float)Screen.width * .30f - this.roundTypeButton_Timed.width, this.roundTypeButton_Timed.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 0.8f, true);
@@ -143,7 +143,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		this.CursorPosition(0, this.advancedOptionsLoadProfileButton, false /*move cursor silently*/, false /*not a backup cursor*/);
 		this.roundTypeDescriptionBoxText.text = MainMenuUI.DESCRIPTION_ADVANCED_LOAD_PROFILE;
 
-		this.playerState[0] = 14;
+		this.playerState[0] = PLAYER_STATE_ADVANCED_OPTIONS_PROFILE_MANAGER;
 	}
 
 	private void ExitAdvancedOptionsProfileManager(int controller)
@@ -278,6 +278,6 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		this.UpdateAdvancedSliderPosition(controller);
 
 		this.playerSliding[0] = -1;
-		this.playerState[0] = 12;
+		this.playerState[0] = PLAYER_STATE_ADVANCED_OPTIONS;
 	}
 }

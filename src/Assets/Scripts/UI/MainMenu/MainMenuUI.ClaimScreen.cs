@@ -5,7 +5,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 
 	private void CancelNumberOfPlayers () {
 		// Visual
-		menuState = -1;
+		menuState = MENU_STATE_DEAD;
 		numPlayersBox.positionTo (1.0f,
 		                          new Vector3 (numPlayersBox.position.x, numPlayersBox.height),
 		                          Easing.Exponential.easeIn).onComplete = () => { StartDropinAnimation (); };
@@ -13,15 +13,15 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		horizontalPageDivider.alphaTo(1.0f, 0.0f, Easing.Linear.easeInOut);
 		
 		for (int c = 0; c < 4; c++) {
-			if (playerState[c] == 3) {
+			if (playerState[c] == PLAYER_STATE_CONTROLS) {
 				CancelControls (c);
-			} else if (playerState[c] == 2) {
+			} else if (playerState[c] == PLAYER_STATE_CHOOSE_CLASS) {
 				CursorPosition (c, classIconBackground[playerScreen[c], playerClass[c]], true, false);
 				ClassPicked (c);
 			}
 			
 			// Data
-			playerState[c] = -1;
+			playerState[c] = PLAYER_STATE_IGNORE;
 			playerIgnoreInput[c] = true;
 			spotTaken[c] = false;
 
@@ -90,7 +90,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 
 	private void ClaimScreen (int controller, int screen) {
 		// Data
-		playerState[controller] = 1;
+		playerState[controller] = PLAYER_STATE_MAIN_SCREEN;
 		playerIgnoreInput[controller] = true;
 		playerScreen[controller] = screen;
 		spotTaken[screen] = true;
@@ -218,7 +218,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		}
 
 		// Data
-		playerState[controller] = 0;
+		playerState[controller] = PLAYER_STATE_CHOOSE_SCREEN;
 		playerIgnoreInput[controller] = false;
 		spotTaken[playerScreen[controller]] = false;
 		int screen = playerScreen[controller];

@@ -4,7 +4,7 @@ using UnityEngine;
 public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener,
     OuyaSDK.IPurchaseListener, OuyaSDK.IGetReceiptsListener {
   private void SelectClass(int controller) {
-    playerState[controller] = 2;
+    playerState[controller] = PLAYER_STATE_CHOOSE_CLASS;
     int screen = playerScreen[controller];
     for (int i = 0; i < 10; i++ ) {
       if (i == playerClass[controller]) {
@@ -172,7 +172,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener,
         break;
       }
     }
-    playerState[controller] = 1;
+    playerState[controller] = PLAYER_STATE_MAIN_SCREEN;
     playerIgnoreInput[controller] = true;
     float x = classDamageBox[screen].width / parentWidth;
     float y = numPlayers > 2 ? 0.3f : 0.1f;

@@ -6,8 +6,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
     void EnterCredits()
     {
-        playerState[0] = 17;
-        menuState = 7;
+        playerState[0] = PLAYER_STATE_CREDITS;
+        menuState = STATE_CREDITS;
         playerIgnoreInput[0] = true;
 
         howToPlayButton.positionTo(0.45f, new Vector3(0.0f, howToPlayButton.height), Easing.Quartic.easeIn, 0.30f);
@@ -26,8 +26,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
     void ExitCredits()
     {
-        menuState = -1;
-        playerState[0] = -1;
+        menuState = MENU_STATE_DEAD;
+        playerState[0] = PLAYER_STATE_IGNORE;
         playerIgnoreInput[0] = false;
 
         creditsPageBox.positionTo(0.5f, new Vector3(creditsPageBox.localPosition.x, -Screen.height),
@@ -40,8 +40,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
     void EnterPurchaseMenu()
     {
-        playerState[0] = 20;
-        menuState = 10;
+        playerState[0] = PLAYER_STATE_PURCHASE;
+        menuState = STATE_PURCHASE;
 
         howToPlayButton.positionTo(0.45f, new Vector3(0.0f, howToPlayButton.height), Easing.Quartic.easeIn, 0.30f);
         overscanButton.positionTo(0.45f, new Vector3(overscanButton.position.x, overscanButton.height), Easing.Quartic.easeIn, 0.30f);
@@ -77,8 +77,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
     void ExitPurchaseMenu()
     {
-        menuState = -1;
-        playerState[0] = -1;
+        menuState = MENU_STATE_DEAD;
+        playerState[0] = PLAYER_STATE_IGNORE;
 
         purchase2Button.positionTo(0.35f, new Vector3(-purchase2Button.width * 1.5f, purchase2Button.position.y), Easing.Quintic.easeIn, 0.2f);
         purchase5Button.positionTo(0.35f, new Vector3(-purchase5Button.width * 1.5f, purchase5Button.position.y), Easing.Quintic.easeIn, 0.2f);

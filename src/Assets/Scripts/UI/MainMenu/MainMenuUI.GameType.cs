@@ -12,7 +12,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		enteringPlayer = 0;
 		
 		playerIgnoreInput[enteringPlayer] = false;
-		playerState[enteringPlayer] = 5;
+		playerState[enteringPlayer] = PLAYER_STATE_CHOOSE_GAME_TYPE;
 			
 		if(numPlayers == 2)
 		{
@@ -114,7 +114,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	/// </summary>
 	private void CancelChooseGameType()
 	{
-		menuState = 2;
+		menuState = STATE_PLAYER_OPTIONS;
 		
 		// They're no longer ready, clear out all of these game options.
 		if(numPlayers == 2)

@@ -60,7 +60,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		twoPlayersButton.positionTo(1, new Vector3(Screen.width*0.05f, -Screen.height*0.5f, 1), Easing.Quartic.easeOut, 1.25f).onComplete = delegate () {
 
 			howToPlayButtonText.text = "How To Play";
-			menuState = 0;
+			menuState = MENU_STATE_HOME;
 
 			howToPlayButton.position = new Vector3(0, howToPlayButton.height);
 			overscanButton.position = new Vector3(Screen.width * 0.5f - overscanButton.width * 0.5f, overscanButton.height);
@@ -111,7 +111,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		fourPlayersText.positionTo(20, new Vector3(fourPlayersText.parentUIObject.width-fourPlayersText.width, -fourPlayersText.parentUIObject.height + fourPlayersText.height, 0), Easing.Linear.easeOut);
 
 		yield return new WaitForSeconds(20);
-		if (menuState == 0)
+		if (menuState == MENU_STATE_HOME)
 		{
 			StartCoroutine("IntroAnimationLoopExit");
 		}
@@ -147,7 +147,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		fourPlayersButton.positionTo(0.75f, new Vector3(Screen.width* 1.5f, -Screen.height * 0.2f, 1), Easing.Quartic.easeIn);
 
 		yield return new WaitForSeconds(1.5f);
-		if (menuState == 0)
+		if (menuState == MENU_STATE_HOME)
 		{
 			StartCoroutine("IntroAnimationLoopEnter");
 		}
@@ -184,7 +184,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		fourPlayersButton.positionTo(0.5f, new Vector3(Screen.width * 0.5f - fourPlayersButton.width * 0.5f, -Screen.height * 0.2f, 1), Easing.Quartic.easeOut);
 
 		yield return new WaitForSeconds(0.4f);
-		if (menuState == 0)
+		if (menuState == MENU_STATE_HOME)
 		{
 			StartCoroutine("IntroAnimationLoopCenter");
 		}
@@ -193,8 +193,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
 	void EnterOverscan()
 	{
-		playerState[0] = 19;
-		menuState = 9;
+		playerState[0] = PLAYER_STATE_OVERSCAN;
+		menuState = STATE_OVERSCAN;
 
 		howToPlayButton.positionTo(0.75f, new Vector3(0, howToPlayButton.height), Easing.Quartic.easeIn, 0.5f);
 		creditsButton.positionTo(0.75f, new Vector3(creditsButton.position.x, creditsButton.height), Easing.Quartic.easeIn, 0.5f);
@@ -211,8 +211,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
 	void ExitOverscan()
 	{
-		menuState = -1;
-		playerState[0] = -1;
+		menuState = MENU_STATE_DEAD;
+		playerState[0] = PLAYER_STATE_IGNORE;
 
 		SaveOverscan(currentOverscan);
 
@@ -225,8 +225,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
 	void EnterHowToPlay()
 	{
-		playerState[0] = 11;
-		menuState = 1;
+		playerState[0] = PLAYER_STATE_HOW_TO_PLAY;
+		menuState = STATE_HOW_TO_PLAY;
 		CursorPosition(0, howToPlayMenuPageButton[0], true);
 
 		howToPlayButton.positionTo(0.75f, new Vector3(0, howToPlayButton.height), Easing.Quartic.easeIn, 0.5f);
@@ -250,8 +250,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
 	void ExitHowToPlay()
 	{
-		menuState = -1;
-		playerState[0] = -1;
+		menuState = MENU_STATE_DEAD;
+		playerState[0] = PLAYER_STATE_IGNORE;
 
 		for (int a=0; a < howToPlayMenuPageButton.Length; a++)
 		{

@@ -5,19 +5,19 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 {
 	public void MoveLeft(int controller)
 	{
-		if (menuState == 0 || menuState == 1 || menuState == 3 ||
-			menuState == 5 || menuState == 6 || menuState == 8 ||
-			menuState == 9 || menuState == 10)
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE ||
+			menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP ||
+			menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE)
 		{
 			controller = 0;
 		}
 	
-		if (menuState == -1 || playerIgnoreInput[controller] || (menuState == 0 && controller != 0) || playerState[controller] == 19)
+		if (menuState == MENU_STATE_DEAD || playerIgnoreInput[controller] || (menuState == MENU_STATE_HOME && controller != 0) || playerState[controller] == PLAYER_STATE_OVERSCAN)
 		{
 			return;
 		}
 		
-		if (menuState == 0)
+		if (menuState == MENU_STATE_HOME)
 		{
 			if (currentCursorTarget[controller].userData.nextLeft != null)
 			{
@@ -25,7 +25,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if (menuState == 1)
+		else if (menuState == STATE_HOW_TO_PLAY)
 		{
 			if (currentCursorTarget[controller].userData.nextLeft != null)
 			{
@@ -40,7 +40,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if (playerState[controller] == 0)
+		else if (playerState[controller] == PLAYER_STATE_CHOOSE_SCREEN)
 		{
 			if (currentCursorTarget[controller].userData.nextLeft != null)
 			{
@@ -55,7 +55,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if (playerState[controller] == 2)
+		else if (playerState[controller] == PLAYER_STATE_CHOOSE_CLASS)
 		{
 			if (currentCursorTarget[controller].userData.nextLeft != null)
 			{
@@ -64,7 +64,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if (playerState[controller] == 3)
+		else if (playerState[controller] == PLAYER_STATE_CONTROLS)
 		{
 			if (currentCursorTarget[controller].userData.nextLeft != null)
 			{
@@ -73,7 +73,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if (playerState[controller] == 5)
+		else if (playerState[controller] == PLAYER_STATE_CHOOSE_GAME_TYPE)
 		{
 			if (currentCursorTarget[controller].userData.nextLeft != null)
 			{
@@ -96,7 +96,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if (playerState[controller] == 12)
+		else if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS)
 		{
 			if (currentCursorTarget[controller].userData.nextLeft != null)
 			{
@@ -106,7 +106,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 		}
 		/* BOTS */
-        else if (playerState[controller] == 8)
+        else if (playerState[controller] == PLAYER_STATE_CHOOSE_TEAM)
         {
             if (currentCursorTarget[controller].userData.nextLeft != null)
             {
@@ -122,7 +122,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
                 }
             }
         }
-        else if (playerState[controller] == 9)
+        else if (playerState[controller] == PLAYER_STATE_ADD_BOTS)
         {
             if (currentCursorTarget[controller].userData.nextLeft != null)
             {
@@ -178,7 +178,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
                 }
             }
         }
-        else if (playerState[controller] == 10)
+        else if (playerState[controller] == PLAYER_STATE_CHOOSE_BOT_CLASS)
         {
             // move on class selecion box
             if (currentCursorTarget[controller].userData.nextLeft.userData.switchID == ID_BOT_CLASS_CHOSEN)
@@ -196,7 +196,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
             }
         }
 		/* BOTS */
-		else if (playerState[controller] == 13)
+		else if (playerState[controller] == PLAYER_STATE_SLIDER_KNOB)
 		{
 			if (UpdateSliderKnobValue(playerSliding[controller], true, false))
 				soundSourcer.PlayMove();
@@ -234,19 +234,19 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	
 	public void MoveRight(int controller)
 	{
-		if (menuState == 0 || menuState == 1 || menuState == 3 ||
-			menuState == 5 || menuState == 6 || menuState == 8 ||
-			menuState == 9 || menuState == 10)
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE ||
+			menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP ||
+			menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE)
 		{
 			controller = 0;
 		}
 		
-		if (menuState == -1 || playerIgnoreInput[controller] || (menuState == 0 && controller != 0) || playerState[controller] == 19)
+		if (menuState == MENU_STATE_DEAD || playerIgnoreInput[controller] || (menuState == MENU_STATE_HOME && controller != 0) || playerState[controller] == PLAYER_STATE_OVERSCAN)
 		{
 			return;
 		}
 		
-		if (menuState == 0)
+		if (menuState == MENU_STATE_HOME)
 		{
 			if (currentCursorTarget[controller].userData.nextRight != null)
 			{
@@ -254,7 +254,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if (menuState == 1)
+		else if (menuState == STATE_HOW_TO_PLAY)
 		{
 			if (currentCursorTarget[controller].userData.nextRight != null)
 			{
@@ -269,7 +269,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if (playerState[controller] == 0)
+		else if (playerState[controller] == PLAYER_STATE_CHOOSE_SCREEN)
 		{
 			if (currentCursorTarget[controller].userData.nextRight != null)
 			{
@@ -284,7 +284,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if (playerState[controller] == 2)
+		else if (playerState[controller] == PLAYER_STATE_CHOOSE_CLASS)
 		{
 			if (currentCursorTarget[controller].userData.nextRight != null)
 			{
@@ -293,7 +293,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if (playerState[controller] == 3)
+		else if (playerState[controller] == PLAYER_STATE_CONTROLS)
 		{
 			if (currentCursorTarget[controller].userData.nextRight != null)
 			{
@@ -302,7 +302,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if (playerState[controller] == 5)
+		else if (playerState[controller] == PLAYER_STATE_CHOOSE_GAME_TYPE)
 		{
 			if (currentCursorTarget[controller].userData.nextRight != null)
 			{
@@ -325,7 +325,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayMove();
 			}
 		}
-		else if (playerState[controller] == 12)
+		else if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS)
 		{
 			if (currentCursorTarget[controller].userData.nextRight != null)
 			{
@@ -335,7 +335,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 		}
         /* BOTS */
-        else if (playerState[controller] == 8)
+        else if (playerState[controller] == PLAYER_STATE_CHOOSE_TEAM)
         {
             if (currentCursorTarget[controller].userData.nextRight != null)
             {
@@ -351,7 +351,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
                 }
             }
         }
-        else if (playerState[controller] == 9)
+        else if (playerState[controller] == PLAYER_STATE_ADD_BOTS)
         {
             if (currentCursorTarget[controller].userData.nextRight != null)
             {
@@ -407,7 +407,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
                 }
             }
         }
-        else if (playerState[controller] == 10)
+        else if (playerState[controller] == PLAYER_STATE_CHOOSE_BOT_CLASS)
         {
             // move on class selecion box
             if (currentCursorTarget[controller].userData.nextRight.userData.switchID == ID_BOT_CLASS_CHOSEN)
@@ -425,7 +425,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
             }
         }
         /* BOTS */
-        else if (playerState[controller] == 13)
+        else if (playerState[controller] == PLAYER_STATE_SLIDER_KNOB)
 			{
 			if (UpdateSliderKnobValue(playerSliding[controller], false, false))
 				soundSourcer.PlayMove();
@@ -465,24 +465,24 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
 	public void LeftBumper(int controller)
 	{
-		if (menuState == 0 || menuState == 1 || menuState == 3 ||
-			menuState == 5 || menuState == 6 || menuState == 8 ||
-			menuState == 9 || menuState == 10)
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE ||
+			menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP ||
+			menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE)
 		{
 			controller = 0;
 		}
 
-		if (menuState == -1 || playerIgnoreInput[controller] || (menuState == 0 && controller != 0))
+		if (menuState == MENU_STATE_DEAD || playerIgnoreInput[controller] || (menuState == MENU_STATE_HOME && controller != 0))
 			return;
 			
-		if (playerState[controller] == 13)
+		if (playerState[controller] == PLAYER_STATE_SLIDER_KNOB)
 		{			
 			if (UpdateSliderKnobValue(playerSliding[controller], true, true))
 				soundSourcer.PlayMove();
 			else
 				soundSourcer.PlayBlocked();
 		}
-		else if (playerState[controller] == 12)
+		else if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS)
 		{
 		    if (!OuyaSDK.IsGameUnlocked())
 		    {
@@ -496,7 +496,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			else
 				soundSourcer.PlayBlocked();
 		}
-		else if (playerState[controller] == 19)
+		else if (playerState[controller] == PLAYER_STATE_OVERSCAN)
 		{
 			currentOverscan = Mathf.Max (currentOverscan - 0.001f, 0.0f);
 			uiCamera.camera.rect = new Rect (currentOverscan*0.5f, currentOverscan*0.5f, 1f - currentOverscan, 1f - currentOverscan);
@@ -536,24 +536,24 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
     public void RightBumper(int controller)
 	{
-		if (menuState == 0 || menuState == 1 || menuState == 3 ||
-			menuState == 5 || menuState == 6 || menuState == 8 ||
-			menuState == 9 || menuState == 10)
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE ||
+			menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP ||
+			menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE)
 		{
 			controller = 0;
 		}
 
-		if (menuState == -1 || playerIgnoreInput[controller] || (menuState == 0 && controller != 0))
+		if (menuState == MENU_STATE_DEAD || playerIgnoreInput[controller] || (menuState == MENU_STATE_HOME && controller != 0))
 			return;
 			
-		if (playerState[controller] == 13)
+		if (playerState[controller] == PLAYER_STATE_SLIDER_KNOB)
 		{			
 			if (UpdateSliderKnobValue(playerSliding[controller], false, true))
 				soundSourcer.PlayMove();
 			else
 				soundSourcer.PlayBlocked();
 		}
-		else if (playerState[controller] == 12)
+		else if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS)
 		{
 		    if (!OuyaSDK.IsGameUnlocked())
 		    {
@@ -567,7 +567,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			else
 				soundSourcer.PlayBlocked();
 		}
-		else if (playerState[controller] == 19)
+		else if (playerState[controller] == PLAYER_STATE_OVERSCAN)
 		{
 			currentOverscan = Mathf.Min (currentOverscan + 0.001f, maxOverscan);
 			uiCamera.camera.rect = new Rect (currentOverscan*0.5f, currentOverscan*0.5f, 1f - currentOverscan, 1f - currentOverscan);
@@ -607,18 +607,18 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	
 	public void LeftTrigger(int controller)
 	{
-		if (menuState == 0 || menuState == 1 || menuState == 3 ||
-			menuState == 5 || menuState == 6 || menuState == 8 ||
-			menuState == 9 || menuState == 10)
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE ||
+			menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP ||
+			menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE)
 		{
 			controller = 0;
 		}
 
-		if (menuState == -1 || playerIgnoreInput[controller] || (menuState == 0 && controller != 0))
+		if (menuState == MENU_STATE_DEAD || playerIgnoreInput[controller] || (menuState == MENU_STATE_HOME && controller != 0))
 			return;
 			
-		if (playerState[controller] == 12 || playerState[controller] == 14 ||
-			playerState[controller] == 16 || playerState[controller] == 15)
+		if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS || playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_PROFILE_MANAGER ||
+			playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE || playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE)
 		{			
 			soundSourcer.PlayForward();
 			
@@ -627,7 +627,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			// we animate between two pages; get the currently shown button and its counterpart on the other page
 			if (advancedOptionsPage == 1)
 			{
-				switch (playerState[controller] == 12 ? currentCursorTarget[controller].userData.switchID : playerSliding[controller])
+				switch (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS ? currentCursorTarget[controller].userData.switchID : playerSliding[controller])
 				{
 					case 29: prevButton = moveSpeedMultiplierBox; nextButton = damageUpgradeCostBox; break;
 					case 30: prevButton = throwSpeedMultiplierBox; nextButton = throwSpeedUpgradeCostBox; break;
@@ -660,7 +660,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		
 			else if (advancedOptionsPage == 2)
 			{
-				switch (playerState[controller] == 12 ? currentCursorTarget[controller].userData.switchID : playerSliding[controller])
+				switch (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS ? currentCursorTarget[controller].userData.switchID : playerSliding[controller])
 				{
 					case 54: prevButton = damageUpgradeCostBox; nextButton = moveSpeedMultiplierBox; break;
 					case 55: prevButton = throwSpeedUpgradeCostBox; nextButton = throwSpeedMultiplierBox; break;
@@ -693,7 +693,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			
 			// now that we have the prev page and next page, slide to the destination, and re-enable player input and set the cursorTarget after the animation completes
-			if (playerState[controller] == 12)
+			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS)
 			{
 				UIAnimation ani = UIAnimation._spriteAnimations[prevButton].Where(i => i.aniProperty == UIAnimationProperty.Position).FirstOrDefault();
 				if (ani != null)
@@ -711,7 +711,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				UIAnimation._spriteAnimations[prevButton].Where(i => i.aniProperty == UIAnimationProperty.Position).First().onComplete = () => playerIgnoreInput[controller] = false;
 			}
 		}
-		else if (playerState[controller] == 19)
+		else if (playerState[controller] == PLAYER_STATE_OVERSCAN)
 		{
 			currentOverscan = Mathf.Max (currentOverscan - 0.001f, 0.0f);
 			uiCamera.camera.rect = new Rect (currentOverscan*0.5f, currentOverscan*0.5f, 1f - currentOverscan, 1f - currentOverscan);

@@ -49,7 +49,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		advancedOptionsLoadProfileButtonText.color = Color.red;
 		CursorPosition(controller, advancedOptionsProfile1Button, false, false);		
 		
-		playerState[controller] = 15; // mmm_se_load_prof
+		playerState[controller] = PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE;
 		roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_DISPLAYING_SETTINGS_STORED;
 		DisplayAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile1);
 	}
@@ -72,7 +72,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		advancedOptionsSaveProfileButtonText.color = Color.red;
 		CursorPosition(controller, advancedOptionsProfile1Button, false, false);		
 		
-		playerState[controller] = 16; // mmm_se_save_prof
+		playerState[controller] = PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE;
 		roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_DISPLAYING_SETTINGS_STORED;
 		DisplayAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile1);
 	}
@@ -91,7 +91,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		CursorPosition(controller, advancedOptionsLoadProfileButton, false, false);
 
 		roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_LOAD_PROFILE;
-		playerState[controller] = 14; // mmm_se_adv
+		playerState[controller] = PLAYER_STATE_ADVANCED_OPTIONS_PROFILE_MANAGER;
 		DisplayAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Custom); // restore original display
 	}
 	
@@ -109,7 +109,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		CursorPosition(controller, advancedOptionsSaveProfileButton, false, false);
 
 		roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_SAVE_PROFILE;
-		playerState[controller] = 14; // mmm_se_adv
+		playerState[controller] = PLAYER_STATE_ADVANCED_OPTIONS_PROFILE_MANAGER;
 		DisplayAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Custom); // restore original display
 	}
 	
@@ -118,7 +118,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		enteringPlayer = 0;
 		
-		playerState[enteringPlayer] = 9;
+		playerState[enteringPlayer] = PLAYER_STATE_ADD_BOTS;
 		
 		teamSelectionBox.positionTo(0.5f, new Vector3 (teamSelectionBox.position.x, teamSelectionBox.height), Easing.Sinusoidal.easeIn, 0.5f, true).onComplete = delegate() {
 			playerIgnoreInput[enteringPlayer] = false;
@@ -167,7 +167,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 	
 	private void ExitAddBots() {
 		
-		menuState = 4; // team select
+		menuState = STATE_CHOOSE_TEAMS; // team select
 		
 		for(int i = 0; i < 4; i++) {
 			playerIgnoreInput[i] = true;

@@ -4,7 +4,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 {
 	private void CancelControls(int controller)
 	{
-		playerState[controller] = 1;
+		playerState[controller] = PLAYER_STATE_MAIN_SCREEN;
 		playerIgnoreInput[controller] = true;
 				
 		int screen = playerScreen[controller];
@@ -12,7 +12,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		if (screen >= 2 || (numPlayers <= 2 && screen == 1)) //if controls got moved up, move controls back down
 		{
 			autoLookAheadButton[screen].positionTo(1f, new Vector3(autoLookAheadButton[screen].localPosition.x, -parentHeight), Easing.Quartic.easeIn, 0.4f).onComplete = delegate {
-				if (playerState[controller] == 1) {
+				if (playerState[controller] == PLAYER_STATE_MAIN_SCREEN) {
 					CursorPosition(controller, controlsButton[screen], false, false);
 				}
 				playerIgnoreInput[controller] = false;
@@ -32,7 +32,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			lockonDirectionOverrideStateButton[screen].positionTo(1f, new Vector3(lockonDirectionOverrideStateButton[screen].localPosition.x, lockonDirectionOverrideStateButton[screen].height * 2f), Easing.Quartic.easeIn, 0.2f);
 			targetDistanceControlButton[screen].positionTo(1f, new Vector3(targetDistanceControlButton[screen].localPosition.x, targetDistanceControlButton[screen].height * 2f), Easing.Quartic.easeIn, 0.4f);
 			targetDistanceControlBox[screen].positionTo(1f, new Vector3(targetDistanceControlBox[screen].localPosition.x, targetDistanceControlBox[screen].height * 2f), Easing.Quartic.easeIn, 0.4f).onComplete = delegate {
-				if (playerState[controller] == 1) {
+				if (playerState[controller] == PLAYER_STATE_MAIN_SCREEN) {
 					CursorPosition(controller, controlsButton[screen], false, false);
 				}
 				playerIgnoreInput[controller] = false;
@@ -113,7 +113,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	
 	private void PlayerReady(int controller)
 	{
-		playerState[controller] = 4;
+		playerState[controller] = PLAYER_STATE_READY;
 		playerIgnoreInput[controller] = true;
 		
 		StartCoroutine(BounceColor(readyText[playerScreen[controller]], 21, Color.red));
@@ -131,7 +131,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		
 		for (int i = 0; i < 4; i++)
 		{
-			if (playerState[i] == 4) 
+			if (playerState[i] == PLAYER_STATE_READY) 
 			{
 				numPlayersReady++;
 			}
@@ -142,14 +142,14 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			return;
 		}
 
-		menuState = 3;
+		menuState = STATE_GAME_MODE;
 		
 		EnterChooseGameType(controller);
 	}
 	
 	private void PlayerUnready(int controller)
 	{
-		playerState[controller] = 1;
+		playerState[controller] = PLAYER_STATE_MAIN_SCREEN;
 		playerIgnoreInput[controller] = false;
 		readyText[playerScreen[controller]].color = Color.blue;
 		

@@ -6,13 +6,13 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 {
 	public void RightTrigger (int controller)
 	{
-		if (menuState == 0 || menuState == 1 || menuState == 3 || menuState == 5 || menuState == 6 || menuState == 8 || menuState == 9 || menuState == 10)
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE || menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP || menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE)
 			controller = 0;
 		
-		if (menuState == -1 || playerIgnoreInput[controller] || (menuState == 0 && controller != 0))
+		if (menuState == MENU_STATE_DEAD || playerIgnoreInput[controller] || (menuState == MENU_STATE_HOME && controller != 0))
 			return;
 		
-		if (playerState[controller] == 12 || playerState[controller] == 14 || playerState[controller] == 16 || playerState[controller] == 15)
+		if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS || playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_PROFILE_MANAGER || playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE || playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE)
 		{
 			soundSourcer.PlayForward();
 			playerIgnoreInput[controller] = true;
@@ -22,7 +22,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			
 			if (advancedOptionsPage == 1)
 			{
-				switch (playerState[controller] == 12 ? ((UIObjectData)currentCursorTarget[controller].userData).switchID : playerSliding[controller])
+				switch (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS ? ((UIObjectData)currentCursorTarget[controller].userData).switchID : playerSliding[controller])
 				{
 				case 29:
 					cursorTo = moveSpeedMultiplierBox;
@@ -107,7 +107,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			else if (advancedOptionsPage == 2)
 			{
-				switch (playerState[controller] == 12 ? ((UIObjectData)currentCursorTarget[controller].userData).switchID : playerSliding[controller])
+				switch (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS ? ((UIObjectData)currentCursorTarget[controller].userData).switchID : playerSliding[controller])
 				{
 				case 54:
 					cursorTo = damageUpgradeCostBox;
@@ -195,7 +195,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				ExitAdvancedOptionsPage2(controller, 0f, .1f);
 			}
 			
-			if (playerState[controller] == 12)
+			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS)
 			{
 				var animationList = UIAnimation._spriteAnimations[cursorTo].Where(i => i.aniProperty == UIAnimationProperty.Position);
 				var sprite = animationList.FirstOrDefault();
@@ -214,7 +214,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				UIAnimation._spriteAnimations[cursorTo].Where(i => i.aniProperty == UIAnimationProperty.Position).First().onComplete = () => playerIgnoreInput[controller] = false;
 			}
 		}
-		else if (playerState[controller] == 19)
+		else if (playerState[controller] == PLAYER_STATE_OVERSCAN)
 		{
 			currentOverscan = Mathf.Min(currentOverscan + .001f, maxOverscan);
 			uiCamera.camera.rect = new Rect(currentOverscan * .5f, currentOverscan * .5f, 1 - currentOverscan, 1 - currentOverscan);
@@ -235,10 +235,10 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	{
 		int controllerCache = controller;
 		
-		if (menuState == 0 || menuState == 1 || menuState == 3 || menuState == 5 || menuState == 6 || menuState == 8 || menuState == 9 || menuState == 10)
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE || menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP || menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE)
 			controller = 0;
 		
-		if (menuState == -1 || playerIgnoreInput[controller] || (menuState == 0 && controller != 0))
+		if (menuState == MENU_STATE_DEAD || playerIgnoreInput[controller] || (menuState == MENU_STATE_HOME && controller != 0))
 			return;
 		
 		bool cursorMoved = true;
@@ -461,13 +461,13 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		case 15:
 			playerSliding[controller] = 15;
 			CursorPosition(controller, numberOfRoundsBox, false, false);
-			playerState[controller] = 6;
+			playerState[controller] = PLAYER_STATE_CHOOSE_NUM_ROUNDS;
 			break;
 		
 		case 16:
 			playerSliding[controller] = 16;
 			CursorPosition(controller, amountOfRoundTypeValueBox, false, false);
-			playerState[controller] = 7;
+			playerState[controller] = PLAYER_STATE_CHOOSE_ROUND_TYPE_VALUE;
 			break;
 		
 		case 17:
@@ -532,7 +532,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				return;
 			}
 			
-			playerState[controller] = 13;
+			playerState[controller] = PLAYER_STATE_SLIDER_KNOB;
 			playerSliding[controller] = ((UIObjectData)currentCursorTarget[controller].userData).switchID;
 			CursorPositionSlider(controller, advancedOptionsSlider.GetKnob(), true, false);
 			break;
@@ -551,12 +551,12 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			break;
 		
 		case 49:
-			if (playerState[controller] == 15) // LOAD
+			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile1);
 				ExitAdvancedOptionsLoadProfile(controller);
 			}
-			else if (playerState[controller] == 16) // SAVE
+			else if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE) // SAVE
 			{
 				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile1);
 				ExitAdvancedOptionsSaveProfile(controller);
@@ -565,12 +565,12 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			break;
 		
 		case 50:
-			if (playerState[controller] == 15) // LOAD
+			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile2);
 				ExitAdvancedOptionsLoadProfile(controller);
 			}
-			else if (playerState[controller] == 16) // SAVE
+			else if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE) // SAVE
 			{
 				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile2);
 				ExitAdvancedOptionsSaveProfile(controller);
@@ -579,12 +579,12 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			break;
 		
 		case 51:
-			if (playerState[controller] == 15) // LOAD
+			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile3);
 				ExitAdvancedOptionsLoadProfile(controller);
 			}
-			else if (playerState[controller] == 16) // SAVE
+			else if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE) // SAVE
 			{
 				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile3);
 				ExitAdvancedOptionsSaveProfile(controller);
@@ -593,12 +593,12 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			break;
 		
 		case 52:
-			if (playerState[controller] == 15) // LOAD
+			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile4);
 				ExitAdvancedOptionsLoadProfile(controller);
 			}
-			else if (playerState[controller] == 16) // SAVE
+			else if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE) // SAVE
 			{
 				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile4);
 				ExitAdvancedOptionsSaveProfile(controller);
@@ -607,12 +607,12 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			break;
 		
 		case 53:
-			if (playerState[controller] == 15) // LOAD
+			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile5);
 				ExitAdvancedOptionsLoadProfile(controller);
 			}
-			else if (playerState[controller] == 16) // SAVE
+			else if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE) // SAVE
 			{
 				SaveAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile5);
 				ExitAdvancedOptionsSaveProfile(controller);
@@ -629,7 +629,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			{
 				if (teamClaimSpotButton[i] == currentCursorTarget[controller])
 				{
-					if (playerState[controller] == 9) // AddBot
+					if (playerState[controller] == PLAYER_STATE_ADD_BOTS) // AddBot
 					{
 						if (numBots >= 2 && !OuyaSDK.IsGameUnlocked())
 						{
@@ -727,53 +727,53 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	{
 		bool cursorMoved = true;
 		
-		if (menuState == 0 || menuState == 1 || menuState == 3 || menuState == 5 || menuState == 6 || menuState == 8 || menuState == 9 || menuState == 10 || menuState == 7)
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE || menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP || menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE || menuState == STATE_CREDITS)
 			controller = 0;
 
 		switch (playerState[controller])
 		{
-		case 0:
+		case PLAYER_STATE_CHOOSE_SCREEN:
 			CancelNumberOfPlayers();
 			break;
 		
-		case 11:
+		case PLAYER_STATE_HOW_TO_PLAY:
 			ExitHowToPlay();
 			break;
 
-		case 17:
+		case PLAYER_STATE_CREDITS:
 			ExitCredits();
 			break;
 
-		case 20:
+		case PLAYER_STATE_PURCHASE:
 			ExitPurchaseMenu();
 			break;
 		
-		case 19:
+		case PLAYER_STATE_OVERSCAN:
 			ExitOverscan();
 			break;
 		
-		case 1:
+		case PLAYER_STATE_MAIN_SCREEN:
 			UnclaimScreen(controller);
 			break;
 		
-		case 2:
+		case PLAYER_STATE_CHOOSE_CLASS:
 			CursorPosition(controller, classIconBackground[playerScreen[controller], playerClass[controller]], true, false);
 			ClassPicked(controller);
 			break;
 		
-		case 3:
+		case PLAYER_STATE_CONTROLS:
 			CancelControls(controller);
 			break;
 		
-		case 5:
+		case PLAYER_STATE_CHOOSE_GAME_TYPE:
 			CancelChooseGameType();
 			break;
 		
-		case 12:
+		case PLAYER_STATE_ADVANCED_OPTIONS:
 			ExitAdvancedOptions(controller);
 			break;
 		
-		case 13:
+		case PLAYER_STATE_SLIDER_KNOB:
 			switch (playerSliding[controller])
 			{
 				case 29:
@@ -895,50 +895,50 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 					break;
 			}
 			
-			playerState[controller] = 12;
+			playerState[controller] = PLAYER_STATE_ADVANCED_OPTIONS;
 			playerSliding[controller] = -1;
 			break;
 		
-		case 14:
+		case PLAYER_STATE_ADVANCED_OPTIONS_PROFILE_MANAGER:
 			ExitAdvancedOptionsProfileManager(controller);
 			break;
 		
-		case 15:
+		case PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE:
 			ExitAdvancedOptionsLoadProfile(controller);
 			break;
 		
-		case 16:
+		case PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE:
 			ExitAdvancedOptionsSaveProfile(controller);
 			break;
 		
-		case 4:
-			if (menuState == 2)
+		case PLAYER_STATE_READY:
+			if (menuState == STATE_PLAYER_OPTIONS)
 				PlayerUnready(controller);
-			else if (menuState == 4)
+			else if (menuState == STATE_CHOOSE_TEAMS)
 				UnclaimTeamSpot(controller, playerID[controller]);
 			else
 				cursorMoved = false;
 			break;
-		case 8:
+		case PLAYER_STATE_CHOOSE_TEAM:
 			ExitChooseTeams(controller);
 			break;
-		case 6:
-			playerState[controller] = 5;
+		case PLAYER_STATE_CHOOSE_NUM_ROUNDS:
+			playerState[controller] = PLAYER_STATE_CHOOSE_GAME_TYPE;
 			playerSliding[controller] = -1;
 			CursorPosition(controller, numberOfRoundsButton, false, false);
 			break;
-		case 7:
-			playerState[controller] = 5;
+		case PLAYER_STATE_CHOOSE_ROUND_TYPE_VALUE:
+			playerState[controller] = PLAYER_STATE_CHOOSE_GAME_TYPE;
 			playerSliding[controller] = -1;
 			CursorPosition(controller, amountOfRoundTypeValueButton, false, false);
 			break;
-		case 9:
+		case PLAYER_STATE_ADD_BOTS:
 			ExitAddBots();
 			break;
-		case 18:
+		case PLAYER_STATE_CHOOSE_MAP:
 			ExitChooseMap(controller);
 			break;
-		case 10:
+		case PLAYER_STATE_CHOOSE_BOT_CLASS:
 			for (int i = 0; i < 4; ++i)
 			{
 				if (botClassBox[i].hidden)

@@ -150,11 +150,11 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		roundTypeBoxText.colorTo(1f, Color.gray, Easing.Linear.easeInOut, 0.5f, true);
 		
-		menuState = 4;
+		menuState = STATE_CHOOSE_TEAMS;
 		StartCoroutine(BounceColor(roundTypeNextButtonText, 23, Color.red));
 		for(int i = 0;i < 4;i++)
 		{
-			playerState[i] = 8;
+			playerState[i] = PLAYER_STATE_CHOOSE_TEAM;
 		}
 		
 		//GUI Teleport Options
@@ -233,7 +233,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		roundTypeBoxText.colorTo(1f, Color.red, Easing.Linear.easeInOut, 0.5f, true);
 		
-		menuState = 3;
+		menuState = STATE_GAME_MODE;
 		teamSelectionBox.positionTo(1f, new Vector3(teamSelectionBox.position.x, teamSelectionBox.height), Easing.Exponential.easeIn, 0.2f, true).onComplete = delegate() {
 			for(int i = 0;i < 4;i++)
 			{
@@ -265,10 +265,10 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		{
 			playerIgnoreInput[i] = true;
 			playerID[i] = -1;
-			playerState[i] = -1;
+			playerState[i] = PLAYER_STATE_IGNORE;
 		}
 		playerIgnoreInput[enteringPlayer] = false;
-		playerState[enteringPlayer] = 5;
+		playerState[enteringPlayer] = PLAYER_STATE_CHOOSE_GAME_TYPE;
 		
 		redTeamBox.positionTo(0.5f, new Vector3(-redTeamBox.width, redTeamBox.position.y), Easing.Sinusoidal.easeIn, 1f, true);
 		blueTeamBox.positionTo(0.5f, new Vector3(Screen.width, blueTeamBox.position.y), Easing.Sinusoidal.easeIn, 1f, true);
@@ -343,9 +343,9 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		StartCoroutine("ExitRobots");
 		
-		playerState[enteringPlayer] = 18;
+		playerState[enteringPlayer] = PLAYER_STATE_CHOOSE_MAP;
 		
-		menuState = 8;
+		menuState = STATE_CHOOSE_MAP;
 		for(int i = 0;i < 7;i++)
 		{
 			botClassStatsBox[i].positionTo(0.5f - i * 0.05f, new Vector3(botClassStatsBox[i].position.x, -Screen.height), 

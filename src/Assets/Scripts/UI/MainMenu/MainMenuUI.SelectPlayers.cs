@@ -11,7 +11,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	    StopCoroutine("IntroAnimationLoopExit");
 		
 		// lock out the menus while we're changing states
-		menuState = -1;
+		menuState = MENU_STATE_DEAD;
 
 		// bounce the selected text
 		StartCoroutine(BounceColor(textHandle, 31, Color.red));
@@ -165,9 +165,9 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		} // end for i
 	  
 	  // normally we'n animate the players into place, but now we'll set the end result
-	  menuState = 2;
+	  menuState = STATE_PLAYER_OPTIONS;
 	  for (int i = 0; i < 4; i++) {
-	    playerState[i] = 0;
+	    playerState[i] = PLAYER_STATE_CHOOSE_SCREEN;
 		playerIgnoreInput[i] = false;
 		playerScreen[i] = -1;
 	  } // end for i
@@ -176,7 +176,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	  // simple case, one player total
 	  if (numPlayers == 1) {
 		// the player that dictated the num player count gets to claim the first TaserX screen
-		playerState[controller] = 1;
+		playerState[controller] = PLAYER_STATE_MAIN_SCREEN;
 		playerScreen[controller] = 0;
 		
 		// UI screen positioning values

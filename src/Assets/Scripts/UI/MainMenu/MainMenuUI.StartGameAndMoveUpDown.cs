@@ -149,10 +149,10 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	}
 	
 	public void MoveDown(int controller){
-		if(menuState == MENU_STATE_HOME || menuState == 1 || menuState == 3
-		  || menuState == 5 || menuState == 6
-		  || menuState == 8 || menuState == 9
-		  || menuState == 10){
+		if(menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE
+		  || menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS
+		  || menuState == STATE_CHOOSE_MAP || menuState == STATE_OVERSCAN
+		  || menuState == STATE_PURCHASE){
 			controller = 0;
 		}
 		
@@ -218,7 +218,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				UpdateAdvancedSliderPosition(controller);
 			}
 		}
-		else if(playerState[controller] == 14){
+		else if(playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_PROFILE_MANAGER){
 			if(currentCursorTarget[controller].userData.nextDown != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextDown);
 				soundSourcer.PlayMove();
@@ -232,7 +232,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if(playerState[controller] == 15){
+		else if(playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE){
 			if(currentCursorTarget[controller].userData.nextDown != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextDown);
 				soundSourcer.PlayMove();
@@ -245,7 +245,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if(playerState[controller] == 16){
+		else if(playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE){
 			if(currentCursorTarget[controller].userData.nextDown != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextDown);
 				soundSourcer.PlayMove();
@@ -258,13 +258,13 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if(playerState[controller] == 8){
+		else if(playerState[controller] == PLAYER_STATE_CHOOSE_TEAM){
 			if(currentCursorTarget[controller].userData.nextDown != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextDown);
 				soundSourcer.PlayMove();
 			}
 		}
-		else if(playerState[controller] == 9){
+		else if(playerState[controller] == PLAYER_STATE_ADD_BOTS){
 			if(currentCursorTarget[controller].userData.nextDown != null){
 				if(currentCursorTarget[controller].userData.nextDown.userData.switchID == ID_CONTINUE){
 					CursorPosition(controller, currentCursorTarget[controller].userData.nextDown);
@@ -318,10 +318,10 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	}
 	
 	public void MoveUp(int controller){
-		if(menuState == MENU_STATE_HOME || menuState == 1 || menuState == 3
-		  || menuState == 5 || menuState == 6
-		  || menuState == 8 || menuState == 9
-		  || menuState == 10){
+		if(menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE
+		  || menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS
+		  || menuState == STATE_CHOOSE_MAP || menuState == STATE_OVERSCAN
+		  || menuState == STATE_PURCHASE){
 		  controller = 0;
 		}
 		
@@ -387,7 +387,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				UpdateAdvancedSliderPosition(controller);
 			}
 		}
-		else if(playerState[controller] == 14){
+		else if(playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_PROFILE_MANAGER){
 			if(currentCursorTarget[controller].userData.nextUp != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextUp);
 				soundSourcer.PlayMove();
@@ -401,7 +401,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if(playerState[controller] == 15){
+		else if(playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE){
 			if(currentCursorTarget[controller].userData.nextUp != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextUp);
 				soundSourcer.PlayMove();
@@ -414,7 +414,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if(playerState[controller] == 16){
+		else if(playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_SAVE_PROFILE){
 			if(currentCursorTarget[controller].userData.nextUp != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextUp);
 				soundSourcer.PlayMove();
@@ -427,13 +427,13 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				}
 			}
 		}
-		else if(playerState[controller] == 8){
+		else if(playerState[controller] == PLAYER_STATE_CHOOSE_TEAM){
 			if(currentCursorTarget[controller].userData.nextUp != null){
 				CursorPosition(controller, currentCursorTarget[controller].userData.nextUp);
 				soundSourcer.PlayMove();
 			}
 		}
-		else if(playerState[controller] == 9){
+		else if(playerState[controller] == PLAYER_STATE_ADD_BOTS){
 			if(currentCursorTarget[controller].userData.nextUp != null){
 				if(currentCursorTarget[controller].userData.nextUp.userData.switchID == ID_CONTINUE){
 					CursorPosition(controller, currentCursorTarget[controller].userData.nextUp);

@@ -33,7 +33,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 	UIButton[] botClassBox = new UIButton[4];
 	UIButton[] botClassStatsBox = new UIButton[7];
 	
-	int menuState = 0; //0: press start, 1: main menu, 2: mode select, 3: single player, 4: player select, 5: how to play, 6: add bots, 7: select teams, 8: map select, 9: online
+	int menuState = MENU_STATE_HOME; // MENU_STATE_DEAD while the menu takes no input, else MENU_STATE_HOME or one of the STATE_ ids
 
 	void ExitChooseMap (int enteringPlayer) {
 		
@@ -41,8 +41,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		StartCoroutine("EnterRobots");
 		
-		playerState[enteringPlayer] = 9;
-		menuState = 6;
+		playerState[enteringPlayer] = PLAYER_STATE_ADD_BOTS;
+		menuState = STATE_ADD_BOTS;
 		for (int i = 0; i < 7; i++) {
 			botClassStatsBox[i].positionFromBottom((i == 6 ? 6 : i == 5 ? 4 : i / 2 + 1) * -botClassStatsBox[0].height / Screen.height, (i >= 4 ? 0 : ((i % 2 == 0) ? -0.5f : 0.5f) * botClassStatsBox[i].width / Screen.width));
 			botClassStatsBox[i].positionTo (0.5f + (i * 0.1f), new Vector3 (botClassStatsBox[i].position.x, teamSelectionBox.position.y - teamSelectionBox.height - selectMapButton.height - ((i == 6 ? 5 : i == 5 ? 3 : i / 2) * botClassStatsBox[0].height)), Quartic.easeOut, 0.75f);
@@ -110,16 +110,16 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		}
 		
 		playerID[controller] = spot;
-		playerState[controller] = 4;
+		playerState[controller] = PLAYER_STATE_READY;
 		playerIgnoreInput[controller] = true;
 		playerTeam[controller] = (spot < 4) ? 0 : 1;
 
 		for (int i = 0; i < 4; i++) {
-			if (playerScreen[i] != -1 && playerState[i] != 4)
+			if (playerScreen[i] != -1 && playerState[i] != PLAYER_STATE_READY)
 				return;
 		}
 		//All the players playing are done choosing their team spots, enter the bot selection screen
-		menuState = 6;
+		menuState = STATE_ADD_BOTS;
 		EnterAddBots (controller);
 	}
 	
@@ -127,7 +127,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		playerID[controller] = -1;
 		playerIgnoreInput[controller] = false;
-		playerState[controller] = 8;
+		playerState[controller] = PLAYER_STATE_CHOOSE_TEAM;
 		CursorPosition (controller, playerTeamCenterNode, true, true);
 		
 		teamSpotTaken[spot] = false;

@@ -4,16 +4,16 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	
 	public void UButtonPressed(int controller) {	
 		// single-player-like controls when in the main menu
-		if (menuState == 0 || menuState == 1 || menuState == 3 || menuState == 5 || menuState == 6 || menuState == 8 || menuState == 9 || menuState == 10) {
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE || menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP || menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE) {
 			controller = 0;
 		}
 	
 		// not in the right state	
-		if (menuState == -1 || playerIgnoreInput[controller]) {
+		if (menuState == MENU_STATE_DEAD || playerIgnoreInput[controller]) {
 			return;
 		}
 		
-		if (playerState[controller] == 12) { // advanced options
+		if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS) { // advanced options
 			if (!OuyaSDK.IsGameUnlocked()) {
 				SetToast(TOAST_ADVANCED_OPTIONS);
 				soundSourcer.PlayBlocked();
@@ -28,16 +28,16 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	
 	public void YButtonPressed(int controller) {	
 		// single-player-like controls when in the main menu
-		if (menuState == 0 || menuState == 1 || menuState == 3 || menuState == 5 || menuState == 6 || menuState == 8 || menuState == 9 || menuState == 10) {
+		if (menuState == MENU_STATE_HOME || menuState == STATE_HOW_TO_PLAY || menuState == STATE_GAME_MODE || menuState == STATE_ADVANCED_OPTIONS || menuState == STATE_ADD_BOTS || menuState == STATE_CHOOSE_MAP || menuState == STATE_OVERSCAN || menuState == STATE_PURCHASE) {
 			controller = 0;
 		}
 	
 		// not in the right state	
-		if (menuState == -1 || playerIgnoreInput[controller]) {
+		if (menuState == MENU_STATE_DEAD || playerIgnoreInput[controller]) {
 			return;
 		}
 		
-		if (playerState[controller] == 12) { // advanced options
+		if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS) { // advanced options
 			switch (((UIObjectData)currentCursorTarget[controller].userData).switchID) {
 				case 29:
 					curMoveSpeedMultiplier = 1.0f;
