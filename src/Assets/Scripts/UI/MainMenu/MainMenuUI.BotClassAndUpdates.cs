@@ -279,27 +279,27 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
         
         switch(((UIObjectData)currentCursorTarget[controller].userData).switchID)
         {
-            case 29:
+            case ID_ADVANCED_MOVE_SPEED_MULTIPLIER:
             advancedOptionsSlider.value = (curMoveSpeedMultiplier - 0.1f) / 2.9f;
             roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_MOVE_SPEED_MULTIPLIER;
             break;
             
-            case 30:
+            case ID_ADVANCED_THROW_SPEED_MULTIPLIER:
             advancedOptionsSlider.value = (curThrowSpeedMultiplier - 0.1f) / 2.9f;
             roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_THROW_SPEED_MULTIPLIER;
             break;
             
-            case 31:
+            case ID_ADVANCED_SPRINT_SPEED_MULTIPLIER:
             advancedOptionsSlider.value = (curSprintSpeedMultiplier - 0.1f) / 2.9f;
             roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_SPRINT_SPEED_MULTIPLIER;
             break;
             
-            case 32:
+            case ID_ADVANCED_SPRINT_REGEN_MULTIPLIER:
             advancedOptionsSlider.value = (curSprintRegenMultiplier / 10f);
             roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_SPRINT_REGEN_MULTIPLIER;
             break;
             
-            case 34:
+            case ID_ADVANCED_RESPAWN_DELAY:
             advancedOptionsSlider.value = (curRespawnDelay - 1f) / 29f;
             roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_RESPAWN_DELAY;
             break;

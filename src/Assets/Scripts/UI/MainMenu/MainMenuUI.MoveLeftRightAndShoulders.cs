@@ -81,16 +81,16 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	
 				switch (currentCursorTarget[controller].userData.switchID)
 				{
-					case 12: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_TIMED; break;
-					case 13: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_OVERPOWER; break;
-					case 14: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_STOCK; break;
-					case 81: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_ZONES; break;
-					case 15: roundTypeDescriptionBoxText.text = DESCRIPTION_NUM_ROUNDS; break;
-					case 16: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_VALUE; break;
-					case 17: roundTypeDescriptionBoxText.text = DESCRIPTION_LIVE_UPGRADES; break;
-					case 18: roundTypeDescriptionBoxText.text = DESCRIPTION_CUMULATIVE; break;
-					case 28: roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_OPTIONS; break;
-					case 19: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_NEXT; break;
+					case ID_ROUND_TYPE_TIMED: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_TIMED; break;
+					case ID_ROUND_TYPE_OVERPOWER: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_OVERPOWER; break;
+					case ID_ROUND_TYPE_STOCK: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_STOCK; break;
+					case ID_ROUND_TYPE_ZONES: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_ZONES; break;
+					case ID_NUM_ROUNDS: roundTypeDescriptionBoxText.text = DESCRIPTION_NUM_ROUNDS; break;
+					case ID_ROUND_VALUE: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_VALUE; break;
+					case ID_LIVE_UPGRADES: roundTypeDescriptionBoxText.text = DESCRIPTION_LIVE_UPGRADES; break;
+					case ID_CUMULATIVE: roundTypeDescriptionBoxText.text = DESCRIPTION_CUMULATIVE; break;
+					case ID_ADVANCED_OPTIONS: roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_OPTIONS; break;
+					case ID_ROUND_TYPE_NEXT: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_NEXT; break;
 				}
 				
 				soundSourcer.PlayMove();
@@ -110,7 +110,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         {
             if (currentCursorTarget[controller].userData.nextLeft != null)
             {
-                if (currentCursorTarget[controller].userData.nextLeft.userData.switchID == -1)
+                if (currentCursorTarget[controller].userData.nextLeft.userData.switchID == ID_IGNORE)
                 {
                     CursorPosition(controller, currentCursorTarget[controller].userData.nextLeft, true, true);
                     soundSourcer.PlayMove();
@@ -135,7 +135,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
                     UpdateBotClassStats(-1);
                 }
                 // move on botClassBox
-                else if (currentCursorTarget[controller].userData.nextLeft.userData.switchID == 25)
+                else if (currentCursorTarget[controller].userData.nextLeft.userData.switchID == ID_CLASS_SELECTION_BOX)
                 {
                     CursorPosition(controller, currentCursorTarget[controller].userData.nextLeft, true, false);
                     soundSourcer.PlayMove();
@@ -203,11 +203,11 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			else
 				soundSourcer.PlayBlocked();
 		}
-		else if (currentCursorTarget[controller].userData.switchID == 9)
+		else if (currentCursorTarget[controller].userData.switchID == ID_SLIDER_KNOB)
 		{
 			switch (playerSliding[controller])
 			{
-				case 15:
+				case SWITCH_NUMBER_OF_ROUNDS_SLIDE:
 				{
 					if (currentNumberOfRounds != 1)
 						soundSourcer.PlayMove();
@@ -215,7 +215,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 					UpdateSlider(controller);
 					break;
 				}
-				case 16:
+				case SWITCH_ROUND_TYPE_VALUE_SLIDE:
 				{
 					if (currentSelectedRoundTypeValue != 1)
 						soundSourcer.PlayMove();
@@ -310,16 +310,16 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 
 				switch (currentCursorTarget[controller].userData.switchID)
 				{
-					case 12: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_TIMED; break;
-					case 13: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_OVERPOWER; break;
-					case 14: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_STOCK; break;
-					case 81: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_ZONES; break;
-					case 15: roundTypeDescriptionBoxText.text = DESCRIPTION_NUM_ROUNDS; break;
-					case 16: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_VALUE; break;
-					case 17: roundTypeDescriptionBoxText.text = DESCRIPTION_LIVE_UPGRADES; break;
-					case 18: roundTypeDescriptionBoxText.text = DESCRIPTION_CUMULATIVE; break;
-					case 28: roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_OPTIONS; break;
-					case 19: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_NEXT; break;
+					case ID_ROUND_TYPE_TIMED: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_TIMED; break;
+					case ID_ROUND_TYPE_OVERPOWER: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_OVERPOWER; break;
+					case ID_ROUND_TYPE_STOCK: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_STOCK; break;
+					case ID_ROUND_TYPE_ZONES: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_ZONES; break;
+					case ID_NUM_ROUNDS: roundTypeDescriptionBoxText.text = DESCRIPTION_NUM_ROUNDS; break;
+					case ID_ROUND_VALUE: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_VALUE; break;
+					case ID_LIVE_UPGRADES: roundTypeDescriptionBoxText.text = DESCRIPTION_LIVE_UPGRADES; break;
+					case ID_CUMULATIVE: roundTypeDescriptionBoxText.text = DESCRIPTION_CUMULATIVE; break;
+					case ID_ADVANCED_OPTIONS: roundTypeDescriptionBoxText.text = DESCRIPTION_ADVANCED_OPTIONS; break;
+					case ID_ROUND_TYPE_NEXT: roundTypeDescriptionBoxText.text = DESCRIPTION_ROUND_TYPE_NEXT; break;
 				}
 				
 				soundSourcer.PlayMove();
@@ -339,7 +339,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         {
             if (currentCursorTarget[controller].userData.nextRight != null)
             {
-                if (currentCursorTarget[controller].userData.nextRight.userData.switchID == -1)
+                if (currentCursorTarget[controller].userData.nextRight.userData.switchID == ID_IGNORE)
                 {
                     CursorPosition(controller, currentCursorTarget[controller].userData.nextRight, true, true);
                     soundSourcer.PlayMove();
@@ -364,7 +364,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
                     UpdateBotClassStats(-1);
                 }
                 // move on botClassBox
-                else if (currentCursorTarget[controller].userData.nextRight.userData.switchID == 25)
+                else if (currentCursorTarget[controller].userData.nextRight.userData.switchID == ID_CLASS_SELECTION_BOX)
                 {
                     CursorPosition(controller, currentCursorTarget[controller].userData.nextRight, true, false);
                     soundSourcer.PlayMove();
@@ -433,11 +433,11 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				soundSourcer.PlayBlocked();
 		}
 		else if (currentCursorTarget[controller].userData != null &&
-				currentCursorTarget[controller].userData.switchID == 9)
+				currentCursorTarget[controller].userData.switchID == ID_SLIDER_KNOB)
 		{
 			switch (playerSliding[controller])
 			{
-				case 15:
+				case SWITCH_NUMBER_OF_ROUNDS_SLIDE:
 				{
 					if (currentNumberOfRounds != 99)
 						soundSourcer.PlayMove();
@@ -445,7 +445,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 					UpdateSlider(controller);
 					break;
 				}
-				case 16:
+				case SWITCH_ROUND_TYPE_VALUE_SLIDE:
 				{
 					if (currentSelectedRoundTypeValue != 99)
 						soundSourcer.PlayMove();
@@ -511,18 +511,18 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			UpdateOverscanButton();
 			SaveOverscan(-1f);
 		}
-		else if (currentCursorTarget[controller] != null && currentCursorTarget[controller].userData.switchID == 9)
+		else if (currentCursorTarget[controller] != null && currentCursorTarget[controller].userData.switchID == ID_SLIDER_KNOB)
 		{
 			switch (playerSliding[controller])
 			{
-				case 15:
+				case SWITCH_NUMBER_OF_ROUNDS_SLIDE:
 				{
 					if (currentNumberOfRounds != 1)
 						soundSourcer.PlayMove();
 					currentNumberOfRounds = Mathf.Max (1, currentNumberOfRounds - 10);
 					break;
 				}
-				case 16:
+				case SWITCH_ROUND_TYPE_VALUE_SLIDE:
 				{
 					if (currentSelectedRoundTypeValue != 1)
 						soundSourcer.PlayMove();
@@ -582,18 +582,18 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			UpdateOverscanButton();
 			SaveOverscan(-1f);
 		}
-		else if (currentCursorTarget[controller] != null && currentCursorTarget[controller].userData.switchID == 9)
+		else if (currentCursorTarget[controller] != null && currentCursorTarget[controller].userData.switchID == ID_SLIDER_KNOB)
 		{
 			switch (playerSliding[controller])
 			{
-				case 15:
+				case SWITCH_NUMBER_OF_ROUNDS_SLIDE:
 				{
 					if (currentNumberOfRounds != 99)
 						soundSourcer.PlayMove();
 					currentNumberOfRounds = Mathf.Min (99, currentNumberOfRounds + 10);
 					break;
 				}
-				case 16:
+				case SWITCH_ROUND_TYPE_VALUE_SLIDE:
 				{
 					if (currentSelectedRoundTypeValue != 99)
 						soundSourcer.PlayMove();

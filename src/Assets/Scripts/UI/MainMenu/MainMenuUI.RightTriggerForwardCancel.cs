@@ -244,17 +244,17 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		bool cursorMoved = true;
 		switch (((UIObjectData)currentCursorTarget[controller].userData).switchID)
 		{
-		case 82:
+		case ID_1PLAYER:
 			StartCoroutine(SelectPlayers(onePlayersText, controllerCache));
 			numPlayers = 1;
 			break; 
 		
-		case 0:
+		case ID_2PLAYER:
 			StartCoroutine(SelectPlayers(twoPlayersText, controllerCache));
 			numPlayers = 2;
 			break; 
 		
-		case 1:
+		case ID_3PLAYER:
 			if (!OuyaSDK.IsGameUnlocked())
 			{
 				SetToast(TOAST_TOO_MANY_PLAYERS);
@@ -265,7 +265,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			numPlayers = 3;
 			break; 
 		
-		case 2:
+		case ID_4PLAYER:
 			if (!OuyaSDK.IsGameUnlocked())
 			{
 				SetToast(TOAST_TOO_MANY_PLAYERS);
@@ -276,19 +276,19 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			numPlayers = 4;
 			break; 
 		
-		case 20:
+		case ID_HOW_TO_PLAY:
 			EnterHowToPlay();
 			break; 
 
-		case 83:
+		case ID_OVERSCAN:
 			EnterOverscan();
 			break; 
 		
-		case 77:
+		case ID_CREDITS:
 			EnterCredits();
 			break; 
 		
-		case 21:
+		case ID_QUIT:
 			Application.Quit();
 			break;
 		
@@ -337,7 +337,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			break;
 		
-		case 3:
+		case ID_CLAIM_SCREEN:
 			for (int i = 0; i < 4; ++i)
 			{
 				if (currentCursorTarget[controller] == claimScreenButton[i])
@@ -347,29 +347,29 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			break;
 		
-		case 11:
+		case ID_PICK_CLASS:
 			cursorMoved = ClassPicked(controller);
 			break;
 		
-		case 5:
+		case ID_CONTROLS:
 			EnterControls(controller);
 			break;
 		
-		case 6:
+		case ID_AUTO_LOOK_AHEAD:
 			playerAutoLookAhead[controller] = !playerAutoLookAhead[controller];
 			(autoLookAheadStateButtonCheckmark[playerScreen[controller]] as UITouchableSprite).hidden = !playerAutoLookAhead[controller];
 			autoLookAheadButtonText[playerScreen[controller]].color = playerAutoLookAhead[controller] ? Color.red : Color.blue;
 			autoLookAheadStateButtonCheckmark[playerScreen[controller]].scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
 			break;
 		
-		case 7:
+		case ID_LOCKON_DIRECTION_OVERRIDE:
 			playerLockonDirectionOverride[controller] = !playerLockonDirectionOverride[controller];
 			(lockonDirectionOverrideStateButtonCheckmark[playerScreen[controller]] as UITouchableSprite).hidden = !playerLockonDirectionOverride[controller];
 			lockonDirectionOverrideButtonText[playerScreen[controller]].color = playerLockonDirectionOverride[controller] ? Color.red : Color.blue;
 			lockonDirectionOverrideStateButtonCheckmark[playerScreen[controller]].scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
 			break;
 		
-		case 8:
+		case ID_TARGET_DISTANCE_CONTROL:
 			if (targetDistanceControl[controller] == Targeting.DistanceControlType.RELATIVE)
 			{
 				targetDistanceControl[controller] = Targeting.DistanceControlType.TEAM_BASED;
@@ -390,16 +390,16 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			StartCoroutine(BlinkColor(targetDistanceControlBoxText[playerScreen[controller]], Color.blue, Color.red, .5f));
 			break;
 
-		case 10:
+		case ID_READY:
 			PlayerReady(controller);
 			break;
 		
-		case 4:
+		case ID_CLASS:
 			SelectClass(controller);
 			break;
 		
-		case 12:
-			currentSelectedRoundType = 12;
+		case ID_ROUND_TYPE_TIMED:
+			currentSelectedRoundType = ID_ROUND_TYPE_TIMED;
 			roundTypeBoxText.text = "Round Type: Timed";
 			amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + " Minutes";
 			amountOfRoundTypeValueButtonText.text = "Time";
@@ -413,8 +413,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				
 			break;
 		
-		case 13:
-			currentSelectedRoundType = 13;
+		case ID_ROUND_TYPE_OVERPOWER:
+			currentSelectedRoundType = ID_ROUND_TYPE_OVERPOWER;
 			roundTypeBoxText.text = "Round Type: Overpower";
 			amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + " Kills";
 			amountOfRoundTypeValueButtonText.text = "Over-Kills";
@@ -428,8 +428,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				
 			break;
 		
-		case 14:
-			currentSelectedRoundType = 14;
+		case ID_ROUND_TYPE_STOCK:
+			currentSelectedRoundType = ID_ROUND_TYPE_STOCK;
 			roundTypeBoxText.text = "Round Type: Stock";
 			amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + " lives";
 			amountOfRoundTypeValueButtonText.text = "Stock";
@@ -443,7 +443,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 				
 			break;
 		
-		case 81:
+		case ID_ROUND_TYPE_ZONES:
 			currentSelectedRoundType = ID_ROUND_TYPE_ZONES;
 			roundTypeBoxText.text = "Round Type: Zones";
 			amountOfRoundTypeValueBoxText.text = currentSelectedRoundTypeValue.ToString() + " Minutes";
@@ -458,73 +458,73 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			
 			break;
 
-		case 15:
-			playerSliding[controller] = 15;
+		case ID_NUM_ROUNDS:
+			playerSliding[controller] = SWITCH_NUMBER_OF_ROUNDS_SLIDE;
 			CursorPosition(controller, numberOfRoundsBox, false, false);
 			playerState[controller] = PLAYER_STATE_CHOOSE_NUM_ROUNDS;
 			break;
 		
-		case 16:
-			playerSliding[controller] = 16;
+		case ID_ROUND_VALUE:
+			playerSliding[controller] = SWITCH_ROUND_TYPE_VALUE_SLIDE;
 			CursorPosition(controller, amountOfRoundTypeValueBox, false, false);
 			playerState[controller] = PLAYER_STATE_CHOOSE_ROUND_TYPE_VALUE;
 			break;
 		
-		case 17:
+		case ID_LIVE_UPGRADES:
 			(liveUpgradesStateButtonCheckmark as UITouchableSprite).hidden = !(liveUpgradesStateButtonCheckmark as UITouchableSprite).hidden;
 			liveUpgradesButtonText.color = (liveUpgradesStateButtonCheckmark as UITouchableSprite).hidden ? Color.blue : Color.red;
 			liveUpgradesStateButtonCheckmark.scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
 			break;
 		
-		case 18:
+		case ID_CUMULATIVE:
 			(cumulativeStateButtonCheckmark as UITouchableSprite).hidden = !(cumulativeStateButtonCheckmark as UITouchableSprite).hidden;
 			cumulativeButtonText.color = (cumulativeStateButtonCheckmark as UITouchableSprite).hidden ? Color.blue : Color.red;
 			cumulativeStateButtonCheckmark.scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
 			break;
 		
-		case 28:
+		case ID_ADVANCED_OPTIONS:
 			EnterAdvancedOptions(controller);
 			break;
 		
-		case 29:
-		case 30:
-		case 31:
-		case 32:
-		case 34:
-		case 35:
-		case 36:
-		case 37:
-		case 38:
-		case 39:
-		case 40:
-		case 41:
-		case 42:
-		case 43:
-		case 44:
-		case 45:
-		case 54:
-		case 55:
-		case 56:
-		case 57:
-		case 58:
-		case 59:
-		case 60:
-		case 74:
-		case 75:
-		case 76:
-		case 61:
-		case 62:
-		case 63:
-		case 64:
-		case 65:
-		case 66:
-		case 67:
-		case 68:
-		case 69:
-		case 70:
-		case 71:
-		case 72:
-		case 73:
+		case ID_ADVANCED_MOVE_SPEED_MULTIPLIER:
+		case ID_ADVANCED_THROW_SPEED_MULTIPLIER:
+		case ID_ADVANCED_SPRINT_SPEED_MULTIPLIER:
+		case ID_ADVANCED_SPRINT_REGEN_MULTIPLIER:
+		case ID_ADVANCED_RESPAWN_DELAY:
+		case ID_ADVANCED_RESPAWN_SHIELD_DURATION:
+		case ID_ADVANCED_POWERUP_SPAWN_INTERVAL:
+		case ID_ADVANCED_POWERUP_SPAWNS:
+		case ID_ADVANCED_DAMAGE_DEALT_POWERUP_DURATION:
+		case ID_ADVANCED_DAMAGE_DEALT_POWERUP_POTENCY:
+		case ID_ADVANCED_DAMAGE_TAKEN_POWERUP_DURATION:
+		case ID_ADVANCED_DAMAGE_TAKEN_POWERUP_POTENCY:
+		case ID_ADVANCED_MOVE_SPEED_POWERUP_DURATION:
+		case ID_ADVANCED_MOVE_SPEED_POWERUP_POTENCY:
+		case ID_ADVANCED_THROW_SPEED_POWERUP_DURATION:
+		case ID_ADVANCED_THROW_SPEED_POWERUP_POTENCY:
+		case ID_ADVANCED_DAMAGE_UPGRADE_COST:
+		case ID_ADVANCED_THROW_SPEED_UPGRADE_COST:
+		case ID_ADVANCED_SPRINT_UPGRADE_COST:
+		case ID_ADVANCED_MOVE_SPEED_UPGRADE_COST:
+		case ID_ADVANCED_HEALTH_UPGRADE_COST:
+		case ID_ADVANCED_OFFENSIVE_ABILITY_UPGRADE_COST:
+		case ID_ADVANCED_DEFENSIVE_ABILITY_UPGRADE_COST:
+		case ID_ADVANCED_FROSTBALL_SLOW_AMOUNT:
+		case ID_ADVANCED_FROSTBALL_SLOW_DURATION:
+		case ID_ADVANCED_DEATHBALL_DAMAGE_MULTIPLIER:
+		case ID_ADVANCED_DAMAGE_UPGRADE_AMOUNT:
+		case ID_ADVANCED_THROW_SPEED_UPGRADE_AMOUNT:
+		case ID_ADVANCED_SPRINT_UPGRADE_AMOUNT:
+		case ID_ADVANCED_MOVE_SPEED_UPGRADE_AMOUNT:
+		case ID_ADVANCED_HEALTH_UPGRADE_AMOUNT:
+		case ID_ADVANCED_DAMAGE_MAX_UPGRADES:
+		case ID_ADVANCED_THROW_SPEED_MAX_UPGRADES:
+		case ID_ADVANCED_SPRINT_MAX_UPGRADES:
+		case ID_ADVANCED_MOVE_SPEED_MAX_UPGRADES:
+		case ID_ADVANCED_HEALTH_MAX_UPGRADES:
+		case ID_ADVANCED_FORCE_MULTIPLIER:
+		case ID_ADVANCED_HIT_CREDIT:
+		case ID_ADVANCED_KILL_CREDIT:
 			if (!OuyaSDK.IsGameUnlocked())
 			{
 				SetToast(TOAST_ADVANCED_OPTIONS);
@@ -537,20 +537,20 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			CursorPositionSlider(controller, advancedOptionsSlider.GetKnob(), true, false);
 			break;
 		
-		case 46:
+		case ID_ADVANCED_OPTIONS_LOAD_PROFILE:
 			EnterAdvancedOptionsLoadProfile(controller);
 			break;
 		
-		case 47:
+		case ID_ADVANCED_OPTIONS_SAVE_PROFILE:
 			EnterAdvancedOptionsSaveProfile(controller);
 			break;
 		
-		case 48:
+		case ID_ADVANCED_OPTIONS_MASS_DEFAULT:
 			LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Default);
 			StartCoroutine(BlinkColor(advancedOptionsMassDefaultButtonText, Color.blue, Color.red, .5f));
 			break;
 		
-		case 49:
+		case ID_ADVANCED_OPTIONS_PROFILE1:
 			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile1);
@@ -564,7 +564,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			StartCoroutine(BounceColor(advancedOptionsProfile1ButtonText, 10, Color.red));
 			break;
 		
-		case 50:
+		case ID_ADVANCED_OPTIONS_PROFILE2:
 			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile2);
@@ -578,7 +578,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			StartCoroutine(BounceColor(advancedOptionsProfile2ButtonText, 10, Color.red));
 			break;
 		
-		case 51:
+		case ID_ADVANCED_OPTIONS_PROFILE3:
 			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile3);
@@ -592,7 +592,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			StartCoroutine(BounceColor(advancedOptionsProfile3ButtonText, 10, Color.red));
 			break;
 		
-		case 52:
+		case ID_ADVANCED_OPTIONS_PROFILE4:
 			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile4);
@@ -606,7 +606,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			StartCoroutine(BounceColor(advancedOptionsProfile4ButtonText, 10, Color.red));
 			break;
 		
-		case 53:
+		case ID_ADVANCED_OPTIONS_PROFILE5:
 			if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS_LOAD_PROFILE) // LOAD
 			{
 				LoadAdvancedOptionsProfile(GameStats.AdvancedOptionsProfile.Profile5);
@@ -620,11 +620,11 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			StartCoroutine(BounceColor(advancedOptionsProfile5ButtonText, 10, Color.red));
 			break;
 		
-		case 19:
+		case ID_ROUND_TYPE_NEXT:
 			EnterChooseTeams();
 			break;
 		
-		case 23:
+		case ID_CLAIM_TEAM_SPOT:
 			for (int i = 0; i < 8; ++i)
 			{
 				if (teamClaimSpotButton[i] == currentCursorTarget[controller])
@@ -648,7 +648,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			
 			break;
 		
-		case 24:
+		case ID_REMOVE_BOT:
 			for (int i = 0; i < 8; ++i)
 			{
 				if (currentCursorTarget[controller] == teamClaimSpotButton[i])
@@ -664,7 +664,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			break;
 		
-		case 25:
+		case ID_CHOOSE_BOT_CLASS:
 			for (int i = 0; i < 4; ++i)
 			{
 				if (currentCursorTarget[controller] == botClassBox[i])
@@ -674,7 +674,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			break;
 		
-		case 26:
+		case ID_BOT_CLASS_CHOSEN:
 			for (int i = 0; i < 4; ++i)
 			{
 				if (botClassBox[i].hidden)
@@ -682,7 +682,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			break;
 
-		case 80:
+		case ID_CONTINUE:
 			if (IsValidTeams())
 			{
 				EnterChooseMap(controller);
@@ -694,14 +694,14 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			break;
 		
-		case 78:
+		case ID_MAP1:
 			map1.positionTo(.2f, new Vector3(Screen.width * .5f - map1.width * .5f, -Screen.height * .5f + map1.height * .5f), Easing.Quintic.easeOut, .25f);
 			map2.positionTo(.3f, new Vector3(map2.position.x, -Screen.height), Easing.Quartic.easeOut);
 			whichMap = 1;
 			StartCoroutine(StartGame());
 			break;
 		
-		case 79:
+		case ID_MAP2:
 			if (!OuyaSDK.IsGameUnlocked())
 			{
 				SetToast(TOAST_WRONG_MAP);

@@ -217,24 +217,24 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		UpdateClassStats(controller, playerClass[controller]);
 		CursorPosition(controller, classButton[0], false, false);
   	  } else if (numPlayers == 2) {
-		FillButtonData(centerClaimNodeButton, claimScreenButton[0], null, claimScreenButton[1], null, -1);
-		FillButtonData(claimScreenButton[0], null, null, centerClaimNodeButton, null, 3);
-		FillButtonData(claimScreenButton[1], centerClaimNodeButton, null, null, null, 3);
+		FillButtonData(centerClaimNodeButton, claimScreenButton[0], null, claimScreenButton[1], null, ID_IGNORE);
+		FillButtonData(claimScreenButton[0], null, null, centerClaimNodeButton, null, ID_CLAIM_SCREEN);
+		FillButtonData(claimScreenButton[1], centerClaimNodeButton, null, null, null, ID_CLAIM_SCREEN);
 		
   	    claimScreenButton[0].pixelsFromLeft((int)-claimScreenButton[0].width);
 		claimScreenButton[0].positionTo(0.4f, new Vector3(parentWidth * 0.2f, claimScreenButton[0].position.y, 0), Easing.Sinusoidal.easeOut).onComplete = () => {claimScreenButton[0].positionTo(0.2f, new Vector3(parentWidth * 0.1f, claimScreenButton[0].position.y, 0), Easing.Sinusoidal.easeIn);};
 		claimScreenButton[1].pixelsFromRight((int)-claimScreenButton[1].width);
 		claimScreenButton[1].positionTo(0.4f, new Vector3(parentWidth * 0.8f - claimScreenButton[1].width, claimScreenButton[0].position.y, 0), Easing.Sinusoidal.easeOut).onComplete = () => {claimScreenButton[1].positionTo(0.2f, new Vector3(parentWidth * 0.9f - claimScreenButton[1].width, claimScreenButton[1].position.y, 0), Easing.Sinusoidal.easeIn);};		
   	  } else {
-		FillButtonData(centerClaimNodeButton, leftClaimNodeButton, topClaimNodeButton, rightClaimNodeButton, bottomClaimNodeButton, -1);
-		FillButtonData(leftClaimNodeButton, null, claimScreenButton[0], centerClaimNodeButton, claimScreenButton[2], -1);
-		FillButtonData(rightClaimNodeButton, centerClaimNodeButton, claimScreenButton[1], null, claimScreenButton[3], -1);
-		FillButtonData(topClaimNodeButton, claimScreenButton[0], null, claimScreenButton[1], centerClaimNodeButton, -1);
-		FillButtonData(bottomClaimNodeButton, claimScreenButton[2], centerClaimNodeButton, claimScreenButton[3], null, -1);
-		FillButtonData(claimScreenButton[0], null, null, topClaimNodeButton, leftClaimNodeButton, 3);
-		FillButtonData(claimScreenButton[1], topClaimNodeButton, null, null, rightClaimNodeButton, 3);
-		FillButtonData(claimScreenButton[2], null, leftClaimNodeButton, bottomClaimNodeButton, null, 3);
-		FillButtonData(claimScreenButton[3], bottomClaimNodeButton, rightClaimNodeButton, null, null, 3);
+		FillButtonData(centerClaimNodeButton, leftClaimNodeButton, topClaimNodeButton, rightClaimNodeButton, bottomClaimNodeButton, ID_IGNORE);
+		FillButtonData(leftClaimNodeButton, null, claimScreenButton[0], centerClaimNodeButton, claimScreenButton[2], ID_IGNORE);
+		FillButtonData(rightClaimNodeButton, centerClaimNodeButton, claimScreenButton[1], null, claimScreenButton[3], ID_IGNORE);
+		FillButtonData(topClaimNodeButton, claimScreenButton[0], null, claimScreenButton[1], centerClaimNodeButton, ID_IGNORE);
+		FillButtonData(bottomClaimNodeButton, claimScreenButton[2], centerClaimNodeButton, claimScreenButton[3], null, ID_IGNORE);
+		FillButtonData(claimScreenButton[0], null, null, topClaimNodeButton, leftClaimNodeButton, ID_CLAIM_SCREEN);
+		FillButtonData(claimScreenButton[1], topClaimNodeButton, null, null, rightClaimNodeButton, ID_CLAIM_SCREEN);
+		FillButtonData(claimScreenButton[2], null, leftClaimNodeButton, bottomClaimNodeButton, null, ID_CLAIM_SCREEN);
+		FillButtonData(claimScreenButton[3], bottomClaimNodeButton, rightClaimNodeButton, null, null, ID_CLAIM_SCREEN);
 
 		claimScreenButton[0].positionFromTopLeft(0.5f - claimScreenButton[0].height * 0.5f / parentHeight, -claimScreenButton[0].width / parentWidth);
 		claimScreenButton[0].positionTo(0.4f, new Vector3(parentWidth * 0.2f, claimScreenButton[0].localPosition.y, 0), Easing.Sinusoidal.easeOut).onComplete = () => {claimScreenButton[0].positionTo(0.2f, new Vector3(parentWidth * 0.1f, claimScreenButton[0].localPosition.y, 0), Easing.Sinusoidal.easeIn);};

@@ -229,12 +229,12 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         fourPlayersShadowText.parentUIObject = fourPlayersButton;
         fourPlayersShadowText.pixelsFromCenter(0, 0);
 
-        FillButtonData(howToPlayButton, null, null, overscanButton, fourPlayersButton, 20);
+        FillButtonData(howToPlayButton, null, null, overscanButton, fourPlayersButton, ID_HOW_TO_PLAY);
         FillButtonData(overscanButton, howToPlayButton, null, creditsButton, fourPlayersButton, ID_OVERSCAN);
         FillButtonData(creditsButton, overscanButton, null, null, fourPlayersButton, ID_CREDITS);
-        FillButtonData(fourPlayersButton, howToPlayButton, overscanButton, creditsButton, threePlayersButton, 2);
-        FillButtonData(threePlayersButton, howToPlayButton, fourPlayersButton, creditsButton, twoPlayersButton, 1);
-        FillButtonData(twoPlayersButton, purchaseButton, threePlayersButton, creditsButton, onePlayersButton, 0);
+        FillButtonData(fourPlayersButton, howToPlayButton, overscanButton, creditsButton, threePlayersButton, ID_4PLAYER);
+        FillButtonData(threePlayersButton, howToPlayButton, fourPlayersButton, creditsButton, twoPlayersButton, ID_3PLAYER);
+        FillButtonData(twoPlayersButton, purchaseButton, threePlayersButton, creditsButton, onePlayersButton, ID_2PLAYER);
         FillButtonData(onePlayersButton, purchaseButton, twoPlayersButton, creditsButton, purchaseButton, ID_1PLAYER);
         FillButtonData(purchaseButton, null, onePlayersButton, onePlayersButton, null, ID_PURCHASE);
         #endregion
@@ -784,7 +784,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
                     classIconBackground[i, j % 5].userData.nextUp = classIconBackground[i, j];
                 }
                 
-                switcher.switchID = 11;
+                switcher.switchID = ID_PICK_CLASS;
 
                 classIconBackground[i, j].userData = switcher;
             }
@@ -835,9 +835,9 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
             controlsDescriptionBoxText[i].textScale = controlsDescriptionBox[i].height * 0.8f * controlsDescriptionBoxText[i].textScale / controlsDescriptionBoxText[i].height * (controlsDescriptionBoxText[i].text.Split('\n').Length / 6f);
 	        controlsDescriptionBoxText[i].positionFromTopLeft(0.1125f, 0.05f);
 
-            FillButtonData(autoLookAheadButton[i], null, targetDistanceControlButton[i], null, lockonDirectionOverrideButton[i], 6);
-            FillButtonData(lockonDirectionOverrideButton[i], null, autoLookAheadButton[i], null, targetDistanceControlButton[i], 7);
-            FillButtonData(targetDistanceControlButton[i], null, lockonDirectionOverrideButton[i], null, autoLookAheadButton[i], 8);
+            FillButtonData(autoLookAheadButton[i], null, targetDistanceControlButton[i], null, lockonDirectionOverrideButton[i], ID_AUTO_LOOK_AHEAD);
+            FillButtonData(lockonDirectionOverrideButton[i], null, autoLookAheadButton[i], null, targetDistanceControlButton[i], ID_LOCKON_DIRECTION_OVERRIDE);
+            FillButtonData(targetDistanceControlButton[i], null, lockonDirectionOverrideButton[i], null, autoLookAheadButton[i], ID_TARGET_DISTANCE_CONTROL);
 
             // Class selection
             playerClass[i] = 0;            
@@ -892,9 +892,9 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
             classOffensiveAbility[i].parentUIObject = classOffensiveAbilityBox[i];
             classOffensiveAbility[i].pixelsFromTopLeft(0, 0);
 
-            FillButtonData(classButton[i], null, readyButton[i], null, controlsButton[i], 4);
-            FillButtonData(controlsButton[i], null, classButton[i], null, readyButton[i], 5);
-            FillButtonData(readyButton[i], null, controlsButton[i], null, classButton[i], 10);
+            FillButtonData(classButton[i], null, readyButton[i], null, controlsButton[i], ID_CLASS);
+            FillButtonData(controlsButton[i], null, classButton[i], null, readyButton[i], ID_CONTROLS);
+            FillButtonData(readyButton[i], null, controlsButton[i], null, classButton[i], ID_READY);
         }
 
         //
@@ -1001,18 +1001,18 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 	    advancedOptionsButtonText.parentUIObject = advancedOptionsButton;
 	    advancedOptionsButtonText.pixelsFromCenter(0, 0);
 
-        FillButtonData(roundTypeButton_Timed, null, null, roundTypeButton_Overpower, numberOfRoundsButton, 12);
-        FillButtonData(roundTypeButton_Overpower, roundTypeButton_Timed, null, roundTypeButton_Stock, numberOfRoundsButton, 13);
-	    FillButtonData(roundTypeButton_Stock, roundTypeButton_Overpower, null, roundTypeButton_Zones, numberOfRoundsButton, 14);
+        FillButtonData(roundTypeButton_Timed, null, null, roundTypeButton_Overpower, numberOfRoundsButton, ID_ROUND_TYPE_TIMED);
+        FillButtonData(roundTypeButton_Overpower, roundTypeButton_Timed, null, roundTypeButton_Stock, numberOfRoundsButton, ID_ROUND_TYPE_OVERPOWER);
+	    FillButtonData(roundTypeButton_Stock, roundTypeButton_Overpower, null, roundTypeButton_Zones, numberOfRoundsButton, ID_ROUND_TYPE_STOCK);
         FillButtonData(roundTypeButton_Zones, roundTypeButton_Stock, null, null, numberOfRoundsButton, ID_ROUND_TYPE_ZONES);
-        FillButtonData(numberOfRoundsButton, null, roundTypeButton_Timed, null, amountOfRoundTypeValueButton, 15);
-        FillButtonData(numberOfRoundsBox, null, null, null, null, 9);
-        FillButtonData(amountOfRoundTypeValueButton, null, numberOfRoundsButton, null, liveUpgradesButton, 16);
-        FillButtonData(amountOfRoundTypeValueBox, null, null, null, null, 9);
-        FillButtonData(liveUpgradesButton, null, amountOfRoundTypeValueButton, null, cumulativeButton, 17);
-        FillButtonData(cumulativeButton, null, liveUpgradesButton, null, advancedOptionsButton, 18);
+        FillButtonData(numberOfRoundsButton, null, roundTypeButton_Timed, null, amountOfRoundTypeValueButton, ID_NUM_ROUNDS);
+        FillButtonData(numberOfRoundsBox, null, null, null, null, ID_SLIDER_KNOB);
+        FillButtonData(amountOfRoundTypeValueButton, null, numberOfRoundsButton, null, liveUpgradesButton, ID_ROUND_VALUE);
+        FillButtonData(amountOfRoundTypeValueBox, null, null, null, null, ID_SLIDER_KNOB);
+        FillButtonData(liveUpgradesButton, null, amountOfRoundTypeValueButton, null, cumulativeButton, ID_LIVE_UPGRADES);
+        FillButtonData(cumulativeButton, null, liveUpgradesButton, null, advancedOptionsButton, ID_CUMULATIVE);
         FillButtonData(advancedOptionsButton, null, cumulativeButton, null, roundTypeNextButton, ID_ADVANCED_OPTIONS);
-        FillButtonData(roundTypeNextButton, null, advancedOptionsButton, null, null, 19);
+        FillButtonData(roundTypeNextButton, null, advancedOptionsButton, null, null, ID_ROUND_TYPE_NEXT);
 
         // Advanced Options
         leftAdvancedOptionsControls = GameObject.Find("Left Advanced Options Controls");
@@ -1028,7 +1028,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         advancedOptionsSlider = UISlider.create("healthNode.png", "defensiveBar.png", Screen.width, Screen.height, UISliderLayout.Horizontal, 0, true);
         advancedOptionsSlider.setSize(Screen.height * 0.3f, Screen.height * 0.01875f);
         advancedOptionsSlider.GetKnob().setSize(Screen.height * 0.0375f, Screen.height * 0.01875f);
-        FillButtonData(advancedOptionsSlider.GetKnob(), null, null, null, null, 9);
+        FillButtonData(advancedOptionsSlider.GetKnob(), null, null, null, null, ID_SLIDER_KNOB);
 
         advancedOptionsLoadProfileButton = UIButton.create("button.png", "buttonInvert.png", Screen.width, Screen.height);
         advancedOptionsLoadProfileButton.setSize(Screen.height * 0.225f, Screen.height * 0.075f);
@@ -1391,7 +1391,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
                 FillButtonData(teamClaimSpotButton[i], playerTeamCenterNode, (i > 4) ? teamClaimSpotButton[i - 1] : null, null, (i < 7) ? teamClaimSpotButton[i + 1] : null, ID_CLAIM_TEAM_SPOT);
         }
 
-	    FillButtonData(playerTeamCenterNode, teamClaimSpotButton[0], null, teamClaimSpotButton[4], null, -1);
+	    FillButtonData(playerTeamCenterNode, teamClaimSpotButton[0], null, teamClaimSpotButton[4], null, ID_IGNORE);
 
         addRedTeamBotButton = UIButton.create("button.png", "button.png", Screen.width, Screen.height);
         addRedTeamBotButton.setSize(Screen.height * 0.225f, Screen.height * 0.075f);

@@ -193,7 +193,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 			               !teamSpotTaken[4] ? teamClaimSpotButton[4] :
 			               !teamSpotTaken[5] ? teamClaimSpotButton[5] :
 			               !teamSpotTaken[6] ? teamClaimSpotButton[6] :
-			               !teamSpotTaken[7] ? teamClaimSpotButton[7] : null, null, -1);
+			               !teamSpotTaken[7] ? teamClaimSpotButton[7] : null, null, ID_IGNORE);
 	}
 	
 	void AddBot(int spot) {
