@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using System.Linq;
 using static OuyaSDK;
@@ -12,22 +11,22 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		this.StartCoroutine(this.BounceColor(this.advancedOptionsButtonText, 23, Color.red));
 
         this.playerState[0] = PLAYER_STATE_ADVANCED_OPTIONS;
-        this.roundTypeDescriptionBox.positionTo(0.8f, new Vector3((float)Screen.width, 0f, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.5f, true);
-        this.roundTypeButton_Timed.positionTo(0.6f, new Vector3(-this.roundTypeButton_Timed.width, this.roundTypeButton_Timed.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.roundTypeButton_Overpower.positionTo(0.6f, new Vector3(-this.roundTypeButton_Overpower.width, this.roundTypeButton_Overpower.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.roundTypeButton_Stock.positionTo(0.6f, new Vector3((float)Screen.width, this.roundTypeButton_Stock.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.roundTypeButton_Zones.positionTo(0.6f, new Vector3((float)Screen.width, this.roundTypeButton_Zones.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.numberOfRoundsButton.positionTo(0.6f, new Vector3(-this.numberOfRoundsButton.width, this.numberOfRoundsButton.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.numberOfRoundsBox.positionTo(0.6f, new Vector3((float)Screen.width, this.numberOfRoundsBox.position.y, 0f), new Func<float, float>(Easing.Quartic.easeIn), 0.2f, true);
-		this.amountOfRoundTypeValueButton.positionTo(0.6f, new Vector3(-this.amountOfRoundTypeValueButton.width, this.amountOfRoundTypeValueButton.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.amountOfRoundTypeValueBox.positionTo(0.6f, new Vector3((float)Screen.width, this.amountOfRoundTypeValueBox.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.liveUpgradesButton.positionTo(0.6f, new Vector3(-this.liveUpgradesButton.width, this.liveUpgradesButton.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.liveUpgradesStateButton.positionTo(0.6f, new Vector3((float)Screen.width, this.liveUpgradesStateButton.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.cumulativeButton.positionTo(0.6f, new Vector3(-this.cumulativeButton.width, this.cumulativeButton.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.cumulativeStateButton.positionTo(0.6f, new Vector3((float)Screen.width, this.cumulativeStateButton.position.y, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
-        this.roundTypeNextButton.positionTo(0.6f, new Vector3(this.roundTypeNextButton.position.x, (float)(-(float)Screen.height), 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true);
+        this.roundTypeDescriptionBox.positionTo(0.8f, new Vector3(Screen.width, 0f, 0f), Easing.Exponential.easeIn, 0.5f, true);
+        this.roundTypeButton_Timed.positionTo(0.6f, new Vector3(-this.roundTypeButton_Timed.width, this.roundTypeButton_Timed.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.roundTypeButton_Overpower.positionTo(0.6f, new Vector3(-this.roundTypeButton_Overpower.width, this.roundTypeButton_Overpower.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.roundTypeButton_Stock.positionTo(0.6f, new Vector3(Screen.width, this.roundTypeButton_Stock.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.roundTypeButton_Zones.positionTo(0.6f, new Vector3(Screen.width, this.roundTypeButton_Zones.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.numberOfRoundsButton.positionTo(0.6f, new Vector3(-this.numberOfRoundsButton.width, this.numberOfRoundsButton.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.numberOfRoundsBox.positionTo(0.6f, new Vector3(Screen.width, this.numberOfRoundsBox.position.y, 0f), Easing.Quartic.easeIn, 0.2f, true);
+		this.amountOfRoundTypeValueButton.positionTo(0.6f, new Vector3(-this.amountOfRoundTypeValueButton.width, this.amountOfRoundTypeValueButton.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.amountOfRoundTypeValueBox.positionTo(0.6f, new Vector3(Screen.width, this.amountOfRoundTypeValueBox.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.liveUpgradesButton.positionTo(0.6f, new Vector3(-this.liveUpgradesButton.width, this.liveUpgradesButton.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.liveUpgradesStateButton.positionTo(0.6f, new Vector3(Screen.width, this.liveUpgradesStateButton.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.cumulativeButton.positionTo(0.6f, new Vector3(-this.cumulativeButton.width, this.cumulativeButton.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.cumulativeStateButton.positionTo(0.6f, new Vector3(Screen.width, this.cumulativeStateButton.position.y, 0f), Easing.Exponential.easeIn, 0.2f, true);
+        this.roundTypeNextButton.positionTo(0.6f, new Vector3(this.roundTypeNextButton.position.x, -Screen.height, 0f), Easing.Exponential.easeIn, 0.2f, true);
 
-		this.advancedOptionsButton.positionTo(0.6f, new Vector3(this.advancedOptionsButton.position.x, (float)(-(float)Screen.height), 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.2f, true).onComplete = delegate()
+		this.advancedOptionsButton.positionTo(0.6f, new Vector3(this.advancedOptionsButton.position.x, -Screen.height, 0f), Easing.Exponential.easeIn, 0.2f, true).onComplete = delegate()
 		{
 			this.CursorPosition(0, (advancedOptionsPage == 1) ? moveSpeedMultiplierBox : damageUpgradeCostBox, false /*move cursor silently*/, false /*not a backup cursor*/);
 
@@ -44,7 +43,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		else
 			this.EnterAdvancedOptionsPage2(0, 0.8f);
 
-		advancedOptionsSlider.positionFromTopLeft(-(advancedOptionsSlider.height / (float)Screen.height), 0.3f);
+		advancedOptionsSlider.positionFromTopLeft(-(advancedOptionsSlider.height / Screen.height), 0.3f);
 	}
 	
 	private void ExitAdvancedOptions(int controller)
@@ -52,44 +51,44 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		this.menuState = STATE_GAME_MODE;
 		this.playerIgnoreInput[0] = true;
 		this.playerState[0] = PLAYER_STATE_CHOOSE_GAME_TYPE;
-		this.roundTypeDescriptionBox.positionTo(1f, new Vector3((float)Screen.width - this.roundTypeDescriptionBox.width, 0f, 0f), new Func<float, float>(Easing.Quartic.easeOut), 1f, true);
+		this.roundTypeDescriptionBox.positionTo(1f, new Vector3(Screen.width - this.roundTypeDescriptionBox.width, 0f, 0f), Easing.Quartic.easeOut, 1f, true);
 		this.roundTypeButton_Timed.positionFromTopRight(.225f, 1f);
-		this.roundTypeButton_Timed.positionTo(0.6f, new Vector3((float)Screen.width * .30f - this.roundTypeButton_Timed.width, this.roundTypeButton_Timed.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 0.8f, true);
+		this.roundTypeButton_Timed.positionTo(0.6f, new Vector3(Screen.width * .30f - this.roundTypeButton_Timed.width, this.roundTypeButton_Timed.position.y, 0f), Easing.Quartic.easeOut, 0.8f, true);
 		
 		this.roundTypeButton_Overpower.positionFromTopRight(.225f, 1f);
-		this.roundTypeButton_Overpower.positionTo(0.6f, new Vector3((float)Screen.width * .45f - this.roundTypeButton_Overpower.width, this.roundTypeButton_Overpower.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 0.8f, true);
+		this.roundTypeButton_Overpower.positionTo(0.6f, new Vector3(Screen.width * .45f - this.roundTypeButton_Overpower.width, this.roundTypeButton_Overpower.position.y, 0f), Easing.Quartic.easeOut, 0.8f, true);
 		
 		this.roundTypeButton_Stock.positionFromTopLeft(.225f, 1f);
-		this.roundTypeButton_Stock.positionTo(0.6f, new Vector3((float)Screen.width * .55f, this.roundTypeButton_Stock.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 0.8f, true);
+		this.roundTypeButton_Stock.positionTo(0.6f, new Vector3(Screen.width * .55f, this.roundTypeButton_Stock.position.y, 0f), Easing.Quartic.easeOut, 0.8f, true);
 		
 		this.roundTypeButton_Zones.positionFromTopLeft(.225f, 1f);
-		this.roundTypeButton_Zones.positionTo(0.6f, new Vector3((float)Screen.width * .70f, this.roundTypeButton_Zones.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 0.8f, true);
+		this.roundTypeButton_Zones.positionTo(0.6f, new Vector3(Screen.width * .70f, this.roundTypeButton_Zones.position.y, 0f), Easing.Quartic.easeOut, 0.8f, true);
 		
-		this.numberOfRoundsButton.positionFromTopLeft(.400f, -this.numberOfRoundsButton.width / (float)Screen.width);
-		this.numberOfRoundsButton.positionTo(0.6f, new Vector3((float)Screen.width * .47f - this.numberOfRoundsButton.width, this.numberOfRoundsButton.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 0.95f, true);
+		this.numberOfRoundsButton.positionFromTopLeft(.400f, -this.numberOfRoundsButton.width / Screen.width);
+		this.numberOfRoundsButton.positionTo(0.6f, new Vector3(Screen.width * .47f - this.numberOfRoundsButton.width, this.numberOfRoundsButton.position.y, 0f), Easing.Quartic.easeOut, 0.95f, true);
 		this.numberOfRoundsBox.positionFromTopLeft(.400f, 1f);
-		this.numberOfRoundsBox.positionTo(0.6f, new Vector3((float)Screen.width * .53f, this.numberOfRoundsBox.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 0.95f, true);
+		this.numberOfRoundsBox.positionTo(0.6f, new Vector3(Screen.width * .53f, this.numberOfRoundsBox.position.y, 0f), Easing.Quartic.easeOut, 0.95f, true);
 		
-		this.amountOfRoundTypeValueButton.positionFromTopLeft(.500f, -this.amountOfRoundTypeValueButton.width / (float)Screen.width);
-		this.amountOfRoundTypeValueButton.positionTo(0.6f, new Vector3((float)Screen.width * .47f - this.amountOfRoundTypeValueButton.width, this.amountOfRoundTypeValueButton.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 1.1f, true);
+		this.amountOfRoundTypeValueButton.positionFromTopLeft(.500f, -this.amountOfRoundTypeValueButton.width / Screen.width);
+		this.amountOfRoundTypeValueButton.positionTo(0.6f, new Vector3(Screen.width * .47f - this.amountOfRoundTypeValueButton.width, this.amountOfRoundTypeValueButton.position.y, 0f), Easing.Quartic.easeOut, 1.1f, true);
 		this.amountOfRoundTypeValueBox.positionFromTopLeft(.500f, 1f);
-		this.amountOfRoundTypeValueBox.positionTo(0.6f, new Vector3((float)Screen.width * .53f, this.amountOfRoundTypeValueBox.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 1.1f, true);
+		this.amountOfRoundTypeValueBox.positionTo(0.6f, new Vector3(Screen.width * .53f, this.amountOfRoundTypeValueBox.position.y, 0f), Easing.Quartic.easeOut, 1.1f, true);
 		
-		this.liveUpgradesButton.positionFromTopLeft(0.600f, -this.liveUpgradesButton.width / (float)Screen.width);
-		this.liveUpgradesButton.positionTo(0.6f, new Vector3((float)Screen.width * .47f - this.liveUpgradesButton.width, this.liveUpgradesButton.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 1.25f, true);
+		this.liveUpgradesButton.positionFromTopLeft(0.600f, -this.liveUpgradesButton.width / Screen.width);
+		this.liveUpgradesButton.positionTo(0.6f, new Vector3(Screen.width * .47f - this.liveUpgradesButton.width, this.liveUpgradesButton.position.y, 0f), Easing.Quartic.easeOut, 1.25f, true);
 		this.liveUpgradesStateButton.positionFromTopLeft(0.600f, 1f);
-		this.liveUpgradesStateButton.positionTo(0.6f, new Vector3((float)Screen.width * .53f, this.liveUpgradesStateButton.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 1.25f, true);
+		this.liveUpgradesStateButton.positionTo(0.6f, new Vector3(Screen.width * .53f, this.liveUpgradesStateButton.position.y, 0f), Easing.Quartic.easeOut, 1.25f, true);
 		
-		this.cumulativeButton.positionFromTopLeft(0.700f, -this.cumulativeButton.width / (float)Screen.width);
-		this.cumulativeButton.positionTo(0.6f, new Vector3((float)Screen.width * .47f - this.cumulativeButton.width, this.cumulativeButton.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 1.4f, true);
+		this.cumulativeButton.positionFromTopLeft(0.700f, -this.cumulativeButton.width / Screen.width);
+		this.cumulativeButton.positionTo(0.6f, new Vector3(Screen.width * .47f - this.cumulativeButton.width, this.cumulativeButton.position.y, 0f), Easing.Quartic.easeOut, 1.4f, true);
 		this.cumulativeStateButton.positionFromTopLeft(0.700f, 1f);
-		this.cumulativeStateButton.positionTo(0.6f, new Vector3((float)Screen.width * .53f, this.cumulativeStateButton.position.y, 0f), new Func<float, float>(Easing.Quartic.easeOut), 1.4f, true);
+		this.cumulativeStateButton.positionTo(0.6f, new Vector3(Screen.width * .53f, this.cumulativeStateButton.position.y, 0f), Easing.Quartic.easeOut, 1.4f, true);
 
-		this.advancedOptionsButton.positionFromBottom(-(this.advancedOptionsButton.height / (float)Screen.height));
-		this.advancedOptionsButton.positionTo(0.6f, new Vector3(this.advancedOptionsButton.localPosition.x, -(float)Screen.height * 0.8f, 0f), new Func<float, float>(Easing.Quartic.easeOut), 1.55f, true);
+		this.advancedOptionsButton.positionFromBottom(-(this.advancedOptionsButton.height / Screen.height));
+		this.advancedOptionsButton.positionTo(0.6f, new Vector3(this.advancedOptionsButton.localPosition.x, -Screen.height * 0.8f, 0f), Easing.Quartic.easeOut, 1.55f, true);
 		
-		this.roundTypeNextButton.positionFromBottom(-(this.roundTypeNextButton.height / (float)Screen.height));
-		this.roundTypeNextButton.positionTo(0.6f, new Vector3(this.roundTypeNextButton.position.x, -(float)Screen.height + this.roundTypeNextButton.height , 0f), new Func<float, float>(Easing.Quartic.easeOut), 1.7f, true);
+		this.roundTypeNextButton.positionFromBottom(-(this.roundTypeNextButton.height / Screen.height));
+		this.roundTypeNextButton.positionTo(0.6f, new Vector3(this.roundTypeNextButton.position.x, -Screen.height + this.roundTypeNextButton.height , 0f), Easing.Quartic.easeOut, 1.7f, true);
 
 		if(advancedOptionsPage == 1) {
 			this.ExitAdvancedOptionsPage1(0, 0.3f, 0f);
@@ -125,21 +124,21 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 			};
 		}
 
-		this.advancedOptionsSlider.positionTo(0.5f, new Vector3(this.advancedOptionsSlider.localPosition.x, this.advancedOptionsSlider.height * 2f, 0f), new Func<float, float>(Easing.Quintic.easeIn), 0.3f, true);
+		this.advancedOptionsSlider.positionTo(0.5f, new Vector3(this.advancedOptionsSlider.localPosition.x, this.advancedOptionsSlider.height * 2f, 0f), Easing.Quintic.easeIn, 0.3f, true);
 	}
 
 	private void EnterAdvancedOptionsProfileManager(int controller) {
 		this.advancedOptionsLoadProfileButton.positionFromTopLeft(1f, 0.3f);
-		this.advancedOptionsLoadProfileButton.positionTo(0.4f, new Vector3(this.advancedOptionsLoadProfileButton.localPosition.x, -((float)Screen.height * 0.35f) + this.advancedOptionsLoadProfileButton.height * 0.5f, 0f), new Func<float, float>(Easing.Quintic.easeOut), 0.2f, true);
+		this.advancedOptionsLoadProfileButton.positionTo(0.4f, new Vector3(this.advancedOptionsLoadProfileButton.localPosition.x, -(Screen.height * 0.35f) + this.advancedOptionsLoadProfileButton.height * 0.5f, 0f), Easing.Quintic.easeOut, 0.2f, true);
 		this.advancedOptionsSaveProfileButton.positionFromTopLeft(1.2f, 0.3f);
-		this.advancedOptionsSaveProfileButton.positionTo(0.4f, new Vector3(this.advancedOptionsSaveProfileButton.localPosition.x, -((float)Screen.height * 0.5f) + this.advancedOptionsSaveProfileButton.height * 0.5f, 0f), new Func<float, float>(Easing.Quintic.easeOut), 0.4f, true);
+		this.advancedOptionsSaveProfileButton.positionTo(0.4f, new Vector3(this.advancedOptionsSaveProfileButton.localPosition.x, -(Screen.height * 0.5f) + this.advancedOptionsSaveProfileButton.height * 0.5f, 0f), Easing.Quintic.easeOut, 0.4f, true);
 		this.advancedOptionsMassDefaultButton.positionFromTopLeft(1.4f, 0.3f);
-		this.advancedOptionsMassDefaultButton.positionTo(0.4f, new Vector3(this.advancedOptionsMassDefaultButton.localPosition.x, -((float)Screen.height * 0.65f) + this.advancedOptionsMassDefaultButton.height * 0.5f, 0f), new Func<float, float>(Easing.Quintic.easeOut), 0.6f, true);
+		this.advancedOptionsMassDefaultButton.positionTo(0.4f, new Vector3(this.advancedOptionsMassDefaultButton.localPosition.x, -(Screen.height * 0.65f) + this.advancedOptionsMassDefaultButton.height * 0.5f, 0f), Easing.Quintic.easeOut, 0.6f, true);
 		
-		this.advancedOptionsSlider.positionTo(0.5f, new Vector3(this.advancedOptionsSlider.localPosition.x, this.advancedOptionsSlider.height * 1f, 0f), new Func<float, float>(Easing.Exponential.easeIn), 0.5f, true);
-		this.roundTypeDescriptionBox.positionTo(0.5f, new Vector3((float)Screen.width * .30f, -((float)Screen.height * .95f) + this.roundTypeDescriptionBox.height, 0f), new Func<float, float>(Easing.Exponential.easeOut), 0.5f, true);
+		this.advancedOptionsSlider.positionTo(0.5f, new Vector3(this.advancedOptionsSlider.localPosition.x, this.advancedOptionsSlider.height * 1f, 0f), Easing.Exponential.easeIn, 0.5f, true);
+		this.roundTypeDescriptionBox.positionTo(0.5f, new Vector3(Screen.width * .30f, -(Screen.height * .95f) + this.roundTypeDescriptionBox.height, 0f), Easing.Exponential.easeOut, 0.5f, true);
 
-		this.playerSliding[0] = ((UIObjectData)this.currentCursorTarget[0].userData).switchID;
+		this.playerSliding[0] = this.currentCursorTarget[0].userData.switchID;
 		this.CursorPosition(0, this.advancedOptionsLoadProfileButton, false /*move cursor silently*/, false /*not a backup cursor*/);
 		this.roundTypeDescriptionBoxText.text = MainMenuUI.DESCRIPTION_ADVANCED_LOAD_PROFILE;
 
@@ -150,9 +149,9 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 	{
 		controller = 0;
 
-		this.advancedOptionsLoadProfileButton.positionTo(0.3f, new Vector3(this.advancedOptionsLoadProfileButton.localPosition.x, -(float)Screen.height, 0f), new Func<float, float>(Easing.Quintic.easeIn), 0.2f, true);
-		this.advancedOptionsSaveProfileButton.positionTo(0.3f, new Vector3(this.advancedOptionsSaveProfileButton.localPosition.x, -((float)Screen.height * 1.2f), 0f), new Func<float, float>(Easing.Quintic.easeIn), 0.1f, true);
-		this.advancedOptionsMassDefaultButton.positionTo(0.3f, new Vector3(this.advancedOptionsMassDefaultButton.localPosition.x, -((float)Screen.height * 1.4f), 0f), new Func<float, float>(Easing.Quintic.easeIn), 0, true);
+		this.advancedOptionsLoadProfileButton.positionTo(0.3f, new Vector3(this.advancedOptionsLoadProfileButton.localPosition.x, -Screen.height, 0f), Easing.Quintic.easeIn, 0.2f, true);
+		this.advancedOptionsSaveProfileButton.positionTo(0.3f, new Vector3(this.advancedOptionsSaveProfileButton.localPosition.x, -(Screen.height * 1.2f), 0f), Easing.Quintic.easeIn, 0.1f, true);
+		this.advancedOptionsMassDefaultButton.positionTo(0.3f, new Vector3(this.advancedOptionsMassDefaultButton.localPosition.x, -(Screen.height * 1.4f), 0f), Easing.Quintic.easeIn, 0, true);
 		
 		switch(this.playerSliding[controller])
 		{

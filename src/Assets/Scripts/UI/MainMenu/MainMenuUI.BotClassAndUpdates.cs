@@ -277,7 +277,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
         controller = 0;
         bool leftSide = true;
         
-        switch(((UIObjectData)currentCursorTarget[controller].userData).switchID)
+        switch(currentCursorTarget[controller].userData.switchID)
         {
             case ID_ADVANCED_MOVE_SPEED_MULTIPLIER:
             advancedOptionsSlider.value = (curMoveSpeedMultiplier - 0.1f) / 2.9f;

@@ -111,7 +111,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		if (numClaimed == numPlayers) {
 			for (int c = 0; c < 4; c++) {
 				if (playerScreen[c] < 0) {
-					cursor[c].transform.position = new Vector3((float)Screen.width * 1.2f, (float)-Screen.height * 1.2f);
+					cursor[c].transform.position = new Vector3(Screen.width * 1.2f, -Screen.height * 1.2f);
 					playerIgnoreInput[c] = true;
 				}
 			}

@@ -139,7 +139,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		
 		for(int i = 0; i < 7; i++) {
 			botClassStatsBox[i].positionFromBottom((((i == 6) ? 6 : ((i == 5) ? 4 : ((i / 2) + 1)))) * -botClassStatsBox[0].height / Screen.height, ((i < 4 ? ((i % 2 == 0) ? 0 - 0.5f : 0 + 0.5f) : 0)) * botClassStatsBox[i].width / Screen.width);
-			botClassStatsBox[i].positionTo(0.5f + ((float)i * 0.1f), new Vector3 (botClassStatsBox[i].position.x, teamSelectionBox.position.y - teamSelectionBox.height - selectMapButton.height - ((i == 6) ? 5 : ((i == 5) ? 3 : (i/2))) * botClassStatsBox[0].height), Easing.Quartic.easeOut, 0.75f, true);
+			botClassStatsBox[i].positionTo(0.5f + (i * 0.1f), new Vector3 (botClassStatsBox[i].position.x, teamSelectionBox.position.y - teamSelectionBox.height - selectMapButton.height - ((i == 6) ? 5 : ((i == 5) ? 3 : (i/2))) * botClassStatsBox[0].height), Easing.Quartic.easeOut, 0.75f, true);
 		}
 		
 		for(int i = 0; i < 8; i++) {
@@ -195,7 +195,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		selectMapButton.positionTo(0.5f, new Vector3 (selectMapButton.position.x, selectMapButton.height), Easing.Sinusoidal.easeIn, 0.5f, true);
 		
 		for(int i = 0; i < 7; i++) {
-			botClassStatsBox[i].positionTo(0.5f - (float)i * 0.05f, new Vector3 (botClassStatsBox[i].position.x, -Screen.height), Easing.Quartic.easeOut, 0.75f, true);
+			botClassStatsBox[i].positionTo(0.5f - i * 0.05f, new Vector3 (botClassStatsBox[i].position.x, -Screen.height), Easing.Quartic.easeOut, 0.75f, true);
 		}
 		
 		for(int i = 0; i < 8; i++) {
@@ -211,14 +211,14 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 						}
 					}
 					teamClaimSpotButtonText[spot].text = "Open";
-					teamClaimSpotButton[spot].positionFromTopLeft(0.20f + 0.2f * ((float)spot) - teamClaimSpotButton[spot].height * 0.5f / Screen.height, -teamClaimSpotButton[spot].width / Screen.width);
+					teamClaimSpotButton[spot].positionFromTopLeft(0.20f + 0.2f * spot - teamClaimSpotButton[spot].height * 0.5f / Screen.height, -teamClaimSpotButton[spot].width / Screen.width);
 					teamClaimSpotButton[spot].positionTo(0.5f, new Vector3 (0.05f * Screen.width, teamClaimSpotButton[spot].position.y), Easing.Quintic.easeOut, 0.2f, true);
 				};
 			} else {
 				teamClaimSpotButton[i].userData.nextLeft = playerTeamCenterNode;
 				teamClaimSpotButton[i].positionTo(0.5f, new Vector3 (Screen.width + teamClaimSpotButton[i].width * 0.5f, teamClaimSpotButton[i].position.y), Easing.Quintic.easeOut, 0.5f, true).onComplete = delegate() {
 					teamClaimSpotButtonText[spot].text = "Open";
-					teamClaimSpotButton[spot].positionFromTopRight(0.20f + 0.2f * ((float)spot - 4) - teamClaimSpotButton[spot].height * 0.5f / Screen.height, -teamClaimSpotButton[spot].width / Screen.width);
+					teamClaimSpotButton[spot].positionFromTopRight(0.20f + 0.2f * (spot - 4) - teamClaimSpotButton[spot].height * 0.5f / Screen.height, -teamClaimSpotButton[spot].width / Screen.width);
 					teamClaimSpotButton[spot].positionTo(0.5f, new Vector3 (0.95f * Screen.width - teamClaimSpotButton[spot].width, teamClaimSpotButton[spot].position.y), Easing.Quintic.easeOut, 0.2f, true);
 				};
 			}

@@ -22,7 +22,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			
 			if (advancedOptionsPage == 1)
 			{
-				switch (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS ? ((UIObjectData)currentCursorTarget[controller].userData).switchID : playerSliding[controller])
+				switch (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS ? currentCursorTarget[controller].userData.switchID : playerSliding[controller])
 				{
 				case 29:
 					cursorTo = moveSpeedMultiplierBox;
@@ -107,7 +107,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			else if (advancedOptionsPage == 2)
 			{
-				switch (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS ? ((UIObjectData)currentCursorTarget[controller].userData).switchID : playerSliding[controller])
+				switch (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS ? currentCursorTarget[controller].userData.switchID : playerSliding[controller])
 				{
 				case 54:
 					cursorTo = damageUpgradeCostBox;
@@ -210,7 +210,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			else
 			{
-				playerSliding[controller] = ((UIObjectData)cursorFrom.userData).switchID;
+				playerSliding[controller] = cursorFrom.userData.switchID;
 				UIAnimation._spriteAnimations[cursorTo].Where(i => i.aniProperty == UIAnimationProperty.Position).First().onComplete = () => playerIgnoreInput[controller] = false;
 			}
 		}
@@ -221,7 +221,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			playerLayerCamera.camera.rect = new Rect(currentOverscan * .5f, currentOverscan * .5f, 1 - currentOverscan, 1 - currentOverscan);
 			UpdateOverscanButton();
 		}
-		else if (currentCursorTarget[controller] != null && ((UIObjectData)currentCursorTarget[controller].userData).switchID == ID_OVERSCAN)
+		else if (currentCursorTarget[controller] != null && currentCursorTarget[controller].userData.switchID == ID_OVERSCAN)
 		{
 			currentOverscan = Mathf.Min(currentOverscan + .001f, maxOverscan);
 			uiCamera.camera.rect = new Rect(currentOverscan * .5f, currentOverscan * .5f, 1 - currentOverscan, 1 - currentOverscan);
@@ -242,7 +242,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			return;
 		
 		bool cursorMoved = true;
-		switch (((UIObjectData)currentCursorTarget[controller].userData).switchID)
+		switch (currentCursorTarget[controller].userData.switchID)
 		{
 		case ID_1PLAYER:
 			StartCoroutine(SelectPlayers(onePlayersText, controllerCache));
@@ -409,7 +409,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			roundTypeButtonText_Stock.color = Color.blue;
 			roundTypeButtonText_Zones.color = Color.blue;
 			
-			((UIObjectData)numberOfRoundsButton.userData).nextUp = roundTypeButton_Timed;
+			numberOfRoundsButton.userData.nextUp = roundTypeButton_Timed;
 				
 			break;
 		
@@ -424,7 +424,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			roundTypeButtonText_Stock.color = Color.blue;
 			roundTypeButtonText_Zones.color = Color.blue;
 			
-			((UIObjectData)numberOfRoundsButton.userData).nextUp = roundTypeButton_Overpower;
+			numberOfRoundsButton.userData.nextUp = roundTypeButton_Overpower;
 				
 			break;
 		
@@ -439,7 +439,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			roundTypeButtonText_Stock.color = Color.red;
 			roundTypeButtonText_Zones.color = Color.blue;
 			
-			((UIObjectData)numberOfRoundsButton.userData).nextUp = roundTypeButton_Stock;
+			numberOfRoundsButton.userData.nextUp = roundTypeButton_Stock;
 				
 			break;
 		
@@ -454,7 +454,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			roundTypeButtonText_Stock.color = Color.blue;
 			roundTypeButtonText_Zones.color = Color.red;
 			
-			((UIObjectData)numberOfRoundsButton.userData).nextUp = roundTypeButton_Zones;
+			numberOfRoundsButton.userData.nextUp = roundTypeButton_Zones;
 			
 			break;
 
@@ -533,7 +533,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			}
 			
 			playerState[controller] = PLAYER_STATE_SLIDER_KNOB;
-			playerSliding[controller] = ((UIObjectData)currentCursorTarget[controller].userData).switchID;
+			playerSliding[controller] = currentCursorTarget[controller].userData.switchID;
 			CursorPositionSlider(controller, advancedOptionsSlider.GetKnob(), true, false);
 			break;
 		

@@ -49,8 +49,7 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
 		}
 		teamSelectionBoxText.colorTo (0.5f, Color.red, Linear.easeInOut);
 		mapSelectionBox.positionTo (0.6f, new Vector3 (mapSelectionBox.position.x, mapSelectionBox.height), Exponential.easeIn);
-		UIAnimation t = map1.positionTo (0.5f, new Vector3 (map1.position.x, -Screen.height), Quartic.easeIn, 0.3f);
-		t.onComplete = delegate(){
+		map1.positionTo (0.5f, new Vector3 (map1.position.x, -Screen.height), Quartic.easeIn, 0.3f).onComplete = delegate(){
 			CursorPosition(enteringPlayer, selectMapButton);
 			selectMapButton.positionTo (0.4f, new Vector3 (selectMapButton.position.x, teamSelectionBox.position.y - teamSelectionBox.height), Quintic.easeOut);
 		};

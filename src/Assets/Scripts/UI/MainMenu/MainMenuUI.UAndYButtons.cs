@@ -38,7 +38,7 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		}
 		
 		if (playerState[controller] == PLAYER_STATE_ADVANCED_OPTIONS) { // advanced options
-			switch (((UIObjectData)currentCursorTarget[controller].userData).switchID) {
+			switch (currentCursorTarget[controller].userData.switchID) {
 				case 29:
 					curMoveSpeedMultiplier = 1.0f;
 					
