@@ -271,14 +271,14 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         HTPTheRulesText = textFont.addTextInstance(HTP_THE_RULES, Screen.width, Screen.height, Screen.height * 0.05f / TEXT_SIZE_Y, 0, Color.black);
         int arrayHTMLength = 0;
         for(int i = 0; i < HTP_THE_RULES_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_THE_RULES_COLOR_FREQUENCY[i];
-        Color[] temp = new Color[arrayHTMLength];
+        Color[] letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_THE_RULES_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_THE_RULES_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_THE_RULES_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_THE_RULES_COLOR[j];
             arrayHTMLength += HTP_THE_RULES_COLOR_FREQUENCY[j];
         }
-	    HTPTheRulesText.setColorPerLetter(temp);
+	    HTPTheRulesText.setColorPerLetter(letterColors);
         HTPTheRulesText.parentUIObject = HTPPageBox[0];
 	    HTPTheRulesText.positionFromTopLeft(0.25f, 0.05f);
 
@@ -286,42 +286,42 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         HTPDodgeballDescription = textFont.addTextInstance(HTP_DODGEBALL_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_DODGEBALL_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_DODGEBALL_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_DODGEBALL_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_DODGEBALL_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_DODGEBALL_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_DODGEBALL_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_DODGEBALL_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPDodgeballDescription.setColorPerLetter(temp);
+        HTPDodgeballDescription.setColorPerLetter(letterColors);
         HTPDodgeballDescription.parentUIObject = HTPPageBox[0];
 		HTPDodgeballDescription.positionFromTopLeft(-HTPTheRulesText.localPosition.y / HTPPageBox[0].height + HTPTheRulesText.height / HTPPageBox[0].height, 0.05f);
 
         HTPFrostballDescription = textFont.addTextInstance(HTP_FROSTBALL_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_FROSTBALL_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_FROSTBALL_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_FROSTBALL_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_FROSTBALL_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_FROSTBALL_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_FROSTBALL_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_FROSTBALL_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPFrostballDescription.setColorPerLetter(temp);
+        HTPFrostballDescription.setColorPerLetter(letterColors);
         HTPFrostballDescription.parentUIObject = HTPPageBox[0];
 		HTPFrostballDescription.positionFromTopLeft(-HTPDodgeballDescription.localPosition.y / HTPPageBox[0].height + HTPDodgeballDescription.height / HTPPageBox[0].height, 0.05f);
 
         HTPDeathballDescription = textFont.addTextInstance(HTP_DEATHBALL_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_DEATHBALL_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_DEATHBALL_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_DEATHBALL_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_DEATHBALL_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_DEATHBALL_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_DEATHBALL_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_DEATHBALL_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPDeathballDescription.setColorPerLetter(temp);
+        HTPDeathballDescription.setColorPerLetter(letterColors);
         HTPDeathballDescription.parentUIObject = HTPPageBox[0];
 		HTPDeathballDescription.positionFromTopLeft(-HTPFrostballDescription.localPosition.y / HTPPageBox[0].height + HTPFrostballDescription.height / HTPPageBox[0].height, 0.05f);
 
@@ -363,14 +363,14 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         HTPYourHeroText = textFont.addTextInstance(HTP_YOUR_HERO, Screen.width, Screen.height, Screen.height * 0.05f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_YOUR_HERO_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_YOUR_HERO_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_YOUR_HERO_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_YOUR_HERO_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_YOUR_HERO_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_YOUR_HERO_COLOR[j];
             arrayHTMLength += HTP_YOUR_HERO_COLOR_FREQUENCY[j];
         }
-        HTPYourHeroText.setColorPerLetter(temp);
+        HTPYourHeroText.setColorPerLetter(letterColors);
         HTPYourHeroText.parentUIObject = HTPPageBox[1];
 		HTPYourHeroText.positionFromTopLeft(0.25f, 0.05f);
 
@@ -378,140 +378,140 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
         HTPDamageDescription = textFont.addTextInstance(HTP_DAMAGE_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_DAMAGE_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_DAMAGE_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_DAMAGE_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_DAMAGE_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_DAMAGE_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_DAMAGE_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_DAMAGE_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPDamageDescription.setColorPerLetter(temp);
+        HTPDamageDescription.setColorPerLetter(letterColors);
         HTPDamageDescription.parentUIObject = HTPPageBox[1];
 		HTPDamageDescription.positionFromTopLeft(-HTPYourHeroText.localPosition.y / HTPPageBox[1].height + HTPYourHeroText.height / HTPPageBox[1].height, 0.05f);
 
         HTPThrowSpeedDescription = textFont.addTextInstance(HTP_THROW_SPEED_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_THROW_SPEED_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_THROW_SPEED_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_THROW_SPEED_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_THROW_SPEED_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_THROW_SPEED_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_THROW_SPEED_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_THROW_SPEED_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPThrowSpeedDescription.setColorPerLetter(temp);
+        HTPThrowSpeedDescription.setColorPerLetter(letterColors);
         HTPThrowSpeedDescription.parentUIObject = HTPPageBox[1];
 		HTPThrowSpeedDescription.positionFromTopLeft(-HTPDamageDescription.localPosition.y / HTPPageBox[1].height + HTPDamageDescription.height / HTPPageBox[1].height, 0.05f);
 
         HTPSprintDescription = textFont.addTextInstance(HTP_SPRINT_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_SPRINT_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_SPRINT_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_SPRINT_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_SPRINT_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_SPRINT_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_SPRINT_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_SPRINT_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPSprintDescription.setColorPerLetter(temp);
+        HTPSprintDescription.setColorPerLetter(letterColors);
         HTPSprintDescription.parentUIObject = HTPPageBox[1];
 		HTPSprintDescription.positionFromTopLeft(-HTPThrowSpeedDescription.localPosition.y / HTPPageBox[1].height + HTPThrowSpeedDescription.height / HTPPageBox[1].height, 0.05f);
 
         HTPMoveSpeedDescription = textFont.addTextInstance(HTP_MOVE_SPEED_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_MOVE_SPEED_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_MOVE_SPEED_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_MOVE_SPEED_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_MOVE_SPEED_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_MOVE_SPEED_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_MOVE_SPEED_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_MOVE_SPEED_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPMoveSpeedDescription.setColorPerLetter(temp);
+        HTPMoveSpeedDescription.setColorPerLetter(letterColors);
         HTPMoveSpeedDescription.parentUIObject = HTPPageBox[1];
 		HTPMoveSpeedDescription.positionFromTopLeft(-HTPSprintDescription.localPosition.y / HTPPageBox[1].height + HTPSprintDescription.height / HTPPageBox[1].height, 0.05f);
 
         HTPHealthDescription = textFont.addTextInstance(HTP_HEALTH_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_HEALTH_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_HEALTH_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_HEALTH_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_HEALTH_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_HEALTH_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_HEALTH_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_HEALTH_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPHealthDescription.setColorPerLetter(temp);
+        HTPHealthDescription.setColorPerLetter(letterColors);
         HTPHealthDescription.parentUIObject = HTPPageBox[1];
 		HTPHealthDescription.positionFromTopLeft(-HTPMoveSpeedDescription.localPosition.y / HTPPageBox[1].height + HTPMoveSpeedDescription.height / HTPPageBox[1].height, 0.05f);
 
         HTPYourHeroText2 = textFont.addTextInstance(HTP_YOUR_HERO2, Screen.width, Screen.height, Screen.height * 0.05f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_YOUR_HERO2_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_YOUR_HERO2_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_YOUR_HERO2_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_YOUR_HERO2_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_YOUR_HERO2_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_YOUR_HERO2_COLOR[j];
             arrayHTMLength += HTP_YOUR_HERO2_COLOR_FREQUENCY[j];
         }
-        HTPYourHeroText2.setColorPerLetter(temp);
+        HTPYourHeroText2.setColorPerLetter(letterColors);
         HTPYourHeroText2.parentUIObject = HTPPageBox[1];
 		HTPYourHeroText2.positionFromTopLeft(-HTPHealthDescription.localPosition.y / HTPPageBox[1].height + HTPHealthDescription.height / HTPPageBox[1].height, 0.05f);
 
         HTPDamageDealtPowerupDescription = textFont.addTextInstance(HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_DAMAGE_DEALT_POWERUP_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPDamageDealtPowerupDescription.setColorPerLetter(temp);
+        HTPDamageDealtPowerupDescription.setColorPerLetter(letterColors);
         HTPDamageDealtPowerupDescription.parentUIObject = HTPPageBox[1];
 		HTPDamageDealtPowerupDescription.positionFromTopLeft(-HTPYourHeroText2.localPosition.y / HTPPageBox[1].height + HTPYourHeroText2.height / HTPPageBox[1].height, 0.05f);
 
         HTPDamageTakenPowerupDescription = textFont.addTextInstance(HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_DAMAGE_TAKEN_POWERUP_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPDamageTakenPowerupDescription.setColorPerLetter(temp);
+        HTPDamageTakenPowerupDescription.setColorPerLetter(letterColors);
         HTPDamageTakenPowerupDescription.parentUIObject = HTPPageBox[1];
 		HTPDamageTakenPowerupDescription.positionFromTopLeft(-HTPDamageDealtPowerupDescription.localPosition.y / HTPPageBox[1].height + HTPDamageDealtPowerupDescription.height / HTPPageBox[1].height, 0.05f);
 
         HTPThrowSpeedPowerupDescription = textFont.addTextInstance(HTP_THROW_SPEED_POWERUP_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_THROW_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_THROW_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_THROW_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_THROW_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_THROW_SPEED_POWERUP_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_THROW_SPEED_POWERUP_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_THROW_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPThrowSpeedPowerupDescription.setColorPerLetter(temp);
+        HTPThrowSpeedPowerupDescription.setColorPerLetter(letterColors);
         HTPThrowSpeedPowerupDescription.parentUIObject = HTPPageBox[1];
 		HTPThrowSpeedPowerupDescription.positionFromTopLeft(-HTPDamageTakenPowerupDescription.localPosition.y / HTPPageBox[1].height + HTPDamageTakenPowerupDescription.height / HTPPageBox[1].height, 0.05f);
 
         HTPMoveSpeedPowerupDescription = textFont.addTextInstance(HTP_MOVE_SPEED_POWERUP_DESCRIPTION, Screen.width, Screen.height, Screen.height * 0.04f / TEXT_SIZE_Y, 0, Color.black);
         arrayHTMLength = 0;
         for(int i = 0; i < HTP_MOVE_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY.Length; i++) arrayHTMLength += HTP_MOVE_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY[i];
-        temp = new Color[arrayHTMLength];
+        letterColors = new Color[arrayHTMLength];
         arrayHTMLength = 0;
         for(int j = 0; j < HTP_MOVE_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY.Length; j++) {
             for(int i = 0; i < HTP_MOVE_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY[j]; i++)
-                temp[arrayHTMLength + i] = HTP_MOVE_SPEED_POWERUP_DESCRIPTION_COLOR[j];
+                letterColors[arrayHTMLength + i] = HTP_MOVE_SPEED_POWERUP_DESCRIPTION_COLOR[j];
             arrayHTMLength += HTP_MOVE_SPEED_POWERUP_DESCRIPTION_COLOR_FREQUENCY[j];
         }
-        HTPMoveSpeedPowerupDescription.setColorPerLetter(temp);
+        HTPMoveSpeedPowerupDescription.setColorPerLetter(letterColors);
         HTPMoveSpeedPowerupDescription.parentUIObject = HTPPageBox[1];
 		HTPMoveSpeedPowerupDescription.positionFromTopLeft(-HTPThrowSpeedPowerupDescription.localPosition.y / HTPPageBox[1].height + HTPThrowSpeedPowerupDescription.height / HTPPageBox[1].height, 0.05f);
 
