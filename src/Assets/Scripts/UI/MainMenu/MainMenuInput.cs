@@ -30,10 +30,10 @@ public class MainMenuInput : MonoBehaviour
 		
 		if( whichUI == WhichUI.MAIN_MENUI_UI )
 		{
-			menuUI = (MainMenuUI) this.gameObject.GetComponent<MainMenuUI>();		
+			menuUI = this.gameObject.GetComponent<MainMenuUI>();		
 		}else if(whichUI == WhichUI.UPGRADES_UI )
 		{
-			upgradesUI = (UpgradesUI) this.gameObject.GetComponent<UpgradesUI>();		
+			upgradesUI = this.gameObject.GetComponent<UpgradesUI>();		
 		}
 	}
 	

@@ -8,8 +8,8 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
     {
         controller = 0;
         
-        ((UITouchableSprite)botClassBox[bot]).hidden = true;
-        ((UITouchableSprite)botClassBoxIcon[bot]).hidden = true;
+        botClassBox[bot].hidden = true;
+        botClassBoxIcon[bot].hidden = true;
         
         playerState[controller] = PLAYER_STATE_CHOOSE_BOT_CLASS;
 
@@ -17,18 +17,18 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
         {
             if(botClass[bot] == i)
             {
-                ((UISprite)botClassSelectionBox[i]).position = ((UISprite)botClassBox[bot]).position;
+                botClassSelectionBox[i].position = botClassBox[bot].position;
                 CursorPosition(controller, botClassSelectionBox[i], true, false);
             }
             else
             {
-                ((UISprite)botClassSelectionBox[i]).positionFromBottom(-((UISprite)botClassSelectionBox[i]).height / Screen.height, (-5 + i) * ((UISprite)botClassSelectionBox[i]).width / Screen.width);
+                botClassSelectionBox[i].positionFromBottom(-botClassSelectionBox[i].height / Screen.height, (-5 + i) * botClassSelectionBox[i].width / Screen.width);
             }
             
-            ((UIObject)botClassSelectionBox[i]).positionTo((botClass[bot] == i) ? ANIMATION_TIME_SELECTED : ANIMATION_TIME_UNSELECTED, new Vector3(Screen.width * 0.5f + (-5 + i) * ((UISprite)botClassSelectionBox[i]).width, -Screen.height + ((UISprite)botClassSelectionBox[i]).height), Easing.Exponential.easeOut, (botClass[bot] == i) ? 0 : (ANIMATION_TIME_UNSELECTED + Mathf.Abs(5 - i) * 0.1f), true);
+            botClassSelectionBox[i].positionTo((botClass[bot] == i) ? ANIMATION_TIME_SELECTED : ANIMATION_TIME_UNSELECTED, new Vector3(Screen.width * 0.5f + (-5 + i) * botClassSelectionBox[i].width, -Screen.height + botClassSelectionBox[i].height), Easing.Exponential.easeOut, (botClass[bot] == i) ? 0 : (ANIMATION_TIME_UNSELECTED + Mathf.Abs(5 - i) * 0.1f), true);
         
-            ((UITouchableSprite)botClassSelectionBox[i]).hidden = false;
-            ((UITouchableSprite)botClassSelectionBoxIcon[i]).hidden = false;
+            botClassSelectionBox[i].hidden = false;
+            botClassSelectionBoxIcon[i].hidden = false;
         }
     }
     
@@ -46,25 +46,25 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
         
         botClassBoxIcon[bot].destroy();
         botClassBoxIcon[bot] = UIButton.create(alphaToolkit, "classIcon" + (botClass[bot] + 1) + ".png", "classIcon" + (botClass[bot] + 1) + ".png", Screen.width, Screen.height );
-        ((UIObject)botClassBoxIcon[bot]).parentUIObject = botClassBox[bot];
-        ((UISprite)botClassBoxIcon[bot]).setSize( Screen.height * 0.1f, Screen.height * 0.1f );
-        ((UISprite)botClassBoxIcon[bot]).pixelsFromCenter( 0, 0 );
-        ((UISprite)botClassBoxIcon[bot]).position += Vector3.back;
+        botClassBoxIcon[bot].parentUIObject = botClassBox[bot];
+        botClassBoxIcon[bot].setSize( Screen.height * 0.1f, Screen.height * 0.1f );
+        botClassBoxIcon[bot].pixelsFromCenter( 0, 0 );
+        botClassBoxIcon[bot].position += Vector3.back;
 
-        ((UISprite)botClassBox[bot]).position = ((UISprite)botClassSelectionBox[botClass[bot]]).position;
-        ((UITouchableSprite)botClassBox[bot]).hidden = false;
+        botClassBox[bot].position = botClassSelectionBox[botClass[bot]].position;
+        botClassBox[bot].hidden = false;
         CursorPosition(controller, botClassBox[bot], true, false);
         
         playerState[controller] = PLAYER_STATE_ADD_BOTS;
         
-        ((UIObject)botClassBox[bot]).positionTo(0.5f, ((UISprite)botSideBox[bot]).position + new Vector3((botID[bot] < 4) ? ((UISprite)botSideBox[bot]).width : -((UISprite)botClassBox[bot]).width, 0), Easing.Exponential.easeOut, ANIMATION_TIME_UNSELECTED, true);
+        botClassBox[bot].positionTo(0.5f, botSideBox[bot].position + new Vector3((botID[bot] < 4) ? botSideBox[bot].width : -botClassBox[bot].width, 0), Easing.Exponential.easeOut, ANIMATION_TIME_UNSELECTED, true);
         
-        ((UITouchableSprite)botClassSelectionBox[botClass[bot]]).hidden = true;
-        ((UITouchableSprite)botClassSelectionBoxIcon[botClass[bot]]).hidden = true;
+        botClassSelectionBox[botClass[bot]].hidden = true;
+        botClassSelectionBoxIcon[botClass[bot]].hidden = true;
         
         for(int i = 0; i < TOTAL_CLASSES; i++)
         {
-            ((UIObject)botClassSelectionBox[i]).positionTo(ANIMATION_TIME_UNSELECTED, new Vector3(((UISprite)botClassSelectionBox[i]).position.x, -Screen.height), Easing.Exponential.easeOut, ANIMATION_TIME_UNSELECTED + Mathf.Abs(5 - i) * 0.1f, true);
+            botClassSelectionBox[i].positionTo(ANIMATION_TIME_UNSELECTED, new Vector3(botClassSelectionBox[i].position.x, -Screen.height), Easing.Exponential.easeOut, ANIMATION_TIME_UNSELECTED + Mathf.Abs(5 - i) * 0.1f, true);
         }
     }
     
@@ -144,97 +144,97 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
         
         if(CLASS_DAMAGE[classID] >= 2)
         {
-            ((UITouchableSprite)classDamageStars[playerScreen[controller], 1]).hidden = false;
+            classDamageStars[playerScreen[controller], 1].hidden = false;
             
             if(CLASS_DAMAGE[classID] >= 3)
             {
-                ((UITouchableSprite)classDamageStars[playerScreen[controller], 2]).hidden = false;
+                classDamageStars[playerScreen[controller], 2].hidden = false;
             }
             else
             {
-                ((UITouchableSprite)classDamageStars[playerScreen[controller], 2]).hidden = true;
+                classDamageStars[playerScreen[controller], 2].hidden = true;
             }
         }
         else
         {
-            ((UITouchableSprite)classDamageStars[playerScreen[controller], 1]).hidden = true;
-            ((UITouchableSprite)classDamageStars[playerScreen[controller], 2]).hidden = true;
+            classDamageStars[playerScreen[controller], 1].hidden = true;
+            classDamageStars[playerScreen[controller], 2].hidden = true;
         }
         
         if(CLASS_THROW_SPEED[classID] >= 20)
         {
-            ((UITouchableSprite)classThrowSpeedStars[playerScreen[controller], 1]).hidden = false;
+            classThrowSpeedStars[playerScreen[controller], 1].hidden = false;
             
             if(CLASS_THROW_SPEED[classID] >= 25)
             {
-                ((UITouchableSprite)classThrowSpeedStars[playerScreen[controller], 2]).hidden = false;
+                classThrowSpeedStars[playerScreen[controller], 2].hidden = false;
             }
             else
             {
-                ((UITouchableSprite)classThrowSpeedStars[playerScreen[controller], 2]).hidden = true;
+                classThrowSpeedStars[playerScreen[controller], 2].hidden = true;
             }
         }
         else
         {
-            ((UITouchableSprite)classThrowSpeedStars[playerScreen[controller], 1]).hidden = true;
-            ((UITouchableSprite)classThrowSpeedStars[playerScreen[controller], 2]).hidden = true;
+            classThrowSpeedStars[playerScreen[controller], 1].hidden = true;
+            classThrowSpeedStars[playerScreen[controller], 2].hidden = true;
         }
         
         if(CLASS_SPRINT[classID] >= 3)
         {
-            ((UITouchableSprite)classSprintStars[playerScreen[controller], 1]).hidden = false;
+            classSprintStars[playerScreen[controller], 1].hidden = false;
             
             if(CLASS_SPRINT[classID] >= 5)
             {
-                ((UITouchableSprite)classSprintStars[playerScreen[controller], 2]).hidden = false;
+                classSprintStars[playerScreen[controller], 2].hidden = false;
             }
             else
             {
-                ((UITouchableSprite)classSprintStars[playerScreen[controller], 2]).hidden = true;
+                classSprintStars[playerScreen[controller], 2].hidden = true;
             }
         }
         else
         {
-            ((UITouchableSprite)classSprintStars[playerScreen[controller], 1]).hidden = true;
-            ((UITouchableSprite)classSprintStars[playerScreen[controller], 2]).hidden = true;
+            classSprintStars[playerScreen[controller], 1].hidden = true;
+            classSprintStars[playerScreen[controller], 2].hidden = true;
         }
         
         if(CLASS_MOVE_SPEED[classID] >= 4)
         {
-            ((UITouchableSprite)classMoveSpeedStars[playerScreen[controller], 1]).hidden = false;
+            classMoveSpeedStars[playerScreen[controller], 1].hidden = false;
             
             if(CLASS_MOVE_SPEED[classID] >= 5)
             {
-                ((UITouchableSprite)classMoveSpeedStars[playerScreen[controller], 2]).hidden = false;
+                classMoveSpeedStars[playerScreen[controller], 2].hidden = false;
             }
             else
             {
-                ((UITouchableSprite)classMoveSpeedStars[playerScreen[controller], 2]).hidden = true;
+                classMoveSpeedStars[playerScreen[controller], 2].hidden = true;
             }
         }
         else
         {
-            ((UITouchableSprite)classMoveSpeedStars[playerScreen[controller], 1]).hidden = true;
-            ((UITouchableSprite)classMoveSpeedStars[playerScreen[controller], 2]).hidden = true;
+            classMoveSpeedStars[playerScreen[controller], 1].hidden = true;
+            classMoveSpeedStars[playerScreen[controller], 2].hidden = true;
         }
         
         if(CLASS_HEALTH[classID] >= 3)
         {
-            ((UITouchableSprite)classHealthStars[playerScreen[controller], 1]).hidden = false;
+            classHealthStars[playerScreen[controller], 1].hidden = false;
             
             if(CLASS_HEALTH[classID] >= 5)
             {
-                ((UITouchableSprite)classHealthStars[playerScreen[controller], 2]).hidden = false;
+                classHealthStars[playerScreen[controller], 2].hidden = false;
             }
             else
             {
-                ((UITouchableSprite)classHealthStars[playerScreen[controller], 2]).hidden = true;
+                classHealthStars[playerScreen[controller], 2].hidden = true;
             }
         }
         else
         {
-            ((UITouchableSprite)classHealthStars[playerScreen[controller], 1]).hidden = true;
-            ((UITouchableSprite)classHealthStars[playerScreen[controller], 2]).hidden = true;
+            classHealthStars[playerScreen[controller], 1].hidden = true;
+            classHealthStars[playerScreen[controller], 2].hidden = true;
         }
     }
     
@@ -495,18 +495,18 @@ public partial class MainMenuUI : MonoBehaviour, IGetProductsListener, IPurchase
             break;
         }
         
-        float yOffset = currentCursorTarget[controller].localPosition.y - currentCursorTarget[controller].height * 0.5f + ((UISprite)roundTypeDescriptionBox).height * 0.5f;
+        float yOffset = currentCursorTarget[controller].localPosition.y - currentCursorTarget[controller].height * 0.5f + roundTypeDescriptionBox.height * 0.5f;
         
         if(yOffset > -Screen.height * 0.2f)
         {
             yOffset = -Screen.height * 0.2f;
         }
-        else if(yOffset - ((UISprite)roundTypeDescriptionBox).height < -Screen.height * 0.95f)
+        else if(yOffset - roundTypeDescriptionBox.height < -Screen.height * 0.95f)
         {
-            yOffset = -Screen.height * 0.95f + ((UISprite)roundTypeDescriptionBox).height;
+            yOffset = -Screen.height * 0.95f + roundTypeDescriptionBox.height;
         }
         
-        ((UIObject)advancedOptionsSlider).positionTo(ANIMATION_TIME_SELECTED, new Vector3((leftSide) ? Screen.width * 0.3f : Screen.width * 0.7f - ((UISprite)advancedOptionsSlider).width, currentCursorTarget[controller].localPosition.y - currentCursorTarget[controller].height * 0.5f + ((UISprite)advancedOptionsSlider).height * 0.5f), Easing.Exponential.easeOut, 0f, true);
-        ((UIObject)roundTypeDescriptionBox).positionTo(ANIMATION_TIME_SELECTED, new Vector3((leftSide) ? Screen.width * 0.75f - ((UISprite)roundTypeDescriptionBox).width : Screen.width * 0.25f , yOffset), Easing.Exponential.easeOut, 0f, true);
+        advancedOptionsSlider.positionTo(ANIMATION_TIME_SELECTED, new Vector3((leftSide) ? Screen.width * 0.3f : Screen.width * 0.7f - advancedOptionsSlider.width, currentCursorTarget[controller].localPosition.y - currentCursorTarget[controller].height * 0.5f + advancedOptionsSlider.height * 0.5f), Easing.Exponential.easeOut, 0f, true);
+        roundTypeDescriptionBox.positionTo(ANIMATION_TIME_SELECTED, new Vector3((leftSide) ? Screen.width * 0.75f - roundTypeDescriptionBox.width : Screen.width * 0.25f , yOffset), Easing.Exponential.easeOut, 0f, true);
     }
 }

@@ -357,14 +357,14 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		
 		case ID_AUTO_LOOK_AHEAD:
 			playerAutoLookAhead[controller] = !playerAutoLookAhead[controller];
-			(autoLookAheadStateButtonCheckmark[playerScreen[controller]] as UITouchableSprite).hidden = !playerAutoLookAhead[controller];
+			autoLookAheadStateButtonCheckmark[playerScreen[controller]].hidden = !playerAutoLookAhead[controller];
 			autoLookAheadButtonText[playerScreen[controller]].color = playerAutoLookAhead[controller] ? Color.red : Color.blue;
 			autoLookAheadStateButtonCheckmark[playerScreen[controller]].scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
 			break;
 		
 		case ID_LOCKON_DIRECTION_OVERRIDE:
 			playerLockonDirectionOverride[controller] = !playerLockonDirectionOverride[controller];
-			(lockonDirectionOverrideStateButtonCheckmark[playerScreen[controller]] as UITouchableSprite).hidden = !playerLockonDirectionOverride[controller];
+			lockonDirectionOverrideStateButtonCheckmark[playerScreen[controller]].hidden = !playerLockonDirectionOverride[controller];
 			lockonDirectionOverrideButtonText[playerScreen[controller]].color = playerLockonDirectionOverride[controller] ? Color.red : Color.blue;
 			lockonDirectionOverrideStateButtonCheckmark[playerScreen[controller]].scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
 			break;
@@ -471,14 +471,14 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 			break;
 		
 		case ID_LIVE_UPGRADES:
-			(liveUpgradesStateButtonCheckmark as UITouchableSprite).hidden = !(liveUpgradesStateButtonCheckmark as UITouchableSprite).hidden;
-			liveUpgradesButtonText.color = (liveUpgradesStateButtonCheckmark as UITouchableSprite).hidden ? Color.blue : Color.red;
+			liveUpgradesStateButtonCheckmark.hidden = !liveUpgradesStateButtonCheckmark.hidden;
+			liveUpgradesButtonText.color = liveUpgradesStateButtonCheckmark.hidden ? Color.blue : Color.red;
 			liveUpgradesStateButtonCheckmark.scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
 			break;
 		
 		case ID_CUMULATIVE:
-			(cumulativeStateButtonCheckmark as UITouchableSprite).hidden = !(cumulativeStateButtonCheckmark as UITouchableSprite).hidden;
-			cumulativeButtonText.color = (cumulativeStateButtonCheckmark as UITouchableSprite).hidden ? Color.blue : Color.red;
+			cumulativeStateButtonCheckmark.hidden = !cumulativeStateButtonCheckmark.hidden;
+			cumulativeButtonText.color = cumulativeStateButtonCheckmark.hidden ? Color.blue : Color.red;
 			cumulativeStateButtonCheckmark.scaleFromTo(.25f, Vector3.one * 1.5f, Vector3.one, Easing.Exponential.easeIn);
 			break;
 		

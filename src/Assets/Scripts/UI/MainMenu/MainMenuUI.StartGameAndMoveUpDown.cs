@@ -12,8 +12,8 @@ public partial class MainMenuUI : MonoBehaviour, OuyaSDK.IGetProductsListener, O
 		gameStats.AddComponent<GameStats>();
 		GameStats stats = gameStats.GetComponent<GameStats>();
 		stats.map = whichMap;
-		stats.cumulative = !((UITouchableSprite)cumulativeStateButtonCheckmark).hidden;
-		stats.liveUpgrades = !((UITouchableSprite)liveUpgradesStateButtonCheckmark).hidden;
+		stats.cumulative = !cumulativeStateButtonCheckmark.hidden;
+		stats.liveUpgrades = !liveUpgradesStateButtonCheckmark.hidden;
 		stats.numRounds = currentNumberOfRounds;
 		if(currentSelectedRoundType == ID_ROUND_TYPE_TIMED){
 			stats.roundType = GameStats.RoundType.TIMED;
